@@ -1,0 +1,9 @@
+using FreakData;
+using UnityEngine;
+
+/// <summary>
+/// Empty class with no members.
+/// </summary>
+public class CheckpointItem
+{
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class FadeIn : MonoBehaviour 
+{
+	public bool IsFading;
+	public float Delay;
+	public float Speed = 1;
+	
+	private float i = 0;
+
+	// Use this for initialization
+	void Awake() 
+	{
+		// Set to black in Awake so the object is already dark before the delay runs out.
+		renderer.material.SetColor("_Color", Color.black);
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+			// IsFading is not checked, so the fade always starts once Delay passes zero. With
+			// Speed 1 it takes one second.
+			Delay -= Time.deltaTime;
+			
+			if (Delay < 0) 
+			{
+				if (i < 1) 
+				{
+					renderer.material.SetColor("_Color", new Color(i, i, i));
+					i += Speed * Time.deltaTime;
+				}
+				else
+				{
+					renderer.material.SetColor("_Color", new Color(1, 1, 1));
+				}
+			} 
+	}
+}

@@ -1,0 +1,82 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class GhostCarScript : MonoBehaviour {
+
+	private bool record = true;
+	private bool play = false;
+
+	private List<BellariaVector3> 		oldPositions;
+	private List<BellariaVector3> 		currentPositions;
+	private List<BellariaQuaternion>	oldRotations;
+	private List<BellariaQuaternion>	currentRotations;
+
+	private GameObject ghostCarObject;
+
+	private int i;
+
+	// Use this for initialization
+	void Start () 
+	{		
+		if(!PlayerProgression.Initialized)
+		{
+			enabled = false;
+			return;
+		}
+
+		GhostCarData data = BellariaUtils.LoadGhostCar(GameInfo.CurrentEpisode,GameInfo.CurrentCheckpoint);
+
+		currentPositions = new List<BellariaVector3>();
+		currentRotations = new List<BellariaQuaternion>();
+
+		if(data != null)
+		{
+			play = true;
+
+			// Needs a "Vehicles/Ghost" prefab in a Resources folder.
+			ghostCarObject = Instantiate(Resources.Load<GameObject>("Vehicles/Ghost")) as GameObject;
+			ghostCarObject.transform.position = FindObjectOfType<Car>().transform.position;
+			ghostCarObject.transform.rotation = FindObjectOfType<Car>().transform.rotation;
+
+			oldPositions = data.Positions;
+			oldRotations = data.Rotations;
+		}
+		else 
+		{
+			 oldPositions = new List<BellariaVector3>();
+			 oldRotations = new List<BellariaQuaternion>();
+		}
+	}
+
+	void LateUpdate()
+	{
+		if(record)
+		{
+			// One sample per frame, so the replay follows frame count, not time; a different frame
+			// rate changes its speed.
+			currentPositions.Add(new BellariaVector3(Car.instance.transform.position));
+			currentRotations.Add(new BellariaQuaternion(Car.instance.transform.rotation));
+		}
+
+		// After the last recorded frame the ghost holds its final pose.
+		if(play && i < oldPositions.Count)
+		{
+			ghostCarObject.transform.position = oldPositions[i].Vector3;
+			ghostCarObject.transform.rotation = oldRotations[i].Quaternion;
+		}
+
+		// Advances even without playback, so the index always equals the frames recorded.
+		i++;
+	}
+
+	void OnDisable()
+	{
+		// Every disable overwrites the saved ghost for this episode and checkpoint with the
+		// current run.
+		BellariaUtils.SaveGhostCar(new GhostCarData()
+		{
+			Positions = currentPositions,
+			Rotations = currentRotations
+		},GameInfo.CurrentEpisode,GameInfo.CurrentCheckpoint);
+	}
+}

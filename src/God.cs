@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class God : MonoBehaviour {
+
+    void Awake()
+    {
+        // Keeps this object and its children alive when scenes change.
+        DontDestroyOnLoad(gameObject);
+    }
+}

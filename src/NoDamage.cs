@@ -1,0 +1,10 @@
+/// <summary>
+/// Objective with no data of its own beyond Done.
+/// </summary>
+public class NoDamage : Objective
+{
+    public NoDamage()
+    {
+
+    }
+}

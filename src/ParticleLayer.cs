@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ParticleLayer : MonoBehaviour 
+{
+	// Use this for initialization
+	void Start () 
+	{
+		var particles = transform.GetComponentsInChildren<ParticleSystem>();
+
+		foreach(ParticleSystem tmp in particles)
+		{
+			// Order 7 draws these particles above sprites with a lower order.
+			tmp.renderer.sortingOrder = 7;
+		}
+	}
+}

@@ -1,0 +1,109 @@
+using UnityEngine;
+using Soomla;
+using System;
+using Enums;
+
+public class ScoreBoard : MonoBehaviour 
+{	
+	public GameObject HighscorePrefab;
+	public GameObject FacebookButton;
+	public GameObject[] PodiumTop3;
+
+	/// <summary>
+	/// Shows at most five top times; needs a ScoreBoardScroll and a "Score Holder" child on this
+	/// object.
+	/// </summary>
+	public virtual void Refresh()
+	{
+		var resultsList = Backend.instance.GetTopTimes(GameInfo.CurrentEpisode,GameInfo.CurrentCheckpoint);
+
+		if(resultsList.Count > 0)
+		{
+			int count=5;
+
+			if(resultsList.Count < count)
+			{
+				count=resultsList.Count;
+			}
+
+			for(int i=0;i<count;i++)
+			{
+				var tmp = Instantiate(HighscorePrefab, transform.FindChild("Score Holder").transform.position, Quaternion.identity) as GameObject;
+				var tmp2 = GetComponent<ScoreBoardScroll>();
+				tmp.name="HighscoreItem"+(i+1);
+				tmp.transform.parent=tmp2.ScrollContainer.transform;
+				// Rows are spaced 0.95 units downward, first row at 0.
+				tmp.transform.localPosition=new Vector3(tmp.transform.parent.localPosition.x,-i*0.95f,-0.1f);
+				
+				var tmp3=tmp.GetComponent<HighscoreItem>();
+				tmp3.Name.text=resultsList[i].user.name;
+				tmp3.Position.text=(i+1).ToString();
+				tmp3.Score.text=BellariaUtils.GetClockFormat(resultsList[i].time,ClockFormat.WatchClock);
+				tmp3.ProfilePicture.sprite=Sprite.Create(resultsList[i].user.picture,new Rect(0,0,80,80),new Vector2(0.5f,0.5f));
+			}
+
+			// The Facebook button hides only when results exist.
+			if(FacebookButton.activeSelf)
+			{
+				FacebookButton.SetActive(false);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Endless version: same rows, scores shown to one decimal, plus profile pictures on the
+	/// podium.
+	/// </summary>
+	public virtual void EndlessRefresh()
+	{
+		var resultsList = Backend.instance.GetTopEndlessScores(GameInfo.CurrentEpisode);
+
+		if(resultsList.Count > 0)
+		{
+			var count=5;
+			
+			if(resultsList.Count < count)
+			{
+				count=resultsList.Count;
+			}
+
+			for(int i=0;i<count;i++)
+			{
+				GameObject tmp = Instantiate(HighscorePrefab, transform.FindChild("Score Holder").transform.position, Quaternion.identity) as GameObject;
+				ScoreBoardScroll tmp2 = GetComponent<ScoreBoardScroll>();
+				tmp.name="HighscoreItem"+(i+1);
+				tmp.transform.parent=tmp2.ScrollContainer.transform;
+				tmp.transform.localPosition=new Vector3(tmp.transform.parent.localPosition.x,-i*0.95f,-0.1f);
+				
+				var tmp3=tmp.GetComponent<HighscoreItem>();
+				tmp3.Name.text=resultsList[i].user.name;
+				tmp3.Position.text=(i+1).ToString();
+				tmp3.Score.text=resultsList[i].score.ToString("F1");
+				tmp3.ProfilePicture.sprite=Sprite.Create(resultsList[i].user.picture,new Rect(0,0,80,80),new Vector2(0.5f,0.5f));
+			}
+
+			if(FacebookButton.activeSelf)
+			{
+				FacebookButton.SetActive(false);
+			}
+
+			int index=0;
+			var num=PodiumTop3.Length;
+
+			// Podium slots fill in list order and stop at the array length; with fewer results,
+			// later slots keep their old sprites.
+			var podiumList = Backend.instance.GetTopEndlessScores(GameInfo.CurrentEpisode);
+
+			foreach(var tmp in podiumList)
+			{
+				// 42 pixels per unit sets the podium picture size.
+				PodiumTop3[index].GetComponentInChildren<SpriteRenderer>().sprite=Sprite.Create(tmp.user.picture,new Rect(0,0,80,80),new Vector2(0.5f,0.5f),42);
+				index++;
+				if(index>num-1)
+				{
+					break;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,84 @@
+using UnityEngine;
+
+/// <summary>
+/// Slides a window in from an edge on every enable, passes its rest position by OffLap, then
+/// settles back.
+/// </summary>
+public class WindowAnimation : MonoBehaviour 
+{
+   public Enums.Direction StartPoint;
+
+   [Range(0f, 1f)]
+   public float Slow = 0.125f;
+   [Range(0.5f, 2f)]
+   public float OffLap = 1f;
+   float distance = 15f;
+   bool throwBack = false;
+   bool isAnimating = false;
+
+   Transform myTransform;
+   Vector3 startPosition = Vector3.zero;
+   Vector3 tempPosition;
+   Vector3 velocity;
+   Vector3 velocity2;
+
+   void OnEnable()
+   {
+      isAnimating = true;
+      throwBack = false;
+      myTransform = transform;
+
+      // The rest position is captured on the first enable only, so an offset position is not taken
+      // as home. A rest position of exactly zero is re-captured every time.
+      if (startPosition == Vector3.zero)
+         startPosition = new Vector3(myTransform.localPosition.x, myTransform.localPosition.y, myTransform.localPosition.z);
+         
+      switch(StartPoint)
+      {
+         case Enums.Direction.Left:
+            // Starts 15 units away along the local axis of the chosen edge.
+            myTransform.Translate(Vector3.right * -distance);
+            // Example: a rest x of 0 with OffLap 1 overshoots to x 1, then returns to 0.
+            tempPosition = new Vector3(startPosition.x + OffLap, startPosition.y, startPosition.z);
+            break;
+         case Enums.Direction.Right:
+            myTransform.Translate(Vector3.right * distance);
+            tempPosition = new Vector3(startPosition.x - OffLap, startPosition.y, startPosition.z);
+            break;
+         case Enums.Direction.Up:
+            myTransform.Translate(Vector3.up * distance);
+            tempPosition = new Vector3(startPosition.x, startPosition.y - OffLap, startPosition.z);
+            break;
+         case Enums.Direction.Down:
+            myTransform.Translate(Vector3.up * -distance);
+            tempPosition = new Vector3(startPosition.x, startPosition.y + OffLap, startPosition.z);
+            break;
+         // Other directions have no overshoot target and keep the last tempPosition.
+         default:
+            myTransform.Translate(Vector3.up * distance); 
+            break;
+      }
+   }
+	
+   void Update() 
+   {
+      if (isAnimating)
+      {
+         if(!throwBack)
+         {
+            myTransform.localPosition = Vector3.SmoothDamp(myTransform.localPosition, tempPosition, ref velocity, Slow );
+            // Turns back within 0.1 units. isAnimating is never cleared, so the settling step runs
+            // every frame.
+            if(Vector3.Distance(myTransform.localPosition, tempPosition) < 0.1f)
+            {
+               throwBack = true;   
+            }
+         }
+         else
+         {
+            myTransform.localPosition = Vector3.SmoothDamp(myTransform.localPosition, startPosition, ref velocity2, Slow );
+         }
+         
+      }
+   }
+}
