@@ -398,8 +398,8 @@ public class Button : MonoBehaviour {
 				AnalyticsUI.Instance.ButtonPress("upgrade_button");
 				MenuEvents.instance.OnUpgradeButtonClick(gameObject.GetComponent<UpgradeItem>(), ref currentSound);
 				
-				// The shop tutorial moves on only when it is waiting at the Car step.
-				if(!PlayerProgression.ShopTutorialCompleted && GameInfo.TutorialShop == Enums.TutorialShopState.Car){
+				// The shop tutorial moves on only when it is waiting at the Tuning step.
+				if(!PlayerProgression.ShopTutorialCompleted && GameInfo.TutorialShop == Enums.TutorialShopState.Tuning){
 					
 					TutorialShopManager.instance.ChangeState ();
 				}

@@ -6,11 +6,11 @@ public class ButtonCutScene : MonoBehaviour {
 	void Start () {
 	
 		// The button stays hidden and unclickable until EnableButton runs, after 7.5 s for
-		// Indonesia and 5 s otherwise.
+		// the Prologue and 5 s otherwise.
 		collider2D.enabled = false;
 		GetComponent<MeshRenderer>().enabled = false;
 		
-		if(GameInfo.CurrentEpisodeData.Code != Enums.Episode.Indonesia)
+		if(GameInfo.CurrentEpisodeData.Code != Enums.Episode.Prologue)
 		{
 			Invoke("EnableButton",5);
 		}else
@@ -36,9 +36,9 @@ public class ButtonCutScene : MonoBehaviour {
 	
 	void AskForRate()
 	{
-		// Indonesia and Hillbilly never prompt. Other episodes prompt only if no version has been
+		// The Prologue and Hillbilly never prompt. Other episodes prompt only if no version has been
 		// rated.
-		if(GameInfo.CurrentEpisodeData.Code == Enums.Episode.Indonesia || GameInfo.CurrentEpisodeData.Code == Enums.Episode.Hillbilly)
+		if(GameInfo.CurrentEpisodeData.Code == Enums.Episode.Prologue || GameInfo.CurrentEpisodeData.Code == Enums.Episode.Hillbilly)
 		{
 			return;
 		}

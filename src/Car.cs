@@ -161,7 +161,7 @@ public class Car : MonoBehaviour
         
         carSettings = new CarSettings();
 
-        FreakData.BaseCarSettings car = GameInfo.CurrentVehicle.CarSettings;
+        BaseCarSettings car = GameInfo.CurrentVehicle.CarSettings;
         // GetSettings fills the struct through ref; all tuning values below come from the current
         // vehicle.
         car.GetSettings(ref carSettings, GameInfo.CurrentVehicle);

@@ -100,12 +100,12 @@ public class CutSceneManager : MonoBehaviour
                 break;
 
             case Enums.Episode.Hillbilly:
-                // PreBoss takes the Start strips; any other cutscene takes the Win strips. Only
+                // PreScene takes the Start strips; any other cutscene takes the Win strips. Only
                 // the Start array is checked, so the Win array needs three entries whenever Start
                 // is non-empty.
                 if (HillbillyStartStrips != null && HillbillyStartStrips.Length > 0)
                 {
-                    if (GameInfo.CutScene == Enums.CutScene.PreBoss)
+                    if (GameInfo.CutScene == Enums.CutScene.PreScene)
                     {
                         FirstStrip.transform.GetComponentInChildren<SpriteRenderer>().sprite = HillbillyStartStrips[0];
                         SecondStrip.transform.GetComponentInChildren<SpriteRenderer>().sprite = HillbillyStartStrips[1];
@@ -123,7 +123,7 @@ public class CutSceneManager : MonoBehaviour
             case Enums.Episode.Ghetto:
                 if (GhettoStartStrips != null && GhettoStartStrips.Length > 0)
                 {
-                    if (GameInfo.CutScene == Enums.CutScene.PreBoss)
+                    if (GameInfo.CutScene == Enums.CutScene.PreScene)
                     {
                         FirstStrip.GetComponentInChildren<SpriteRenderer>().sprite = GhettoStartStrips[0];
                         SecondStrip.GetComponentInChildren<SpriteRenderer>().sprite = GhettoStartStrips[1];
@@ -141,7 +141,7 @@ public class CutSceneManager : MonoBehaviour
             case Enums.Episode.Scifi:
                 if (ScifiStartStrips != null && ScifiStartStrips.Length > 0)
                 {
-                    if (GameInfo.CutScene == Enums.CutScene.PreBoss)
+                    if (GameInfo.CutScene == Enums.CutScene.PreScene)
                     {
                         FirstStrip.GetComponentInChildren<SpriteRenderer>().sprite = ScifiStartStrips[0];
                         SecondStrip.GetComponentInChildren<SpriteRenderer>().sprite = ScifiStartStrips[1];
@@ -159,7 +159,7 @@ public class CutSceneManager : MonoBehaviour
             case Enums.Episode.Communism:
                 if (CommunismStartStrips != null && CommunismStartStrips.Length > 0)
                 {
-                    if (GameInfo.CutScene == Enums.CutScene.PreBoss)
+                    if (GameInfo.CutScene == Enums.CutScene.PreScene)
                     {
                         FirstStrip.GetComponentInChildren<SpriteRenderer>().sprite = CommunismStartStrips[0];
                         SecondStrip.GetComponentInChildren<SpriteRenderer>().sprite = CommunismStartStrips[1];
@@ -177,7 +177,7 @@ public class CutSceneManager : MonoBehaviour
             case Enums.Episode.Escobar:
                 if (EscobarStartStrips != null && EscobarStartStrips.Length > 0)
                 {
-                    if (GameInfo.CutScene == Enums.CutScene.PreBoss)
+                    if (GameInfo.CutScene == Enums.CutScene.PreScene)
                     {
                         FirstStrip.GetComponentInChildren<SpriteRenderer>().sprite = EscobarStartStrips[0];
                         SecondStrip.GetComponentInChildren<SpriteRenderer>().sprite = EscobarStartStrips[1];
@@ -195,7 +195,7 @@ public class CutSceneManager : MonoBehaviour
             case Enums.Episode.NorvaVel:
                 if (NorvaVelStartStrips != null && NorvaVelStartStrips.Length > 0)
                 {
-                    if (GameInfo.CutScene == Enums.CutScene.PreBoss)
+                    if (GameInfo.CutScene == Enums.CutScene.PreScene)
                     {
                         FirstStrip.GetComponentInChildren<SpriteRenderer>().sprite = NorvaVelStartStrips[0];
                         SecondStrip.GetComponentInChildren<SpriteRenderer>().sprite = NorvaVelStartStrips[1];

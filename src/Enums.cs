@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class Enums
+namespace Enums
 {
     public enum Achievement
     {

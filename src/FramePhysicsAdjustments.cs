@@ -1,6 +1,5 @@
 using FreakData;
 using UnityEngine;
-using System.Runtime.Remoting.Messaging;
 
 public class FramePhysicsAdjustments : MonoBehaviour
 {

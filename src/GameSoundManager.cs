@@ -655,7 +655,7 @@ public class GameSoundManager : MonoBehaviour {
 		}
 	}
 
-    public void PlayBunnyJumpEffect(float value)
+    public void PlayBunnyJumpEffect()
     {
 		if (GameInfo.SFXEnabled){
             bunnyJump.start();

@@ -34,7 +34,7 @@ public class Stars : MonoBehaviour
             if (!GameInfo.EndlessLevel)
             {
                 // Slices start visible and are hidden for each objective not yet done.
-                for (int i = 0; i < GameInfo.CurrentCheckpointData.Objectives.Length; i++)
+                for (int i = 0; i < GameInfo.CurrentCheckpointData.Objectives.Count; i++)
                 {
                     if (GameInfo.CurrentCheckpointData.Objectives[i] is Completed)
                     {
