@@ -687,7 +687,7 @@ public class Car : MonoBehaviour
         // Unity calls this only when a Renderer on this object leaves every camera.
         if (GameManager.IsDead)
         {
-            Invoke("SetKinematic", 1f);
+            Invoke("DestroyPlayer", 1f);
         }
     }
 

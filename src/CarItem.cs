@@ -15,13 +15,14 @@ public class CarItem : ShopItem
     }
 
     /// <summary>
-    /// Shop text is taken from the vehicle each time the item is shown.
+    /// Shop text, price and currency are taken from the vehicle each time the item is shown.
     /// </summary>
     private void OnEnable()
     {
         Name = Vehicle.Name;
         Description = Vehicle.Description;
         Price = Vehicle.BasePrice;
+        CreditType = Vehicle.CreditType;
     }
 
     private void Start()
@@ -57,7 +58,7 @@ public class CarItem : ShopItem
                 carDescription.position = new Vector3(carDescription.position.x, -3, carDescription.position.z);
 
                 carDescription.GetComponent<TextMesh>().fontSize = 34;
-                carDescription.GetComponent<TextMesh>().color = new Color(178, 178, 178);
+                carDescription.GetComponent<TextMesh>().color = new Color(178 / 255f, 178 / 255f, 178 / 255f);
             }
         }
     }

@@ -21,8 +21,8 @@ public class CloudDataManager : MonoBehaviour
         DontDestroyOnLoad(go);
         if (instance == null)
         {
-          instance = go.AddComponent<CloudDataManager>();
-          go.name = "CloudDataManager Dummy/Editor";
+          instance = go.AddComponent<CloudDataManagerAndroid>();
+          go.name = "CloudDataManager";
         }
       }
       return instance;

@@ -14,6 +14,8 @@ public class CloudDataManagerAndroid : CloudDataManager
     SA_Singleton<GoogleCloudManager>.instance.addEventListener("state_loaded", OnStateUpdated);
     SA_Singleton<GoogleCloudManager>.instance.addEventListener("state_resolved", OnStateUpdated);
     SA_Singleton<GoogleCloudManager>.instance.addEventListener("state_updated", OnStateUpdated);
+
+    base.Init(cbDone);
   }
 
   public override void LoadData (System.Action<string> cbDataLoaded)

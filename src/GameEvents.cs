@@ -224,9 +224,9 @@ public class GameEvents : MonoBehaviour {
 			CurtainPanel.instance.Toggle();
 			Invoke("Restart", 0.75f);
 		} else {
-			// A restart needs Fuel >= FuelCost. Example: fuel 3 with cost 5 shows the out-of-fuel
-			// window and keeps the fuel.
-			if(PlayerProgression.Fuel - GameInfo.CurrentEpisodeData.FuelCost < 0) {
+			// A restart needs Fuel >= its cost, EndlessFuelCost in endless mode, FuelCost otherwise.
+			// Example: fuel 3 with cost 5 shows the out-of-fuel window and keeps the fuel.
+			if(PlayerProgression.Fuel - (GameInfo.EndlessLevel ? GameInfo.CurrentEpisodeData.EndlessFuelCost : GameInfo.CurrentEpisodeData.FuelCost) < 0) {
 				Time.timeScale = 1;
 				GameInfo.CurrentWindow = Enums.Window.OutOfFuel;
 				UIManagerGame.instance.OutOfFuel();
@@ -322,6 +322,7 @@ public class GameEvents : MonoBehaviour {
 	public void ReviceButtonClicked(ShopItem shopItem) {
 		if(Shop.CanAfford(Enums.CreditType.PremiumCredits, shopItem.Price)) {
 			if(FarEnoughToRevive()) {
+				PlayerProgression.PremiumCredits -= shopItem.Price;
 				ReSpawn();
 			}
 		}	

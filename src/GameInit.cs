@@ -119,7 +119,7 @@ public class GameInit : MonoBehaviour
 		}
 
 		//Episode 0
-		if( GameInfo.CurrentEpisodeData.Code == Enums.Episode.Hillbilly ) {
+		if( GameInfo.CurrentEpisodeData.Code == Enums.Episode.Prologue ) {
 			// This must run before the car is instantiated below, because it replaces the chosen
 			// vehicle with a fixed one that has 5 in every upgrade.
 			GameInfo.Tutorial = true;

@@ -10,7 +10,7 @@ public class GripItem : ShopItem
         RefreshItem();
     }
 
-    public void RefreshItem()
+    public override void RefreshItem()
     {
         var grip = BellariaUtils.GetFreakItem<FreakData.PowerGrip>();
         // The count label is shown only when at least one grip is owned.

@@ -147,7 +147,7 @@ public class InGameButton : MonoBehaviour
     /// </summary>
     void OnMouseEnter()
     {
-        if (isDragging && GameEvents.instance.PressedButton == gameObject && currentSize == originalSize && !MenuEvents.IsScrolling)
+        if (isDragging && GameEvents.instance.PressedButton == gameObject && currentSize == originalSize && !GameEvents.IsScrolling)
         {
             // Re-read from the transform, which OnMouseExit has just restored to the rest scale.
             originalSize = ButtonSpriteObject.transform.localScale;

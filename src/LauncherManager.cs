@@ -389,8 +389,8 @@ public class LauncherManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only a cloud copy that compares newer (result 1) passes. Older, equal, corrupt or empty data
-	/// is logged, and the thrown exceptions are caught below.
+	/// Only a cloud copy that compares newer (result 1) passes: it is written as the local data.
+	/// Older, equal, corrupt or empty data is logged, and the thrown exceptions are caught below.
 	/// </summary>
 	private void HandleCloudData(string dataAsString, SerializablePlayerData localPlayerData)
 	{
@@ -412,6 +412,7 @@ public class LauncherManager : MonoBehaviour
 					if (ComparePlayerDatas(localPlayerData, cloudPlayerData) == 1)
 					{
 						DebugPanel.Log("Succesfully parsed data from cloud!");
+						WriteAsLocalData(cloudPlayerData);
 					}
 					else
 					{

@@ -1303,7 +1303,7 @@ public class MenuEvents : MonoBehaviour
 	}
     public void OnTwitterShareButtonClicked(GameObject go)
     {
-        Feisbuuk.ShareCarToTwitter(GameInfo.CurrentVehicle.GetID(),go);
+        StartCoroutine(Feisbuuk.ShareCarToTwitter(GameInfo.CurrentVehicle.GetID(),go));
     }
     public void OnShareCancelButtonClicked(GameObject go)
     {

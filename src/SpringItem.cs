@@ -10,7 +10,7 @@ public class SpringItem : ShopItem
         RefreshItem();
     }
 
-    public void RefreshItem()
+    public override void RefreshItem()
     {
         var spring = BellariaUtils.GetFreakItem<FreakData.Spring>();
         // The count label appears only once at least one spring is owned.

@@ -204,6 +204,9 @@ public class TutorialManager : MonoBehaviour
 				NormalTime();
 				// Undoes the -5 gravity set in SlideBrakePedalCoroutine.
 				ReturnGravity();
+				// Both spins are learnt: wait for the next trigger, and bring in the boost pedal.
+				tutorialState = 0;
+				StartCoroutine(SlideBoostPedalCoroutine());
 			}
 		}
 	}
@@ -293,7 +296,8 @@ public class TutorialManager : MonoBehaviour
 		// Negative y-scale mirrors the arrow for the brake hint.
 		arrow.transform.localScale = new Vector3(1f,-1f,1f);
 		arrow.SetActive(true);
-
+		// The brake pedal, hidden since Start, slides in for this lesson.
+		StartCoroutine(SlideBrakePedalCoroutine());
 
 		// This child path must exist on the car, or the call fails.
 		Vector2 spinPos = Car.instance.transform.FindChild("Dude").FindChild("Dude Head").FindChild("Dude Mouth").position;

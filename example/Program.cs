@@ -1,0 +1,51 @@
+// The start: a short host that does the engine's part. It starts the splash scene, runs the frame loop,
+// creates the start classes of each scene that the game loads (its scene files don't ship with the
+// scripts, so their inspector references get blank placeholders), and quits once the game has settled.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Program
+{
+    // The scripts that each scene starts with, in the order their Awake may rely on.
+    static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
+    {
+        { "SplashScene", new[] { typeof(SplashScene) } },
+        { "InitScene", new[] { typeof(LauncherManager) } },
+        { "MenuScene", new[] { typeof(MenuEvents), typeof(UIManagerMenu), typeof(LevelNotification),
+            typeof(TutorialShopManager), typeof(MenuInit) } },
+        { "PreloaderScene", new[] { typeof(Preloader) } },
+        { "GameScene", new[] { typeof(GameInit) } },
+    };
+
+    // The game's build list: Enums.Scene gives the first seven their indexes.
+    public static readonly string[] BuildScenes = { "InitScene", "MenuScene", "PreloaderScene", "GameScene",
+        "DailyScene", "CutScene", "SpinWheelScene", "SplashScene" };
+
+    public static int Main(string[] args)
+    {
+        EngineHost.BuildScenes = BuildScenes;
+        EngineHost.CreateScene = CreateScene;
+        EngineHost.StartScene("SplashScene");
+
+        // Settled: no scene load for three seconds of game time, or a minute at most.
+        string scene = Application.loadedLevelName;
+        float quiet = 0;
+        for (float t = 0; t < 60 && quiet < 3; t += 0.1f, quiet += 0.1f)
+        {
+            EngineHost.RunSeconds(0.1f);
+            if (Application.loadedLevelName != scene) { scene = Application.loadedLevelName; quiet = 0; }
+        }
+        Debug.Log("Settled in " + Application.loadedLevelName + "; quitting");
+        EngineHost.Quit();
+        return 0;
+    }
+
+    public static void CreateScene(string name)
+    {
+        Debug.Log("Host: creating " + name);
+        Type[] types;
+        if (!Scenes.TryGetValue(name, out types)) return;
+        foreach (Type type in types) EngineHost.Spawn(type);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the boss car's body, whose layer AiBossBase switches.
+/// </summary>
+public class AiCarBody : MonoBehaviour
+{
+}

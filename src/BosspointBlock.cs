@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A flat piece of a boss race.
+/// </summary>
+public class BosspointBlock : TerrainBlock
+{
+}

@@ -1,0 +1,61 @@
+// Stand-in for Unity Ads (UnityEngine.Advertisements): supported and always ready; no ad is shown —
+// each Show ends at once as Finished, calling the options' resultCallback before Show returns.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+    public static class Advertisement
+    {
+        public enum DebugLevel
+        {
+            NONE = 0,
+            ERROR = 1,
+            WARNING = 2,
+            INFO = 4,
+            DEBUG = 8
+        }
+
+        public static DebugLevel debugLevel { get; set; }
+        public static bool allowPrecache { get; set; }
+
+        public static bool isSupported
+        {
+            get { return true; }
+        }
+
+        public static void Initialize(string appId, bool testMode)
+        {
+        }
+
+        public static bool isReady()
+        {
+            return true;
+        }
+
+        public static bool isReady(string zoneId)
+        {
+            return true;
+        }
+
+        public static void Show(string zoneId, ShowOptions options)
+        {
+            if (options != null && options.resultCallback != null)
+            {
+                options.resultCallback(ShowResult.Finished);
+            }
+        }
+    }
+
+    public class ShowOptions
+    {
+        public bool pause { get; set; }
+        public Action<ShowResult> resultCallback { get; set; }
+    }
+
+    public enum ShowResult
+    {
+        Failed,
+        Skipped,
+        Finished
+    }
+}

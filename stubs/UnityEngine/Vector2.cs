@@ -1,0 +1,59 @@
+// Stand-in for the Unity engine's Vector2 (UnityEngine): a 2D vector of floats.
+using System;
+
+namespace UnityEngine
+{
+    public struct Vector2
+    {
+        public float x;
+        public float y;
+
+        public Vector2(float x, float y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+
+        public static Vector2 zero { get { return new Vector2(0f, 0f); } }
+        public static Vector2 up { get { return new Vector2(0f, 1f); } }
+        public static Vector2 right { get { return new Vector2(1f, 0f); } }
+
+        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
+
+        public static float Distance(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y).magnitude; }
+
+        // Unsigned angle in degrees.
+        public static float Angle(Vector2 from, Vector2 to)
+        {
+            float m = from.magnitude * to.magnitude;
+            if (m < 1e-15f)
+            {
+                return 0f;
+            }
+            float cos = Mathf.Clamp((from.x * to.x + from.y * to.y) / m, -1f, 1f);
+            return (float)Math.Acos(cos) * Mathf.Rad2Deg;
+        }
+
+        public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
+        {
+            t = Mathf.Clamp01(t);
+            return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
+        }
+
+        public static Vector2 SmoothDamp(Vector2 current, Vector2 target, ref Vector2 currentVelocity, float smoothTime)
+        {
+            Vector3 velocity = currentVelocity;
+            Vector3 result = Vector3.SmoothDamp(current, target, ref velocity, smoothTime);
+            currentVelocity = velocity;
+            return result;
+        }
+
+        public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
+        public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
+        public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
+        public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
+
+        public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
+        public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Base of every test: a fresh start of the program, as the example host makes it, with its own save
+/// folder. Restart() simulates quitting and starting again over the same folder.
+/// </summary>
+public abstract class GameHost : IDisposable
+{
+    protected readonly string DataPath;
+
+    protected GameHost()
+    {
+        DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(DataPath);
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataPath);
+        Restart();
+    }
+
+    /// <summary>Forgets everything in memory, as a new process would; the saved files stay.</summary>
+    protected void Restart()
+    {
+        EngineHost.Reset();
+        EngineHost.BuildScenes = Program.BuildScenes;
+        EngineHost.CreateScene = null;
+        typeof(PlayerProgression).GetProperty("Initialized").SetValue(null, false);
+        AchievementManager.Achievements.Clear();
+    }
+
+    public virtual void Dispose()
+    {
+        EngineHost.Reset();
+        try { Directory.Delete(DataPath, true); } catch (IOException) { }
+    }
+}
