@@ -16,6 +16,11 @@ public static class Program
             typeof(TutorialShopManager), typeof(MenuInit) } },
         { "PreloaderScene", new[] { typeof(Preloader) } },
         { "GameScene", new[] { typeof(GameInit) } },
+        { "SpinWheelScene", new[] { typeof(BackbuttonManager), typeof(SpinTimeManager), typeof(SpinSoundManager),
+            typeof(SpinWheelSectorManager), typeof(SpinWheel), typeof(WatchAdButton) } },
+        { "DailyScene", new[] { typeof(CurtainPanel), typeof(DailySoundManager), typeof(CannonPlayer) } },
+        { "CutScene", new[] { typeof(CurtainPanel), typeof(CutSceneSoundManager), typeof(CutSceneManager),
+            typeof(ButtonCutScene) } },
     };
 
     // The game's build list: Enums.Scene gives the first seven their indexes.

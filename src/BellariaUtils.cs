@@ -245,8 +245,7 @@ public static class BellariaUtils
     #region Save and load
 
     /// <summary>
-    /// Writes the profile to persistentDataPath/playerdata.dat as LauncherManager.WriteAsLocalData
-    /// does. Only an initialized profile is the player's, so nothing is written before InitGame.
+    /// Writes the profile to persistentDataPath/playerdata.dat through LauncherManager.WriteAsLocalData. Only an initialized profile is the player's, so nothing is written before InitGame.
     /// </summary>
     public static void SavePlayerData()
     {
@@ -255,12 +254,7 @@ public static class BellariaUtils
             return;
         }
 
-        PlayerPrefs.SetString(Constants.SERIALIZATION_STRING, Constants.SERIALIZATION_VERSION);
-
-        fsData data;
-        new fsSerializer().TrySerialize(typeof(SerializablePlayerData), CreatePlayerData(), out data).AssertSuccess();
-
-        File.WriteAllText(Application.persistentDataPath + Constants.PLAYER_DATA_FILE, fsJsonPrinter.CompressedJson(data));
+        LauncherManager.WriteAsLocalData(CreatePlayerData(), Constants.PLAYER_DATA_FILE);
     }
 
     /// <summary>
@@ -269,7 +263,14 @@ public static class BellariaUtils
     /// </summary>
     public static SerializablePlayerData LoadPlayerData(string path)
     {
-        string file = Application.persistentDataPath + path;
+        return ReadJsonFile<SerializablePlayerData>(Application.persistentDataPath + path);
+    }
+
+    /// <summary>
+    /// The object serialized in the file, or null when there is no file or it does not hold one.
+    /// </summary>
+    private static T ReadJsonFile<T>(string file) where T : class
+    {
         if (!File.Exists(file))
         {
             return null;
@@ -279,12 +280,12 @@ public static class BellariaUtils
         {
             fsData data = fsJsonParser.Parse(File.ReadAllText(file));
             object deserialized = null;
-            new fsSerializer().TryDeserialize(data, typeof(SerializablePlayerData), ref deserialized).AssertSuccess();
-            return deserialized as SerializablePlayerData;
+            new fsSerializer().TryDeserialize(data, typeof(T), ref deserialized).AssertSuccess();
+            return deserialized as T;
         }
         catch (Exception ex)
         {
-            Debug.Log("BellariaUtils: could not read " + path + ": " + ex.Message);
+            Debug.Log("BellariaUtils: could not read " + file + ": " + ex.Message);
             return null;
         }
     }
@@ -307,24 +308,7 @@ public static class BellariaUtils
     /// </summary>
     public static GhostCarData LoadGhostCar(int episode, int checkpoint)
     {
-        string file = GhostCarFile(episode, checkpoint);
-        if (!File.Exists(file))
-        {
-            return null;
-        }
-
-        try
-        {
-            fsData data = fsJsonParser.Parse(File.ReadAllText(file));
-            object deserialized = null;
-            new fsSerializer().TryDeserialize(data, typeof(GhostCarData), ref deserialized).AssertSuccess();
-            return deserialized as GhostCarData;
-        }
-        catch (Exception ex)
-        {
-            Debug.Log("BellariaUtils: could not read the ghost car " + file + ": " + ex.Message);
-            return null;
-        }
+        return ReadJsonFile<GhostCarData>(GhostCarFile(episode, checkpoint));
     }
 
     private static string GhostCarFile(int episode, int checkpoint)

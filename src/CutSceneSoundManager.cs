@@ -116,10 +116,10 @@ public class CutSceneSoundManager : MonoBehaviour {
             case Enums.Episode.NorvaVel:
                 switch (GameInfo.CutScene) {
                     case Enums.CutScene.PreScene:
-                        music = FMOD_StudioSystem.instance.GetEvent(HillbillyPreMusic);
+                        music = FMOD_StudioSystem.instance.GetEvent(NorvaVelPreMusic);
                         break;
                     case Enums.CutScene.AfterScene:
-                        music = FMOD_StudioSystem.instance.GetEvent(HillbillyMusic);
+                        music = FMOD_StudioSystem.instance.GetEvent(NorvaVelMusic);
                         break;
                 }
                 break;

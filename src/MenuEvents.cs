@@ -131,9 +131,9 @@ public class MenuEvents : MonoBehaviour
         if (remaining < TimeSpan.Zero)
         {
             PlayerProgression.Fuel = PlayerProgression.Fuel + 1;
-            // remaining is negative here, so subtracting it moves LastRefuel past now by the
-            // overdue amount. Three seconds overdue gives now plus 3 s.
-            PlayerProgression.LastRefuel = DateTime.Now - remaining;
+            // remaining is negative here, so the next period starts when this unit fell due (now
+            // minus the overdue amount), and any further overdue units follow on the next ticks.
+            PlayerProgression.LastRefuel = DateTime.Now + remaining;
             UIManagerMenu.instance.UpdateStats();
         }
     }

@@ -97,7 +97,7 @@ public class SpinTimeManager : MonoBehaviour
         {
             minutes = "0" + timeSpan.Minutes;
         }
-        else if(timeSpan.Seconds <= 0)
+        else if(timeSpan.Minutes <= 0)
         {
             minutes = "00";
         }

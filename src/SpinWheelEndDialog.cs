@@ -78,6 +78,7 @@ public class SpinWheelEndDialog : MonoBehaviour, IBackButtonListener
     {
         NotificationCenter.DefaultCenter.PostNotification(this, "OnSpinEndDialogShown");
         root.SetActive(true);
+        BackbuttonManager.Instance.AddListener(this);
         float t = 1;
         // Prizes under 10 count up in 0.25 s, larger ones in 1 s.
         if(prize < 10)
@@ -113,6 +114,7 @@ public class SpinWheelEndDialog : MonoBehaviour, IBackButtonListener
         open = false;
         NotificationCenter.DefaultCenter.PostNotification(this, "OnEndDialogClosed");
         root.SetActive(false);
+        BackbuttonManager.Instance.buttonListeners.Remove(this);
     }
 
     public bool BackButtonPressed()

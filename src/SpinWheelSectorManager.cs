@@ -99,7 +99,7 @@ public class SpinWheelSectorManager : MonoBehaviour {
 		// With no freak items loaded, nothing is credited, not even credits.
 		if (PlayerProgression.FreakItems == null) return;
 		switch(winSector.prizeType) {
-		case SpinPrizeType.Credits:
+		case SpinPrizeType.Credit:
 			// A sector's prize is a multiplier: prize 3 gives 3 × 100 = 300 credits, or 3 × 5 = 15
 			// premium with the default factors.
 			PlayerProgression.Credits += winSector.prize * creditFactor;

@@ -23,6 +23,7 @@ public class SpinWheelStartDialog : MonoBehaviour, IBackButtonListener {
 		// Closing an already hidden dialog does nothing and leaves the flag unset.
 		if (!root.activeSelf) return;
 		root.SetActive(false);
+		BackbuttonManager.Instance.buttonListeners.Remove(this);
 		PlayerPrefs.SetInt("SpinWheelStartDialogShown", 1);
 	}
 	

@@ -42,7 +42,8 @@ public class Translatable : MonoBehaviour
 		         }
 		      }
 		   }
-		   else
+		   // Without a supported system language English is taken, again only while none is stored.
+		   else if (BellariaUtils.GetLanguageString()==string.Empty)
 			   BellariaUtils.SetLanguage("en");
 		}
 		SmartLocalization.LanguageManager.Instance.ChangeLanguage(BellariaUtils.GetLanguageString());

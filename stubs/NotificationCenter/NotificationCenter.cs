@@ -3,8 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 
 public class NotificationCenter : MonoBehaviour
@@ -75,41 +73,7 @@ public class NotificationCenter : MonoBehaviour
         {
             if (observer != null)
             {
-                Send(observer.gameObject, aName, notification);
-            }
-        }
-    }
-
-    // Calls the named method on every script of the object, with the notification when the method takes
-    // one, the way Unity's SendMessage does.
-    private static void Send(GameObject target, string method, Notification notification)
-    {
-        foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
-        {
-            for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
-            {
-                MethodInfo m = type.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (m == null)
-                {
-                    continue;
-                }
-                ParameterInfo[] ps = m.GetParameters();
-                try
-                {
-                    if (ps.Length == 0)
-                    {
-                        m.Invoke(script, null);
-                    }
-                    else if (ps.Length == 1 && ps[0].ParameterType.IsInstanceOfType(notification))
-                    {
-                        m.Invoke(script, new object[] { notification });
-                    }
-                }
-                catch (TargetInvocationException e)
-                {
-                    ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                }
-                break;
+                Engine.SendMessage(observer.gameObject, aName, notification);
             }
         }
     }

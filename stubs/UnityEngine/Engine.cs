@@ -203,6 +203,25 @@ namespace UnityEngine
             }
         }
 
+        // Calls the named method on every script of the object, with the value when the method takes one,
+        // the way Unity's SendMessage does; what the method throws is thrown on to the caller.
+        internal static void SendMessage(GameObject target, string method, object value)
+        {
+            foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
+            {
+                for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+                {
+                    MethodInfo m = type.GetMethod(method, AnyInstance | BindingFlags.DeclaredOnly);
+                    if (m == null) continue;
+                    ParameterInfo[] ps = m.GetParameters();
+                    if (ps.Length == 0) m.Invoke(script, BindingFlags.DoNotWrapExceptions, null, null, null);
+                    else if (ps.Length == 1 && (value == null || ps[0].ParameterType.IsInstanceOfType(value)))
+                        m.Invoke(script, BindingFlags.DoNotWrapExceptions, null, new object[] { value }, null);
+                    break;
+                }
+            }
+        }
+
         internal static object CallByName(MonoBehaviour script, string methodName)
         {
             Type type = script.GetType();

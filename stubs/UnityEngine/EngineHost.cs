@@ -82,6 +82,13 @@ namespace UnityEngine
             Engine.LoadLevel(name, Array.IndexOf(BuildScenes ?? new string[0], name), false);
         }
 
+        // Delivers one of the engine's own messages to the object's scripts, as when it reports a tap
+        // (OnMouseUpAsButton) or a trigger (OnTriggerEnter2D).
+        public static void SendMessage(GameObject target, string method, object value = null)
+        {
+            Engine.SendMessage(target, method, value);
+        }
+
         public static void SetScreenSize(int width, int height)
         {
             Screen.screenWidth = width;

@@ -2,8 +2,6 @@
 // target that advances each frame by Time.deltaTime and calls onupdate/oncomplete by name on their targets.
 using System;
 using System.Collections;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -198,33 +196,6 @@ public class iTween : MonoBehaviour
         {
             target = gameObject;
         }
-        foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
-        {
-            for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
-            {
-                MethodInfo m = type.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (m == null)
-                {
-                    continue;
-                }
-                ParameterInfo[] ps = m.GetParameters();
-                try
-                {
-                    if (ps.Length == 0)
-                    {
-                        m.Invoke(script, null);
-                    }
-                    else if (ps.Length == 1 && (value == null || ps[0].ParameterType.IsInstanceOfType(value)))
-                    {
-                        m.Invoke(script, new object[] { value });
-                    }
-                }
-                catch (TargetInvocationException e)
-                {
-                    ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                }
-                break;
-            }
-        }
+        Engine.SendMessage(target, method, value);
     }
 }
