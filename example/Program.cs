@@ -1,6 +1,7 @@
 // The start: a short host that does the engine's part. It starts the splash scene, runs the frame loop,
 // creates the start classes of each scene that the game loads (its scene files don't ship with the
-// scripts, so their inspector references get blank placeholders), and quits once the game has settled.
+// scripts, so their inspector references get blank placeholders that hold whatever the scripts look up
+// in them), plays as far as the first level as the player would, and quits once the game has settled.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -12,10 +13,10 @@ public static class Program
     {
         { "SplashScene", new[] { typeof(SplashScene) } },
         { "InitScene", new[] { typeof(LauncherManager) } },
-        { "MenuScene", new[] { typeof(MenuEvents), typeof(UIManagerMenu), typeof(LevelNotification),
-            typeof(TutorialShopManager), typeof(MenuInit) } },
+        { "MenuScene", new[] { typeof(CurtainPanel), typeof(MenuEvents), typeof(MenuSoundManager),
+            typeof(UIManagerMenu), typeof(LevelNotification), typeof(TutorialShopManager), typeof(MenuInit) } },
         { "PreloaderScene", new[] { typeof(Preloader) } },
-        { "GameScene", new[] { typeof(GameInit) } },
+        { "GameScene", new[] { typeof(GameEvents), typeof(GameInit) } },
         { "SpinWheelScene", new[] { typeof(BackbuttonManager), typeof(SpinTimeManager), typeof(SpinSoundManager),
             typeof(SpinWheelSectorManager), typeof(SpinWheel), typeof(WatchAdButton) } },
         { "DailyScene", new[] { typeof(CurtainPanel), typeof(DailySoundManager), typeof(CannonPlayer) } },
@@ -31,9 +32,25 @@ public static class Program
     {
         EngineHost.BuildScenes = BuildScenes;
         EngineHost.CreateScene = CreateScene;
+        EngineHost.PlaceholderScenes = true;
         EngineHost.StartScene("SplashScene");
 
-        // Settled: no scene load for three seconds of game time, or a minute at most.
+        RunUntilSettled();
+
+        // The player taps play on the start window, which asks for a level.
+        Button play = EngineHost.Spawn<Button>("Play Button");
+        play.gameObject.tag = "play_button";
+        play.gameObject.AddComponent<SlideOut>();
+        EngineHost.SendMessage(play.gameObject, "OnMouseUpAsButton");
+        RunUntilSettled();
+
+        EngineHost.Quit();
+        return 0;
+    }
+
+    // Settled: no scene load for three seconds of game time, or a minute at most.
+    static void RunUntilSettled()
+    {
         string scene = Application.loadedLevelName;
         float quiet = 0;
         for (float t = 0; t < 60 && quiet < 3; t += 0.1f, quiet += 0.1f)
@@ -41,9 +58,7 @@ public static class Program
             EngineHost.RunSeconds(0.1f);
             if (Application.loadedLevelName != scene) { scene = Application.loadedLevelName; quiet = 0; }
         }
-        Debug.Log("Settled in " + Application.loadedLevelName + "; quitting");
-        EngineHost.Quit();
-        return 0;
+        Debug.Log("Host: settled in " + Application.loadedLevelName);
     }
 
     public static void CreateScene(string name)

@@ -204,7 +204,7 @@ namespace UnityEngine
         }
 
         // Calls the named method on every script of the object, with the value when the method takes one,
-        // the way Unity's SendMessage does; what the method throws is thrown on to the caller.
+        // the way Unity's SendMessage does; what the method throws is logged, as in Unity.
         internal static void SendMessage(GameObject target, string method, object value)
         {
             foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
@@ -214,9 +214,9 @@ namespace UnityEngine
                     MethodInfo m = type.GetMethod(method, AnyInstance | BindingFlags.DeclaredOnly);
                     if (m == null) continue;
                     ParameterInfo[] ps = m.GetParameters();
-                    if (ps.Length == 0) m.Invoke(script, BindingFlags.DoNotWrapExceptions, null, null, null);
+                    if (ps.Length == 0) Call(script, m, null);
                     else if (ps.Length == 1 && (value == null || ps[0].ParameterType.IsInstanceOfType(value)))
-                        m.Invoke(script, BindingFlags.DoNotWrapExceptions, null, new object[] { value }, null);
+                        Call(script, m, new object[] { value });
                     break;
                 }
             }

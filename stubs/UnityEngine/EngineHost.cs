@@ -74,6 +74,7 @@ namespace UnityEngine
             Exceptions.Clear();
             OpenedUrls.Clear();
             QuitRequested = false;
+            PlaceholderScenes = false;
         }
 
         // Loads the named scene at once, as the first scene of a run.
@@ -187,12 +188,32 @@ namespace UnityEngine
             }
         }
 
+        // When on (the start host sets it), a placeholder stands for a whole part of the absent scene: it
+        // holds whatever child (Transform.Find) or component (GetComponent) a script looks up in it, blank.
+        public static bool PlaceholderScenes;
+
         private static GameObject Placeholder(string name)
         {
             GameObject go = new GameObject();
             go.name = name;
+            go.isPlaceholder = true;
             go.AddComponent<SpriteRenderer>();
             return go;
+        }
+
+        // A blank child of the placeholder for typeof(Transform), else the component added to it.
+        internal static Component PlaceholderPart(GameObject owner, Type type)
+        {
+            if (type == typeof(Transform))
+            {
+                GameObject child = Placeholder(owner.name);
+                child.transform.parent = owner.transform;
+                return child.transform;
+            }
+            if (type.IsAbstract || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
+            Component part = owner.AddComponent(type);
+            FillReferences(part);
+            return part;
         }
 
         private static Component PlaceholderComponent(Type type, string name)

@@ -99,13 +99,16 @@ namespace UnityEngine
             components.Add(c);
         }
 
+        // Set on the host's blank placeholders for scene objects that don't ship (EngineHost.FillReferences).
+        internal bool isPlaceholder;
+
         internal Component GetComponent(Type type)
         {
             foreach (Component c in components)
             {
                 if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             }
-            return null;
+            return isPlaceholder && EngineHost.PlaceholderScenes ? EngineHost.PlaceholderPart(this, type) : null;
         }
 
         public T GetComponent<T>() where T : Component

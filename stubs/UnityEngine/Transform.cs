@@ -101,6 +101,11 @@ namespace UnityEngine
                         break;
                     }
                 }
+                if (next == null && current.owner.isPlaceholder && EngineHost.PlaceholderScenes)
+                {
+                    next = EngineHost.PlaceholderPart(current.owner, typeof(Transform)).transform;
+                    next.name = part;
+                }
                 if (next == null) return null;
                 current = next;
             }
