@@ -32,9 +32,10 @@ public static class Unibiller
     public static event Action<PurchasableItem, string> onDownloadFailedEvent;
     public static event Action<PurchasableItem, string> onDownloadCompletedEventString;
 
+    // A new array each time, as callers may change the one they get.
     public static PurchasableItem[] AllPurchasableItems
     {
-        get { return items; }
+        get { return (PurchasableItem[])items.Clone(); }
     }
 
     public static void Initialise(List<ProductDefinition> runtimeProducts = null)
