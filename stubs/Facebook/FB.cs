@@ -127,6 +127,14 @@ public class FB : ScriptableObject
         friends.Add(new Profile { Id = id, FirstName = name });
     }
 
+    // Host side: forgets the session and the friends, as a fresh start of the program.
+    internal static void ResetState()
+    {
+        Logout();
+        friends.Clear();
+        IsInitialized = false;
+    }
+
     private static Profile LocalUser()
     {
         // A stable numeric id for this machine's user, so the same person signs in as the same id.

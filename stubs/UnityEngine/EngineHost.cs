@@ -69,6 +69,9 @@ namespace UnityEngine
             Everyplay.ResetState();
             GooglePlayConnection.ResetState();
             AssetBundleManager.ResetState();
+            FB.ResetState();
+            Parse.ParseObject.ResetForTest();
+            UnityEngine.Cloud.Analytics.UnityAnalytics.RecordedEvents.Clear();
             Screen.screenWidth = 1280;
             Screen.screenHeight = 720;
             Exceptions.Clear();
