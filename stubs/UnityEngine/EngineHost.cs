@@ -16,6 +16,9 @@ namespace UnityEngine
 
         public static RuntimePlatform Platform = RuntimePlatform.Android;
 
+        // The Android device's static int fields by "class.FIELD", read through AndroidJNI.
+        public static readonly Dictionary<string, int> AndroidStaticInts = new Dictionary<string, int>();
+
         // Where log lines go (Debug.Log and friends, and exceptions thrown by scripts).
         public static Action<string> Log = Console.WriteLine;
 
@@ -78,6 +81,7 @@ namespace UnityEngine
             OpenedUrls.Clear();
             QuitRequested = false;
             PlaceholderScenes = false;
+            AndroidStaticInts.Clear();
         }
 
         // Loads the named scene at once, as the first scene of a run.
