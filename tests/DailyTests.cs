@@ -36,26 +36,6 @@ public class DailyTests : GameHost
         if (name == "CutScene") CutScene();
     }
 
-    // The object at path under parent (null: the scene root), made with its missing parents.
-    static GameObject Node(GameObject parent, string path)
-    {
-        Transform t = parent == null ? null : parent.transform;
-        foreach (string name in path.Split('/'))
-        {
-            Transform next = t == null ? null : t.Find(name);
-            if (next == null)
-            {
-                next = new GameObject().transform;
-                next.name = name;
-                next.parent = t;
-            }
-            t = next;
-        }
-        return t.gameObject;
-    }
-
-    static T Add<T>(GameObject parent, string path) where T : Component { return Node(parent, path).AddComponent<T>(); }
-
     static Camera Cam(string name, float depth)
     {
         Camera camera = Add<Camera>(null, name);

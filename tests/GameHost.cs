@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -29,11 +30,35 @@ public abstract class GameHost : IDisposable
         EngineHost.CreateScene = null;
         typeof(PlayerProgression).GetProperty("Initialized").SetValue(null, false);
         AchievementManager.Achievements.Clear();
+        typeof(Translatable).GetField("initialized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
     }
 
     public virtual void Dispose()
     {
         EngineHost.Reset();
         try { Directory.Delete(DataPath, true); } catch (IOException) { }
+    }
+
+    /// <summary>The object at path under parent (null: the scene root), made with its missing parents.</summary>
+    protected static GameObject Node(GameObject parent, string path)
+    {
+        Transform at = parent == null ? null : parent.transform;
+        foreach (string name in path.Split('/'))
+        {
+            Transform next = at == null ? null : at.Find(name);
+            if (next == null)
+            {
+                next = new GameObject().transform;
+                next.name = name;
+                next.parent = at;
+            }
+            at = next;
+        }
+        return at.gameObject;
+    }
+
+    protected static T Add<T>(GameObject parent, string path) where T : Component
+    {
+        return Node(parent, path).AddComponent<T>();
     }
 }

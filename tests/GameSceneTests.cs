@@ -17,26 +17,6 @@ public class GameSceneTests : GameHost
 
     Collider2D CarCollider { get { return car.transform.FindChild("Body Colliders").collider2D; } }
 
-    // The object at path under parent (null: the scene root), made with its missing parents.
-    static GameObject Node(GameObject parent, string path)
-    {
-        Transform t = parent == null ? null : parent.transform;
-        foreach (string name in path.Split('/'))
-        {
-            Transform next = t == null ? null : t.Find(name);
-            if (next == null)
-            {
-                next = new GameObject().transform;
-                next.name = name;
-                next.parent = t;
-            }
-            t = next;
-        }
-        return t.gameObject;
-    }
-
-    static T Add<T>(GameObject parent, string path) where T : Component { return Node(parent, path).AddComponent<T>(); }
-
     static void Texts(GameObject parent, params string[] paths) { foreach (string p in paths) Add<TextMesh>(parent, p); }
 
     // The prefabs Resources hands out for the level: its generator with a hill block and a drawn

@@ -77,30 +77,6 @@ public class MenuShopTests : GameHost
         EngineHost.Frame(); // the menu scene starts
     }
 
-    // A child at the path the game's FindChild reads, made as needed (null parent: a root object).
-    static GameObject Node(GameObject parent, string path)
-    {
-        Transform at = parent == null ? null : parent.transform;
-        foreach (string name in path.Split('/'))
-        {
-            Transform next = at == null ? null : at.FindChild(name);
-            if (next == null)
-            {
-                GameObject go = new GameObject();
-                go.name = name;
-                go.transform.parent = at;
-                next = go.transform;
-            }
-            at = next;
-        }
-        return at.gameObject;
-    }
-
-    static T Add<T>(GameObject parent, string path) where T : Component
-    {
-        return Node(parent, path).AddComponent<T>();
-    }
-
     // A menu Button: its tag picks the MenuEvents handler.
     static GameObject Tag(GameObject go, string tag)
     {

@@ -44,7 +44,7 @@ public class MenuTests : GameHost
     }
 
     // A child at the given path under root, made (with a sprite and a text) where missing.
-    static GameObject Node(GameObject root, string path)
+    new static GameObject Node(GameObject root, string path)
     {
         Transform t = root.transform;
         foreach (string name in path.Split('/'))

@@ -79,7 +79,7 @@ public class PlayerDataTests : GameHost
     public void NextFlagChangesTheLanguageOfTheTextsAndTheChoiceOutlivesARestart()
     {
         CultureInfo.CurrentUICulture = new CultureInfo("ja-JP");
-        NewProcess();
+        Restart();
         StartMenu();
         Assert.Equal("en", BellariaUtils.GetLanguageString());
         GameObject text = new GameObject();
@@ -92,7 +92,7 @@ public class PlayerDataTests : GameHost
         Assert.Same(flags.Flags[1], flags.CurrentFlag.sprite);
         Assert.Equal("Lisäaika", text.GetComponent<TextMesh>().text);
 
-        NewProcess();
+        Restart();
         StartMenu();
         Assert.Equal("fi", BellariaUtils.GetLanguageString());
         Assert.Equal("Lisäaika", Translatable.GetTranslation("UI.ExtraTime"));
@@ -104,13 +104,13 @@ public class PlayerDataTests : GameHost
     public void FirstStartTakesTheSystemLanguageIfSupportedElseEnglish()
     {
         CultureInfo.CurrentUICulture = new CultureInfo("es-ES");
-        NewProcess();
+        Restart();
         Translatable.Init();
         Assert.Equal("es", BellariaUtils.GetLanguageString());
         Assert.Equal("Tiempo extra", Translatable.GetTranslation("UI.ExtraTime"));
 
         CultureInfo.CurrentUICulture = new CultureInfo("ja-JP");
-        NewProcess();
+        Restart();
         File.Delete(Path.Combine(DataPath, "playerprefs.json"));
         Translatable.Init();
         Assert.Equal("en", BellariaUtils.GetLanguageString());
@@ -269,43 +269,20 @@ public class PlayerDataTests : GameHost
             Program.CreateScene(name);
             if (name != "MenuScene") return;
             UIManagerMenu ui = Object.FindObjectOfType<UIManagerMenu>();
-            Child(ui.EpisodePanel, "Map Holder/Map Bunny Container/Map Bunny").AddComponent<BoxCollider2D>();
-            Child(ui.FuelContainer, "Fuel Text").AddComponent<TextMesh>();
-            Child(ui.FuelContainer, "Fuel Icon").AddComponent<FuelNotification>();
-            Child(ui.FuelContainer, "Fuel Progress Bar");
-            Child(ui.StatsContainer, "Progress Bar");
-            Child(ui.StatsContainer, "Level Text").AddComponent<TextMesh>();
+            Node(ui.EpisodePanel, "Map Holder/Map Bunny Container/Map Bunny").AddComponent<BoxCollider2D>();
+            Node(ui.FuelContainer, "Fuel Text").AddComponent<TextMesh>();
+            Node(ui.FuelContainer, "Fuel Icon").AddComponent<FuelNotification>();
+            Node(ui.FuelContainer, "Fuel Progress Bar");
+            Node(ui.StatsContainer, "Progress Bar");
+            Node(ui.StatsContainer, "Level Text").AddComponent<TextMesh>();
         };
         EngineHost.StartScene("MenuScene");
         EngineHost.RunSeconds(1);
     }
 
-    void NewProcess()
-    {
-        Restart();
-        SetStatic(typeof(Translatable), "initialized", false);
-    }
-
     static void SetStatic(Type type, string field, object value)
     {
         type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
-    }
-
-    static GameObject Child(GameObject parent, string path)
-    {
-        foreach (string name in path.Split('/'))
-        {
-            Transform found = parent.transform.FindChild(name);
-            if (found == null)
-            {
-                GameObject child = new GameObject();
-                child.name = name;
-                child.transform.parent = parent.transform;
-                found = child.transform;
-            }
-            parent = found.gameObject;
-        }
-        return parent;
     }
 
     static Button Button(string name, string tag)
@@ -319,7 +296,7 @@ public class PlayerDataTests : GameHost
     static Button OptionButton(string option, string tag)
     {
         Button button = Button(option + " Button", tag);
-        Child(button.gameObject, option + " Sprite/Disabled").AddComponent<SpriteRenderer>();
+        Node(button.gameObject, option + " Sprite/Disabled").AddComponent<SpriteRenderer>();
         return button;
     }
 
