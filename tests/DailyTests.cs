@@ -318,4 +318,19 @@ public class DailyTests : GameHost
         Assert.Equal("GameScene", Application.loadedLevelName);
         Assert.Empty(EngineHost.Exceptions);
     }
+
+    [Fact] // J27 after an episode, J16 rate prompt
+    public void AnAfterSceneGoesBackToTheMenuAndAsksForARating()
+    {
+        GameInfo.CurrentEpisodeData = PlayerProgression.Episodes.First(e => e.Code == Enums.Episode.Ghetto);
+        GameInfo.CutScene = Enums.CutScene.AfterScene;
+        GameInfo.PreviousWindow = Enums.Window.Victory;
+        EngineHost.StartScene("CutScene");
+        EngineHost.RunSeconds(5.1f);
+        Tap(Object.FindObjectOfType<ButtonCutScene>());
+        EngineHost.RunSeconds(2);
+
+        Assert.Equal("MenuScene", Application.loadedLevelName);
+        Assert.Contains(Log, l => l.StartsWith("UniRate"));
+    }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -14,11 +15,15 @@ public abstract class GameHost : IDisposable
 {
     protected readonly string DataPath;
 
+    /// <summary>What the game and the engine printed during the test.</summary>
+    protected readonly List<string> Log = new List<string>();
+
     protected GameHost()
     {
         DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(DataPath);
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataPath);
+        EngineHost.Log = line => { lock (Log) Log.Add(line); };
         Restart();
     }
 
@@ -36,6 +41,7 @@ public abstract class GameHost : IDisposable
     public virtual void Dispose()
     {
         EngineHost.Reset();
+        EngineHost.Log = Console.WriteLine;
         try { Directory.Delete(DataPath, true); } catch (IOException) { }
     }
 

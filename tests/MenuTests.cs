@@ -13,19 +13,6 @@ using Xunit;
 /// </summary>
 public class MenuTests : GameHost
 {
-    readonly List<string> log = new List<string>();
-
-    public MenuTests()
-    {
-        EngineHost.Log = line => { lock (log) log.Add(line); };
-    }
-
-    public override void Dispose()
-    {
-        EngineHost.Log = System.Console.WriteLine;
-        base.Dispose();
-    }
-
     // The menu scene as the start host makes it, plus the objects of its scene file that the
     // handlers touch (the texts UpdateStats fills, the map, the main camera).
     static UIManagerMenu Menu()
@@ -168,7 +155,7 @@ public class MenuTests : GameHost
         Assert.Equal(Enums.Achievement.FrontFlip, kept.AchievementType);
         Assert.Equal(1, kept.Level);
         Assert.False(reclaim.gameObject.activeSelf);
-        Assert.Contains(log, l => l.Contains("achievement com.talvino.ach.FrontFlip.0 unlocked"));
+        Assert.Contains(Log, l => l.Contains("achievement com.talvino.ach.FrontFlip.0 unlocked"));
         Assert.Equal(PLAYBACK_STATE.PLAYING, Sound("cashRegister"));
         Assert.Empty(EngineHost.Exceptions);
     }
