@@ -290,6 +290,24 @@ public class MenuTests : GameHost
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    [Fact] // J1's optional asset bundles, over the AssetBundleManager stand-in
+    public void WithAssetBundlesTheLauncherFetchesThePrologueBundlesBeforeANewPlayersFirstRun()
+    {
+        EngineHost.PlaceholderScenes = true;
+        EngineHost.CreateScene = name =>
+        {
+            if (name == "InitScene") EngineHost.Spawn<LauncherManager>().useAssetBundle = true;
+            else Program.CreateScene(name);
+        };
+        EngineHost.StartScene("InitScene");
+        EngineHost.RunSeconds(3);
+
+        Assert.True(LauncherManager.Instance.IsSceneLoaded("GameScene"));
+        Assert.True(LauncherManager.Instance.IsSceneLoaded("PrologueScene"));
+        Assert.False(LauncherManager.Instance.root.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     [Fact] // J3's rule: which of two copies is newer
     public void TheLongerPlayedCopyWinsThenTheMoreUpgradedOneAndAnyCopyBeatsNone()
     {
