@@ -39,6 +39,20 @@ public class PlayerDataTests : GameHost
         Assert.Equal(3, PlayerProgression.Vehicles[0].TopSpeedUpgrades);
     }
 
+    [Fact] // J2: the menu saves the profile when the game goes to the background
+    public void PausingTheGameInTheMenuSavesTheProfile()
+    {
+        EngineHost.CreateScene = Program.CreateScene;
+        EngineHost.StartScene("MenuScene");
+        EngineHost.Frame();
+        PlayerProgression.Credits = 777;
+        EngineHost.Pause(true);
+
+        Restart();
+        BellariaUtils.InitGame();
+        Assert.Equal(777, PlayerProgression.Credits);
+    }
+
     [Theory]
     [InlineData("")]
     [InlineData("{not json")]

@@ -37,15 +37,6 @@ namespace UnionAssets.FLE
             }
         }
 
-        public void removeEventListener(string eventName, DataEventHandlerFunction handler)
-        {
-            List<DataEventHandlerFunction> list;
-            if (listeners.TryGetValue(eventName, out list))
-            {
-                list.Remove(handler);
-            }
-        }
-
         public void dispatch(string eventName, object data)
         {
             List<DataEventHandlerFunction> list;

@@ -54,12 +54,6 @@ namespace FMOD.Studio
             this.value = value;
             return RESULT.OK;
         }
-
-        public RESULT getValue(out float value)
-        {
-            value = this.value;
-            return RESULT.OK;
-        }
     }
 
     // One playing (or stopped) copy of an event. Without a sound device an event has no timeline:
@@ -108,23 +102,11 @@ namespace FMOD.Studio
             return RESULT.OK;
         }
 
-        public RESULT getPaused(out bool paused)
-        {
-            paused = this.paused;
-            return released ? RESULT.ERR_INVALID_HANDLE : RESULT.OK;
-        }
-
         public RESULT setVolume(float volume)
         {
             if (released) return RESULT.ERR_INVALID_HANDLE;
             this.volume = volume;
             return RESULT.OK;
-        }
-
-        public RESULT getVolume(out float volume)
-        {
-            volume = this.volume;
-            return released ? RESULT.ERR_INVALID_HANDLE : RESULT.OK;
         }
 
         public RESULT getPlaybackState(out PLAYBACK_STATE state)

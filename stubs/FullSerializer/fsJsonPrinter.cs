@@ -9,10 +9,5 @@ namespace FullSerializer
         {
             return data.Token.ToString(Formatting.None);
         }
-
-        public static string PrettyJson(fsData data)
-        {
-            return data.Token.ToString(Formatting.Indented);
-        }
     }
 }

@@ -22,11 +22,6 @@ namespace FullSerializer
             return new fsResult(message);
         }
 
-        public bool Succeeded
-        {
-            get { return error == null; }
-        }
-
         public bool Failed
         {
             get { return error != null; }

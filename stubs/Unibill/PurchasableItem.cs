@@ -49,6 +49,5 @@ public class ProductDefinition
 public enum UnibillState
 {
     SUCCESS,
-    SUCCESS_WITH_ERRORS,
     CRITICAL_ERROR
 }

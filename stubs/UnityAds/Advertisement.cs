@@ -8,11 +8,7 @@ namespace UnityEngine.Advertisements
     {
         public enum DebugLevel
         {
-            NONE = 0,
-            ERROR = 1,
-            WARNING = 2,
-            INFO = 4,
-            DEBUG = 8
+            NONE = 0
         }
 
         public static DebugLevel debugLevel { get; set; }
@@ -55,7 +51,6 @@ namespace UnityEngine.Advertisements
     public enum ShowResult
     {
         Failed,
-        Skipped,
         Finished
     }
 }

@@ -90,7 +90,6 @@ namespace UnityEngine
     public enum AnimationPlayMode
     {
         Stop = 0,
-        Queue = 1,
-        Mix = 2
+        Queue = 1
     }
 }

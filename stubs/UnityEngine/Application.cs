@@ -7,8 +7,6 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        WindowsPlayer = 2,
-        IPhonePlayer = 8,
         Android = 11
     }
 

@@ -97,21 +97,10 @@ namespace UnityEngine
             Engine.SendMessage(target, method, value);
         }
 
-        public static void SetScreenSize(int width, int height)
-        {
-            Screen.screenWidth = width;
-            Screen.screenHeight = height;
-        }
-
         // Input for the next frame.
         public static void PressKey(KeyCode key)
         {
             Input.FeedKey(Input.KeyName(key));
-        }
-
-        public static void PressKey(string name)
-        {
-            Input.FeedKey(name);
         }
 
         public static void MouseDown(int button, Vector3 position)
@@ -122,11 +111,6 @@ namespace UnityEngine
         public static void MouseUp(int button, Vector3 position)
         {
             Input.FeedMouse(button, false, position);
-        }
-
-        public static void MoveMouse(Vector3 position)
-        {
-            Input.FeedMousePosition(position);
         }
 
         public static void SetTouches(params Touch[] touches)

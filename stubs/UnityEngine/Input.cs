@@ -91,11 +91,6 @@ namespace UnityEngine
             if (pressed) nextDown[button] = true; else nextUp[button] = true;
         }
 
-        internal static void FeedMousePosition(Vector3 position)
-        {
-            mouse = position;
-        }
-
         internal static void FeedTouches(Touch[] fed)
         {
             nextTouches = fed ?? new Touch[0];

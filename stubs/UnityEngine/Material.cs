@@ -15,13 +15,6 @@ namespace UnityEngine
         {
             colors[propertyName] = color;
         }
-
-        // Reads back a colour set with SetColor; black with zero alpha if never set, as Unity gives.
-        public Color GetColor(string propertyName)
-        {
-            Color color;
-            return colors.TryGetValue(propertyName, out color) ? color : new Color(0f, 0f, 0f, 0f);
-        }
     }
 
     public class Shader : Object

@@ -35,12 +35,6 @@ namespace UnityEngine
 
     public struct RaycastHit2D
     {
-        public RaycastHit2D(Vector2 point, Collider2D collider)
-        {
-            this.point = point;
-            this.collider = collider;
-        }
-
         public Vector2 point { get; }
         public Collider2D collider { get; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
@@ -48,12 +42,6 @@ namespace UnityEngine
 
     public struct ContactPoint2D
     {
-        public ContactPoint2D(Vector2 point, Vector2 normal)
-        {
-            this.point = point;
-            this.normal = normal;
-        }
-
         public Vector2 point { get; }
         public Vector2 normal { get; }
     }

@@ -1,21 +1,10 @@
-// Stand-in for the Unity engine's Random (UnityEngine): the game's random numbers, from a seedable System.Random.
+// Stand-in for the Unity engine's Random (UnityEngine): the game's random numbers, from a System.Random seeded with the start's tick count.
 namespace UnityEngine
 {
     public class Random
     {
         private static int currentSeed = System.Environment.TickCount;
         private static System.Random rng = new System.Random(currentSeed);
-
-        // Setting the seed restarts the sequence, so runs can be repeated.
-        public static int seed
-        {
-            get { return currentSeed; }
-            set
-            {
-                currentSeed = value;
-                rng = new System.Random(value);
-            }
-        }
 
         // min inclusive, max inclusive.
         public static float Range(float min, float max)

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's Screen and SystemInfo (UnityEngine): the screen size the host sets
-// (EngineHost.SetScreenSize, 1280x720 by default) and facts about this machine.
+// Stand-in for the Unity engine's Screen and SystemInfo (UnityEngine): the screen size
+// (1280x720, set again by EngineHost.Reset) and facts about this machine.
 using System;
 using System.IO;
 using System.Runtime.InteropServices;

@@ -34,16 +34,6 @@ namespace UnityEngine
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
-        // Unit vector, or zero for a vector too short to normalise.
-        public Vector3 normalized
-        {
-            get
-            {
-                float m = magnitude;
-                return m > 1e-5f ? this / m : zero;
-            }
-        }
-
         public void Set(float new_x, float new_y, float new_z)
         {
             x = new_x;
