@@ -12,11 +12,13 @@ public static class Program
     static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
     {
         { "SplashScene", new[] { typeof(SplashScene) } },
-        { "InitScene", new[] { typeof(LauncherManager) } },
+        { "InitScene", new[] { typeof(LauncherManager), typeof(Backend), typeof(EveryplayManager), typeof(EpisodeManager) } },
         { "MenuScene", new[] { typeof(CurtainPanel), typeof(MenuEvents), typeof(MenuSoundManager),
-            typeof(UIManagerMenu), typeof(LevelNotification), typeof(TutorialShopManager), typeof(MenuInit) } },
+            typeof(UIManagerMenu), typeof(LevelNotification), typeof(TutorialShopManager), typeof(MenuInit),
+            typeof(CloudHandle) } },
         { "PreloaderScene", new[] { typeof(Preloader) } },
-        { "GameScene", new[] { typeof(GameEvents), typeof(GameInit) } },
+        { "GameScene", new[] { typeof(SmoothCamera2D), typeof(GameManager), typeof(GameSoundManager), typeof(UIManagerGame), typeof(RadarScript),
+            typeof(GameEvents), typeof(GameInit), typeof(GhostCarScript) } },
         { "SpinWheelScene", new[] { typeof(BackbuttonManager), typeof(SpinTimeManager), typeof(SpinSoundManager),
             typeof(SpinWheelSectorManager), typeof(SpinWheel), typeof(WatchAdButton) } },
         { "DailyScene", new[] { typeof(CurtainPanel), typeof(DailySoundManager), typeof(CannonPlayer) } },
@@ -33,7 +35,7 @@ public static class Program
         EngineHost.BuildScenes = BuildScenes;
         EngineHost.CreateScene = CreateScene;
         EngineHost.PlaceholderScenes = true;
-        EngineHost.StartScene("SplashScene");
+        EngineHost.StartScene("InitScene");
 
         RunUntilSettled();
 
@@ -66,6 +68,11 @@ public static class Program
         Debug.Log("Host: creating " + name);
         Type[] types;
         if (!Scenes.TryGetValue(name, out types)) return;
-        foreach (Type type in types) EngineHost.Spawn(type);
+        foreach (Type type in types)
+        {
+            Component part = EngineHost.Spawn(type);
+            // The game's camera is the scene's main camera.
+            if (part is SmoothCamera2D) { part.gameObject.tag = "MainCamera"; part.gameObject.AddComponent<Camera>(); }
+        }
     }
 }

@@ -255,6 +255,12 @@ public static class BellariaUtils
         }
 
         LauncherManager.WriteAsLocalData(CreatePlayerData(), Constants.PLAYER_DATA_FILE);
+
+        // The same text goes to the cloud slot while Google Play is connected.
+        if (GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED)
+        {
+            CloudDataManager.Instance.SaveGameData(File.ReadAllText(Application.persistentDataPath + Constants.PLAYER_DATA_FILE));
+        }
     }
 
     /// <summary>

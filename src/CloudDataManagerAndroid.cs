@@ -6,6 +6,7 @@ using UnityEngine;
 public class CloudDataManagerAndroid : CloudDataManager
 {
   private System.Action<string> loadCallback;
+  private System.Action initCallback;
 
   public override void Init (System.Action cbDone)
   {
@@ -15,7 +16,30 @@ public class CloudDataManagerAndroid : CloudDataManager
     SA_Singleton<GoogleCloudManager>.instance.addEventListener("state_resolved", OnStateUpdated);
     SA_Singleton<GoogleCloudManager>.instance.addEventListener("state_updated", OnStateUpdated);
 
-    base.Init(cbDone);
+    // A player who is signed in automatically (as CloudHandle decides) is signed in before the
+    // cloud check, which goes on once the connection has answered.
+    int lastGooglePlayState = PlayerPrefs.GetInt("Google_play_connect");
+    if (lastGooglePlayState == 2 || lastGooglePlayState == 0)
+    {
+      initCallback = cbDone;
+      GooglePlayConnection.instance.addEventListener(GooglePlayConnection.PLAYER_CONNECTED, OnConnectionAnswered);
+      GooglePlayConnection.instance.addEventListener(GooglePlayConnection.PLAYER_DISCONNECTED, OnConnectionAnswered);
+      SA_Singleton<CloudPlayServices>.instance.Init(false);
+    }
+    else
+    {
+      base.Init(cbDone);
+    }
+  }
+
+  private void OnConnectionAnswered(UnionAssets.FLE.CEvent e)
+  {
+    if (initCallback != null)
+    {
+      System.Action cbDone = initCallback;
+      initCallback = null;
+      base.Init(cbDone);
+    }
   }
 
   public override void LoadData (System.Action<string> cbDataLoaded)

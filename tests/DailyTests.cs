@@ -59,6 +59,7 @@ public class DailyTests : GameHost
         Node(ui.FuelContainer, "Fuel Progress Bar");
         Node(ui.StatsContainer, "Progress Bar");
         Add<TextMesh>(ui.StatsContainer, "Level Text");
+        Add<TextMesh>(ui.LoadingMask, "Text");
     }
 
     // The wheel: four sectors (Credit, Premium, Ghost, Boost) a quarter turn apart under the flipper
@@ -183,6 +184,7 @@ public class DailyTests : GameHost
         EngineHost.StartScene("SpinWheelScene");
         EngineHost.RunSeconds(1);
         Assert.False(SpinWheel.Instance.IsSpinPossible());
+        Assert.InRange(SpinWheel.Instance.wheelInfo.NextDailyTime - DateTime.UtcNow, Day - Minute, Day); // the wait was read back
         Assert.Empty(EngineHost.Exceptions);
     }
 

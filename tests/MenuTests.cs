@@ -17,17 +17,22 @@ public class MenuTests : GameHost
     // handlers touch (the texts UpdateStats fills, the map, the main camera).
     static UIManagerMenu Menu()
     {
-        Program.CreateScene("MenuScene");
-        UIManagerMenu ui = UIManagerMenu.instance;
-        Node(ui.FuelContainer, "Fuel Icon").AddComponent<FuelNotification>();
-        foreach (string path in new[] { "Fuel Text", "Fuel Progress Bar" }) Node(ui.FuelContainer, path);
-        foreach (string path in new[] { "Progress Bar", "Level Text" }) Node(ui.StatsContainer, path);
-        Node(ui.LoadingMask, "Text");
-        Node(ui.EpisodePanel, "Map Holder");
-        EngineHost.FillReferences(ui.EpisodePanel.AddComponent<EpisodePanel>());
-        MenuEvents.instance.MainCamera.gameObject.tag = "MainCamera";
+        EngineHost.CreateScene = name =>
+        {
+            if (name != "MenuScene") return;
+            Program.CreateScene(name);
+            UIManagerMenu menu = UIManagerMenu.instance;
+            Node(menu.FuelContainer, "Fuel Icon").AddComponent<FuelNotification>();
+            foreach (string path in new[] { "Fuel Text", "Fuel Progress Bar" }) Node(menu.FuelContainer, path);
+            foreach (string path in new[] { "Progress Bar", "Level Text" }) Node(menu.StatsContainer, path);
+            Node(menu.LoadingMask, "Text");
+            Node(menu.EpisodePanel, "Map Holder");
+            EngineHost.FillReferences(menu.EpisodePanel.AddComponent<EpisodePanel>());
+            MenuEvents.instance.MainCamera.gameObject.tag = "MainCamera";
+        };
+        EngineHost.StartScene("MenuScene");
         EngineHost.Frame();
-        return ui;
+        return UIManagerMenu.instance;
     }
 
     // A child at the given path under root, made (with a sprite and a text) where missing.
@@ -262,31 +267,32 @@ public class MenuTests : GameHost
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    [Fact] // J3 through InitScene: cloud save over Android Native, NotificationCenter, iTween
-    public void ANewerCloudCopyBecomesTheLocalDataThatTheMenuLoads()
+    // Another device's save, written to the Google cloud slot between two starts.
+    static void OtherDevicesCopy(string slot, float gametime, int credits)
     {
-        string file = Application.persistentDataPath + "/playerdata.dat";
-        BellariaUtils.InitGame();
-        PlayerProgression.Stats.OverallGametime = 500;
-        PlayerProgression.Credits = 4321;
-        BellariaUtils.SavePlayerData();
-        CloudPlayServices.instance.Init(false);
-        CloudDataManager.Instance.SaveGameData(File.ReadAllText(file), null, null);
-        PlayerProgression.Stats.OverallGametime = 10;
-        PlayerProgression.Credits = 5;
-        BellariaUtils.SavePlayerData();
+        Newtonsoft.Json.Linq.JObject copy = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(slot));
+        copy["Stats"]["OverallGametime"] = gametime;
+        copy["Credits"] = credits;
+        File.WriteAllText(slot, copy.ToString());
+    }
 
+    [Fact] // J3 from the start: cloud save over Android Native, NotificationCenter, iTween
+    public void TheStartUploadsItsSaveAndTheNextLaunchTakesANewerCloudCopyButNotAnOlderOne()
+    {
+        string slot = Path.Combine(Application.persistentDataPath, "googlecloud", "0.dat");
+        Program.Main(new string[0]);
+        Assert.Equal(File.ReadAllText(Application.persistentDataPath + "/playerdata.dat"), File.ReadAllText(slot));
+
+        OtherDevicesCopy(slot, PlayerProgression.Stats.OverallGametime + 100, 4321);
         Restart();
-        CloudPlayServices.instance.Init(false);
-        EngineHost.PlaceholderScenes = true; // the scenes as the start host plays them
-        EngineHost.CreateScene = Program.CreateScene;
-        EngineHost.StartScene("InitScene");
-        LauncherManager launcher = Object.FindObjectOfType<LauncherManager>();
-        EngineHost.RunSeconds(2);
-
+        Program.Main(new string[0]);
         Assert.Equal(4321, PlayerProgression.Credits);
-        Assert.Contains("4321", File.ReadAllText(file));
-        Assert.False(launcher.root.activeSelf); // it waited for MenuInit's Facebook-ready notice
+        Assert.Contains("4321", File.ReadAllText(slot)); // and uploaded again
+
+        OtherDevicesCopy(slot, 0, 5);
+        Restart();
+        Program.Main(new string[0]);
+        Assert.Equal(4321, PlayerProgression.Credits);
         Assert.Empty(EngineHost.Exceptions);
     }
 

@@ -289,6 +289,7 @@ public class PlayerDataTests : GameHost
             Node(ui.FuelContainer, "Fuel Progress Bar");
             Node(ui.StatsContainer, "Progress Bar");
             Node(ui.StatsContainer, "Level Text").AddComponent<TextMesh>();
+            Node(ui.LoadingMask, "Text").AddComponent<TextMesh>();
         };
         EngineHost.StartScene("MenuScene");
         EngineHost.RunSeconds(1);

@@ -3,6 +3,23 @@ using Xunit;
 
 public class StartUpTests : GameHost
 {
+    [Fact] // J1: the start as the example host plays it, twice over one save folder
+    public void TheStartRunsFromInitSceneIntoTheFirstLevelAndTheNextStartLoadsTheSavedProfile()
+    {
+        Assert.Equal(0, Program.Main(new string[0]));
+        Assert.Contains("Empty data from cloud", Log); // the launcher's cloud check
+        Assert.Equal("GameScene", Application.loadedLevelName);
+        Assert.Equal(PlayerProgression.Credits.ToString(), GameObject.Find("Coins Text").GetComponent<TextMesh>().text);
+        Assert.Equal(1, PlayerPrefs.GetInt("NumOfStartUps"));
+        Assert.Empty(EngineHost.Exceptions);
+
+        Restart();
+        Assert.Equal(0, Program.Main(new string[0]));
+        Assert.Contains("BellariaUtils: loaded the saved player data", Log);
+        Assert.Equal(2, PlayerPrefs.GetInt("NumOfStartUps"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     [Fact]
     public void SplashLoadsTheMenuWhoseFirstRunMakesTheProfile()
     {

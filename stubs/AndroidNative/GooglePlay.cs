@@ -30,15 +30,15 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
         connectionState = GPConnectionState.STATE_UNINITIALIZED;
     }
 
-    // Signs the player in (there is no account dialog here) and tells the listeners.
+    // Signs the player in (there is no account dialog here) and tells the listeners; a player who is
+    // already connected is told so again.
     public void connect()
     {
-        if (connectionState == GPConnectionState.STATE_CONNECTED)
+        if (connectionState != GPConnectionState.STATE_CONNECTED)
         {
-            return;
+            connectionState = GPConnectionState.STATE_CONNECTED;
+            Debug.Log("GooglePlayConnection: connected");
         }
-        connectionState = GPConnectionState.STATE_CONNECTED;
-        Debug.Log("GooglePlayConnection: connected");
         dispatch(PLAYER_CONNECTED, null);
     }
 

@@ -97,6 +97,16 @@ namespace UnityEngine
             }
         }
 
+        // Holds an object already in the scene with the current batch, as if it were new.
+        internal static void HoldExisting(GameObject go)
+        {
+            if (holdDepth > 0 && !go.held)
+            {
+                go.held = true;
+                heldObjects.Add(go);
+            }
+        }
+
         internal static void MoveHeldToEnd(GameObject go)
         {
             if (heldObjects.Remove(go)) heldObjects.Add(go);

@@ -183,7 +183,7 @@ namespace UnityEngine
         // holds whatever child (Transform.Find) or component (GetComponent) a script looks up in it, blank.
         public static bool PlaceholderScenes;
 
-        private static GameObject Placeholder(string name)
+        internal static GameObject Placeholder(string name)
         {
             GameObject go = new GameObject();
             go.name = name;
@@ -202,9 +202,20 @@ namespace UnityEngine
                 return child.transform;
             }
             if (type.IsAbstract || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
-            Component part = owner.AddComponent(type);
-            FillReferences(part);
-            return part;
+            // As Spawn does: the part's references are filled before its Awake and OnEnable run.
+            Engine.Hold();
+            try
+            {
+                Engine.HoldExisting(owner);
+                Component part = owner.AddComponent(type);
+                FillReferences(part);
+                Engine.MoveHeldToEnd(owner);
+                return part;
+            }
+            finally
+            {
+                Engine.Release();
+            }
         }
 
         private static Component PlaceholderComponent(Type type, string name)

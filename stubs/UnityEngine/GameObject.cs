@@ -183,7 +183,11 @@ namespace UnityEngine
                 Transform found = go.ownTransform.Find(parts[1]);
                 if (found != null && found.gameObject.activeInHierarchy) return found.gameObject;
             }
-            return null;
+            // In the start's placeholder mode, an absent scene object is a blank placeholder; a clone
+            // is never a scene object.
+            if (!EngineHost.PlaceholderScenes || name.Contains("(Clone)")) return null;
+            GameObject blank = EngineHost.Placeholder(parts[0]);
+            return parts.Length == 1 ? blank : blank.transform.Find(parts[1]).gameObject;
         }
 
         public static GameObject FindGameObjectWithTag(string tag)

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's PlayerPrefs (UnityEngine): key/value preferences kept in
 // playerprefs.json under Application.persistentDataPath; read on first use, written on every change.
 using System.IO;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
@@ -23,7 +24,11 @@ namespace UnityEngine
                     {
                         try
                         {
-                            prefs = JObject.Parse(File.ReadAllText(path));
+                            // Date-like strings stay strings, as they were saved.
+                            using (JsonTextReader reader = new JsonTextReader(File.OpenText(path)) { DateParseHandling = DateParseHandling.None })
+                            {
+                                prefs = JObject.Load(reader);
+                            }
                         }
                         catch (System.Exception ex)
                         {

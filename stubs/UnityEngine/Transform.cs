@@ -78,6 +78,8 @@ namespace UnityEngine
 
         public Transform GetChild(int index)
         {
+            // A placeholder holds whatever child a script asks for, as in Find.
+            while (index >= children.Count && owner.isPlaceholder && EngineHost.PlaceholderScenes) EngineHost.PlaceholderPart(owner, typeof(Transform));
             return children[index];
         }
 
