@@ -29,7 +29,7 @@ public class GhostCarScript : MonoBehaviour {
 		currentPositions = new List<BellariaVector3>();
 		currentRotations = new List<BellariaQuaternion>();
 
-		if(data != null)
+		if(data != null && GameInfo.GhostEnabled)
 		{
 			play = true;
 

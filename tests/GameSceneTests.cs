@@ -414,6 +414,7 @@ public class GameSceneTests : GameHost
     public void TheLastRunIsSavedAsAGhostThatTheNextRunReplays()
     {
         StartLevel(Enums.Episode.Hillbilly, 1);
+        GameInfo.GhostEnabled = true;
         DriveTo(300);
         Tap("retry_button");
         EngineHost.RunSeconds(1);
@@ -422,6 +423,16 @@ public class GameSceneTests : GameHost
         EngineHost.RunSeconds(2);
         Assert.Equal(new Vector3(300, 605), GameObject.Find("Ghost(Clone)").transform.position);
         Assert.Equal(new Vector3(45, 605), carRoot.transform.position);
+    }
+
+    [Fact]
+    public void NoGhostRidesWhileTheGhostCarItemIsOff()
+    {
+        StartLevel(Enums.Episode.Hillbilly, 1);
+        DriveTo(300);
+        Tap("retry_button");
+        EngineHost.RunSeconds(3);
+        Assert.Null(GameObject.Find("Ghost(Clone)"));
     }
 
     [Fact]

@@ -244,6 +244,7 @@ public class PlayerDataTests : GameHost
 
         Restart();
         BellariaUtils.InitGame();
+        GameInfo.GhostEnabled = true;
         Assert.Null(BellariaUtils.LoadGhostCar(2, 4));
         GameInfo.CurrentEpisode = 2;
         GameInfo.CurrentCheckpoint = 3;
