@@ -14,6 +14,8 @@ public class GhostCarScript : MonoBehaviour {
 	private GameObject ghostCarObject;
 
 	private int i;
+	private int episode;
+	private int checkpoint;
 
 	// Use this for initialization
 	void Start () 
@@ -24,7 +26,9 @@ public class GhostCarScript : MonoBehaviour {
 			return;
 		}
 
-		GhostCarData data = BellariaUtils.LoadGhostCar(GameInfo.CurrentEpisode,GameInfo.CurrentCheckpoint);
+		episode = GameInfo.CurrentEpisode;
+		checkpoint = GameInfo.CurrentCheckpoint;
+		GhostCarData data = BellariaUtils.LoadGhostCar(episode,checkpoint);
 
 		currentPositions = new List<BellariaVector3>();
 		currentRotations = new List<BellariaQuaternion>();
@@ -71,12 +75,12 @@ public class GhostCarScript : MonoBehaviour {
 
 	void OnDisable()
 	{
-		// Every disable overwrites the saved ghost for this episode and checkpoint with the
-		// current run.
+		// Every disable overwrites the saved ghost of the episode and checkpoint kept in Start with
+		// the current run.
 		BellariaUtils.SaveGhostCar(new GhostCarData()
 		{
 			Positions = currentPositions,
 			Rotations = currentRotations
-		},GameInfo.CurrentEpisode,GameInfo.CurrentCheckpoint);
+		},episode,checkpoint);
 	}
 }

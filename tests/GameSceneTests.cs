@@ -130,7 +130,7 @@ public class GameSceneTests : GameHost
         ui.StarsScript = stars;
         EngineHost.Spawn<GameManager>();
         EngineHost.Spawn<GhostCarScript>();
-        foreach (string tag in new[] { "ingame_pause", "ingame_resume", "sfx_button", "retry_button", "exit_button", "in_game_button_revive" })
+        foreach (string tag in new[] { "ingame_pause", "ingame_resume", "sfx_button", "retry_button", "exit_button", "next_button", "in_game_button_revive" })
         {
             GameObject button = Node(null, tag);
             button.tag = tag;
@@ -433,6 +433,19 @@ public class GameSceneTests : GameHost
         Tap("retry_button");
         EngineHost.RunSeconds(3);
         Assert.Null(GameObject.Find("Ghost(Clone)"));
+    }
+
+    [Fact]
+    public void NextSavesTheGhostUnderTheCheckpointJustPlayed()
+    {
+        StartLevel(Enums.Episode.Hillbilly, 1);
+        DriveTo(450);
+        EngineHost.SendMessage(GameObject.Find("Checkpoint"), "OnTriggerEnter2D", CarCollider);
+        Tap("next_button");
+        EngineHost.RunSeconds(1);
+
+        Assert.Equal(new Vector3(450, 605), BellariaUtils.LoadGhostCar(1, 1).Positions.Last().Vector3);
+        Assert.Null(BellariaUtils.LoadGhostCar(1, 2));
     }
 
     [Fact]
