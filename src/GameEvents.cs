@@ -156,6 +156,7 @@ public class GameEvents : MonoBehaviour {
 		SmoothCamera2D.instance.SetTarget(Car.instance.transform);
 		UIManagerGame.instance.HideGameOverNotification();
 		Car.instance.rigidbody2D.isKinematic = false;
+		GameInfo.CurrentWindow = Enums.Window.Game;
 	}
 
 	public void PlayUISound(Enums.UISounds sound = Enums.UISounds.Default) {
@@ -356,6 +357,7 @@ public class GameEvents : MonoBehaviour {
 	}
 	
 	private void Restart() {
+		GameInfo.CurrentWindow = Enums.Window.Game;
 		BellariaUtils.SavePlayerData();
 		Application.LoadLevel("GameScene");
 	}

@@ -15,6 +15,8 @@ public class GameSceneTests : GameHost
 
     static void Tap(string tag) { EngineHost.SendMessage(GameObject.FindGameObjectWithTag(tag), "OnMouseUpAsButton"); }
 
+    static void Back() { EngineHost.PressKey(KeyCode.Escape); EngineHost.Frame(); }
+
     Collider2D CarCollider { get { return car.transform.FindChild("Body Colliders").collider2D; } }
 
     static void Texts(GameObject parent, params string[] paths) { foreach (string p in paths) Add<TextMesh>(parent, p); }
@@ -381,6 +383,27 @@ public class GameSceneTests : GameHost
         Assert.False(car.rigidbody2D.isKinematic);
         Assert.False(UIManagerGame.instance.GameOverNotification.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AfterARetryAndAfterAPaidReviveTheBackKeyPauses()
+    {
+        StartLevel(Enums.Episode.Hillbilly, 1);
+        Dude.instance.Die(Enums.DeathType.Damage);
+        EngineHost.RunSeconds(5);
+        Tap("retry_button");
+        EngineHost.RunSeconds(2);
+        Back();
+        Assert.Equal(Enums.Window.Pause, GameInfo.CurrentWindow);
+        Tap("ingame_resume");
+        DriveTo(250);
+        Dude.instance.Die(Enums.DeathType.Damage);
+        EngineHost.RunSeconds(5);
+        Tap("in_game_button_revive");
+        car.transform.position = new Vector3(200, 605); // where the revive's ray for the road would put it
+        EngineHost.RunSeconds(0.6f);
+        Back();
+        Assert.Equal(Enums.Window.Pause, GameInfo.CurrentWindow);
     }
 
     [Fact]
