@@ -61,6 +61,7 @@ public partial class AiBossBase : MonoBehaviour {
 	void Update()
 	{
 		GetDistanceToPlayer ();
+		WarpBoss ();
 		// The distance is updated even while paused. Gas is applied only when not paused, or
 		// during a false start.
 		if (!GameManager.IsPaused || GameManager.BossFalseStart) {

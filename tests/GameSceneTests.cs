@@ -32,7 +32,10 @@ public class GameSceneTests : GameHost
             Texts(Resources.Load<GameObject>(folder + "Objects/" + sign), "Caravan/Sign/Episode Text", "Caravan/Sign/Level Text");
         Resources.Load<GameObject>(folder + "Objects/Checkpoint").AddComponent<Checkpoint>();
         Resources.Load<GameObject>(folder + "Objects/FinishLine").AddComponent<Checkpoint>();
-        Add<BoxCollider2D>(Resources.Load<GameObject>(folder + "Boss"), "Boss Car").gameObject.AddComponent<AiCar>();
+        GameObject boss = Add<BoxCollider2D>(Resources.Load<GameObject>(folder + "Boss"), "Boss Car").gameObject;
+        boss.AddComponent<Rigidbody2D>();
+        boss.AddComponent<AiCar>();
+        boss.AddComponent<AiBossBase>();
         if (level == "Endless")
         {
             GameObject master = Node(prefab, "Endless Generator");
@@ -358,6 +361,20 @@ public class GameSceneTests : GameHost
         Assert.False(PlayerProgression.Episodes[0].BossBeaten);
         Assert.False(PlayerProgression.Episodes[1].Available);
         Assert.Equal("GameScene", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void ABossFarBehindWarpsAheadAndIsDroppedBackIntoPlay()
+    {
+        StartLevel(Enums.Episode.Hillbilly, 6);
+        Transform boss = Object.FindObjectsOfType<AiCar>().Last().transform;
+        Vector3 start = boss.position;
+        DriveTo(start.x + 256);
+        EngineHost.RunSeconds(1);
+
+        Assert.InRange(boss.position.x, start.x + 96, start.x + 110);
+        Assert.Equal(start.y + 20, boss.position.y);
+        Assert.False(boss.rigidbody2D.isKinematic);
     }
 
     [Fact]
