@@ -238,6 +238,7 @@ public class GameManager : MonoBehaviour
 		Debug.Log("TimeStop");
 
 		Time.timeScale = 0;
+		bulletTimer = 0;
 
 		yield return null;
 		
@@ -246,6 +247,7 @@ public class GameManager : MonoBehaviour
 	public static IEnumerator SetTime(float time = 0.5f) {
 
 		Time.timeScale = time;
+		bulletTimer = time;
 		yield return null;
 
 	}

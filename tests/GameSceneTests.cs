@@ -524,6 +524,21 @@ public class GameSceneTests : GameHost
     }
 
     [Fact]
+    public void ACoinAfterALessonBringsTimeBackToNormal()
+    {
+        StartLevel(Enums.Episode.Prologue, 1);
+        Collider2D tire = carRoot.transform.FindChild("Front Tire").collider2D;
+        GameObject trigger = Node(null, "Brake Lesson");
+        trigger.AddComponent<TutorialTrigger>().Arrows = Enums.TutorialArrows.BrakeSpin;
+        EngineHost.SendMessage(trigger, "OnTriggerEnter2D", tire);
+        EngineHost.RunSeconds(1);
+        EngineHost.SendMessage(Node(null, "Coin").AddComponent<CoinTrigger>().gameObject, "OnTriggerEnter2D", tire);
+        EngineHost.RunSeconds(1.5f);
+
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
     public void ARunIsRecordedFromTheLevelStartToTheFinishWhenTheRecordButtonIsOn()
     {
         EngineHost.AndroidStaticInts["android.os.Build$VERSION.SDK_INT"] = 19;
