@@ -15,6 +15,8 @@ public class GameSceneTests : GameHost
 
     static void Tap(string tag) { EngineHost.SendMessage(GameObject.FindGameObjectWithTag(tag), "OnMouseUpAsButton"); }
 
+    static void Back() { EngineHost.PressKey(KeyCode.Escape); EngineHost.Frame(); }
+
     Collider2D CarCollider { get { return car.transform.FindChild("Body Colliders").collider2D; } }
 
     static void Texts(GameObject parent, params string[] paths) { foreach (string p in paths) Add<TextMesh>(parent, p); }
@@ -30,7 +32,10 @@ public class GameSceneTests : GameHost
             Texts(Resources.Load<GameObject>(folder + "Objects/" + sign), "Caravan/Sign/Episode Text", "Caravan/Sign/Level Text");
         Resources.Load<GameObject>(folder + "Objects/Checkpoint").AddComponent<Checkpoint>();
         Resources.Load<GameObject>(folder + "Objects/FinishLine").AddComponent<Checkpoint>();
-        Add<BoxCollider2D>(Resources.Load<GameObject>(folder + "Boss"), "Boss Car").gameObject.AddComponent<AiCar>();
+        GameObject boss = Add<BoxCollider2D>(Resources.Load<GameObject>(folder + "Boss"), "Boss Car").gameObject;
+        boss.AddComponent<Rigidbody2D>();
+        boss.AddComponent<AiCar>();
+        boss.AddComponent<AiBossBase>();
         if (level == "Endless")
         {
             GameObject master = Node(prefab, "Endless Generator");
@@ -130,7 +135,7 @@ public class GameSceneTests : GameHost
         ui.StarsScript = stars;
         EngineHost.Spawn<GameManager>();
         EngineHost.Spawn<GhostCarScript>();
-        foreach (string tag in new[] { "ingame_pause", "ingame_resume", "sfx_button", "retry_button", "exit_button", "in_game_button_revive" })
+        foreach (string tag in new[] { "ingame_pause", "ingame_resume", "sfx_button", "retry_button", "exit_button", "next_button", "in_game_button_revive" })
         {
             GameObject button = Node(null, tag);
             button.tag = tag;
@@ -359,6 +364,20 @@ public class GameSceneTests : GameHost
     }
 
     [Fact]
+    public void ABossFarBehindWarpsAheadAndIsDroppedBackIntoPlay()
+    {
+        StartLevel(Enums.Episode.Hillbilly, 6);
+        Transform boss = Object.FindObjectsOfType<AiCar>().Last().transform;
+        Vector3 start = boss.position;
+        DriveTo(start.x + 256);
+        EngineHost.RunSeconds(1);
+
+        Assert.InRange(boss.position.x, start.x + 96, start.x + 110);
+        Assert.Equal(start.y + 20, boss.position.y);
+        Assert.False(boss.rigidbody2D.isKinematic);
+    }
+
+    [Fact]
     public void TwoHitsWithoutAHelmetKillAndAPaidReviveBringsTheCarBack()
     {
         StartLevel(Enums.Episode.Hillbilly, 1);
@@ -381,6 +400,27 @@ public class GameSceneTests : GameHost
         Assert.False(car.rigidbody2D.isKinematic);
         Assert.False(UIManagerGame.instance.GameOverNotification.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AfterARetryAndAfterAPaidReviveTheBackKeyPauses()
+    {
+        StartLevel(Enums.Episode.Hillbilly, 1);
+        Dude.instance.Die(Enums.DeathType.Damage);
+        EngineHost.RunSeconds(5);
+        Tap("retry_button");
+        EngineHost.RunSeconds(2);
+        Back();
+        Assert.Equal(Enums.Window.Pause, GameInfo.CurrentWindow);
+        Tap("ingame_resume");
+        DriveTo(250);
+        Dude.instance.Die(Enums.DeathType.Damage);
+        EngineHost.RunSeconds(5);
+        Tap("in_game_button_revive");
+        car.transform.position = new Vector3(200, 605); // where the revive's ray for the road would put it
+        EngineHost.RunSeconds(0.6f);
+        Back();
+        Assert.Equal(Enums.Window.Pause, GameInfo.CurrentWindow);
     }
 
     [Fact]
@@ -414,6 +454,7 @@ public class GameSceneTests : GameHost
     public void TheLastRunIsSavedAsAGhostThatTheNextRunReplays()
     {
         StartLevel(Enums.Episode.Hillbilly, 1);
+        GameInfo.GhostEnabled = true;
         DriveTo(300);
         Tap("retry_button");
         EngineHost.RunSeconds(1);
@@ -422,6 +463,29 @@ public class GameSceneTests : GameHost
         EngineHost.RunSeconds(2);
         Assert.Equal(new Vector3(300, 605), GameObject.Find("Ghost(Clone)").transform.position);
         Assert.Equal(new Vector3(45, 605), carRoot.transform.position);
+    }
+
+    [Fact]
+    public void NoGhostRidesWhileTheGhostCarItemIsOff()
+    {
+        StartLevel(Enums.Episode.Hillbilly, 1);
+        DriveTo(300);
+        Tap("retry_button");
+        EngineHost.RunSeconds(3);
+        Assert.Null(GameObject.Find("Ghost(Clone)"));
+    }
+
+    [Fact]
+    public void NextSavesTheGhostUnderTheCheckpointJustPlayed()
+    {
+        StartLevel(Enums.Episode.Hillbilly, 1);
+        DriveTo(450);
+        EngineHost.SendMessage(GameObject.Find("Checkpoint"), "OnTriggerEnter2D", CarCollider);
+        Tap("next_button");
+        EngineHost.RunSeconds(1);
+
+        Assert.Equal(new Vector3(450, 605), BellariaUtils.LoadGhostCar(1, 1).Positions.Last().Vector3);
+        Assert.Null(BellariaUtils.LoadGhostCar(1, 2));
     }
 
     [Fact]
@@ -457,6 +521,21 @@ public class GameSceneTests : GameHost
         Assert.True(lessons.BrakePedal.gameObject.activeSelf);
         Assert.InRange(lessons.BrakePedal.position.y, pedal.y, pedal.y + 0.06f);
         Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ACoinAfterALessonBringsTimeBackToNormal()
+    {
+        StartLevel(Enums.Episode.Prologue, 1);
+        Collider2D tire = carRoot.transform.FindChild("Front Tire").collider2D;
+        GameObject trigger = Node(null, "Brake Lesson");
+        trigger.AddComponent<TutorialTrigger>().Arrows = Enums.TutorialArrows.BrakeSpin;
+        EngineHost.SendMessage(trigger, "OnTriggerEnter2D", tire);
+        EngineHost.RunSeconds(1);
+        EngineHost.SendMessage(Node(null, "Coin").AddComponent<CoinTrigger>().gameObject, "OnTriggerEnter2D", tire);
+        EngineHost.RunSeconds(1.5f);
+
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
