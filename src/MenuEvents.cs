@@ -956,6 +956,11 @@ public class MenuEvents : MonoBehaviour
 
                     freakShopItem.GetComponent<BoostItem>().RefreshItem();
                 }
+                else if (freakShopItem.FreakItemCode == Enums.FreakItem.GhostCar)
+                {
+                    BellariaUtils.GetFreakItem<FreakData.GhostCar>().Bought = true;
+                    GameInfo.GhostEnabled = true;
+                }
                 else if (freakShopItem.FreakItemCode == Enums.FreakItem.Helmet)
                 {
                     AnalyticsServices.Instance.CustomEvent("gem_purchase", new Dictionary<string, object> { { "helmet", 1 } });

@@ -270,6 +270,30 @@ public class MenuShopTests : GameHost
     }
 
     [Fact]
+    public void FreakShopGivesTheGhostCarForItsPriceAndASecondTapOnlySwitchesItOff()
+    {
+        PlayerProgression.PremiumCredits = 460;
+        ui.LoadTuning();
+        Tap(Tag(ui.TabContainer.transform.FindChild("Tab 3").gameObject, "freak_tab"));
+        FreakShopItem ghost = Item<FreakShopItem>(ui.TabContainer, "Tab 3 Content/Ghost Car", "freakstuff_button", f =>
+        {
+            f.FreakItemCode = Enums.FreakItem.GhostCar;
+            f.CreditType = Enums.CreditType.PremiumCredits;
+            f.Price = 450;
+            Add<TextMesh>(f.PriceTag = Node(f.gameObject, "Price Tag"), "Price Text");
+        });
+
+        Tap(ghost.gameObject);
+        Assert.True(BellariaUtils.GetFreakItem<FreakData.GhostCar>().Bought);
+        Assert.True(GameInfo.GhostEnabled);
+        Assert.False(ghost.PriceTag.activeSelf);
+        Tap(ghost.gameObject);
+        Assert.False(GameInfo.GhostEnabled);
+        Assert.Equal(10, PlayerProgression.PremiumCredits);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void FuelWindowRefillsTheTankForGemsAndSellsUnlimitedFuel()
     {
         Add<FuelGod>(ui.TopBar, "Fuel God").TimerText = Add<TextMesh>(ui.TopBar, "Fuel Timer");
