@@ -66,7 +66,7 @@ public class MapScroll : MonoBehaviour
 		// Dragging needs OnMouseDown to have set IsScrolling, a moving first touch, and the
 		// episode selector window.
 		if (MenuEvents.IsScrolling && (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Moved) 
-		    && GameInfo.CurrentWindow == Enums.Window.EpisodeSelector) //at the moment cannot really scroll so no need to check
+		    && GameInfo.CurrentWindow == Enums.Window.EpisodeSelector)
 		{
 			Vector2 pos     = Input.GetTouch(0).position;
 			MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(pos);

@@ -187,6 +187,7 @@ public class UIManagerMenu : MonoBehaviour
 
     public void LoadEpisodeSelector()
     {
+        GameInfo.CurrentWindow = Enums.Window.EpisodeSelector;
         this.EpisodePanel.SetActive(true);
         ExtraLevelsPanel.SetActive(true);
 

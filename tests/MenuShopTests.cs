@@ -174,6 +174,16 @@ public class MenuShopTests : GameHost
     }
 
     [Fact]
+    public void TheGaragesPreviousButtonMakesTheMapTheCurrentWindow()
+    {
+        ui.LoadGarage();
+        Tap(Tagged(ui.BottomBar, "Previous Button", "previous_button"));
+        Assert.True(ui.EpisodePanel.activeSelf);
+        Assert.Equal(Enums.Window.EpisodeSelector, GameInfo.CurrentWindow);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void UpgradeButtonChargesThePriceListAndRaisesTheLevelOrAsksForTheMissingCoins()
     {
         ui.LoadTuning();
