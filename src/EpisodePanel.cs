@@ -12,6 +12,11 @@ public class EpisodePanel : MonoBehaviour
 
     private List<GameObject> faces = new List<GameObject>();
 
+    private void OnEnable()
+    {
+        Refresh();
+    }
+
     public void Refresh()
     {
         foreach (GameObject face in faces)

@@ -14,20 +14,27 @@ using Xunit;
 public class MenuTests : GameHost
 {
     // The menu scene as the start host makes it, plus the objects of its scene file that the
-    // handlers touch (the texts UpdateStats fills, the map, the main camera).
+    // handlers touch (the texts UpdateStats fills, the map with checkpoint 1 of episode 1, the
+    // main camera).
     static UIManagerMenu Menu()
     {
-        Program.CreateScene("MenuScene");
-        UIManagerMenu ui = UIManagerMenu.instance;
+        EngineHost.CreateScene = MenuScene;
+        EngineHost.StartScene("MenuScene");
+        EngineHost.Frame();
+        return UIManagerMenu.instance;
+    }
+
+    static void MenuScene(string name)
+    {
+        Program.CreateScene(name);
+        UIManagerMenu ui = Object.FindObjectOfType<UIManagerMenu>();
         Node(ui.FuelContainer, "Fuel Icon").AddComponent<FuelNotification>();
         foreach (string path in new[] { "Fuel Text", "Fuel Progress Bar" }) Node(ui.FuelContainer, path);
         foreach (string path in new[] { "Progress Bar", "Level Text" }) Node(ui.StatsContainer, path);
         Node(ui.LoadingMask, "Text");
-        Node(ui.EpisodePanel, "Map Holder");
+        Tagged("checkpoint_button", Node(ui.EpisodePanel, "Map Holder/Episode 1/Checkpoint 1")).Parameter = 1;
         EngineHost.FillReferences(ui.EpisodePanel.AddComponent<EpisodePanel>());
-        MenuEvents.instance.MainCamera.gameObject.tag = "MainCamera";
-        EngineHost.Frame();
-        return ui;
+        Object.FindObjectOfType<MenuEvents>().MainCamera.gameObject.tag = "MainCamera";
     }
 
     // A child at the given path under root, made (with a sprite and a text) where missing.
@@ -100,7 +107,26 @@ public class MenuTests : GameHost
         dialog.FacebookContainer = board.gameObject;
         EngineHost.FillReferences(dialog);
         PlayerProgression.Level = 4; // past the upgrade hint that a low level gets first
-        return Tagged("checkpoint_button", Node(ui.MapHolder.gameObject, "Episode 1/Checkpoint 1"));
+        return ui.MapHolder.FindChild("Episode 1/Checkpoint 1").GetComponent<Button>();
+    }
+
+    // Ada, a friend at checkpoint 1 of episode 1 in 61.5 s on the server, and the tap on the
+    // connect button (returned) that logs the player in.
+    static async System.Threading.Tasks.Task<Button> LogInWithAFriend()
+    {
+        EngineHost.Spawn<Backend>();
+        FB.AddTestFriend("t5b-friend", "Ada");
+        var friendRow = new ParseObject("GameData");
+        friendRow["FBId"] = "t5b-friend";
+        friendRow["e1_c1"] = 61.5f;
+        friendRow["episode"] = 1;
+        friendRow["checkpoint"] = 1;
+        friendRow.ACL = new ParseACL(null) { PublicReadAccess = true };
+        await friendRow.SaveAsync();
+        Button connect = Tagged("connect_facebook_button");
+        Click(connect);
+        EngineHost.RunSeconds(1);
+        return connect;
     }
 
     static PLAYBACK_STATE Sound(string field)
@@ -116,7 +142,6 @@ public class MenuTests : GameHost
     {
         UIManagerMenu ui = Menu();
         Button checkpoint = LevelPreview(ui);
-        checkpoint.Parameter = 1;
         GameObject car = Node(ui.GaragePanel, "Slot/Car");
         EngineHost.FillReferences(car.AddComponent<UpgradeGraphics>());
         foreach (string path in new[] { "Car/Wheel Front/Power Grip Sprite", "Car/Wheel Back/Power Grip Sprite" }) Node(car.transform.parent.gameObject, path);
@@ -193,21 +218,9 @@ public class MenuTests : GameHost
     {
         UIManagerMenu ui = Menu();
         Button checkpoint = LevelPreview(ui);
-        checkpoint.Parameter = 1;
-        EngineHost.Spawn<Backend>();
-        FB.AddTestFriend("t5b-friend", "Ada");
-        var friendRow = new ParseObject("GameData");
-        friendRow["FBId"] = "t5b-friend";
-        friendRow["e1_c1"] = 61.5f;
-        friendRow["episode"] = 1;
-        friendRow["checkpoint"] = 1;
-        friendRow.ACL = new ParseACL(null) { PublicReadAccess = true };
-        await friendRow.SaveAsync();
         PlayerProgression.Episodes[0].Checkpoints[0].BestTime = 70f;
-        Button connect = Tagged("connect_facebook_button");
 
-        Click(connect);
-        EngineHost.RunSeconds(1);
+        Button connect = await LogInWithAFriend();
         Assert.True(FB.IsLoggedIn);
         Assert.Equal(10000, PlayerProgression.Credits);
         ParseObject mine = await ParseObject.GetQuery("GameData").WhereMatches("FBId", "^" + FB.UserId + "$").FirstOrDefaultAsync();
@@ -226,6 +239,17 @@ public class MenuTests : GameHost
         EngineHost.RunSeconds(1);
         Assert.True(FB.IsLoggedIn);
         Assert.Equal(10000, PlayerProgression.Credits);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact] // issue 12: back from a level, the map shows the friends again
+    public async System.Threading.Tasks.Task TheMapShowsTheFriendsFacesAgainAfterTheMenuSceneReloads()
+    {
+        Menu();
+        await LogInWithAFriend();
+        EngineHost.StartScene("MenuScene");
+        EngineHost.Frame();
+        Assert.NotNull(GameObject.Find("Map Holder/Episode 1/Checkpoint 1/Friend Ada"));
         Assert.Empty(EngineHost.Exceptions);
     }
 
