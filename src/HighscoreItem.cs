@@ -9,4 +9,9 @@ public class HighscoreItem : MonoBehaviour
     public TextMesh Position;
     public TextMesh Score;
     public SpriteRenderer ProfilePicture;
+
+    private void OnDisable()
+    {
+        Destroy(gameObject);
+    }
 }

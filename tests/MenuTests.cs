@@ -71,8 +71,8 @@ public class MenuTests : GameHost
         EngineHost.SendMessage(button.gameObject, "OnMouseUpAsButton");
     }
 
-    // The level preview (LevelDialog with its Facebook scoreboard), kept closed on the panel, and
-    // the map's button for checkpoint 1 of episode 1.
+    // The level preview (LevelDialog with its Facebook scoreboard and a close button), kept closed
+    // on the panel, and the map's button for checkpoint 1 of episode 1.
     static Button LevelPreview(UIManagerMenu ui)
     {
         GameObject panel = ui.LevelPanel;
@@ -85,16 +85,19 @@ public class MenuTests : GameHost
             Node(panel, path);
         }
         Tagged("play_checkpoint_button", Node(panel, "Play Button"));
+        panel.tag = "checkpoint_window";
+        Tagged("close_button", Node(panel, "Close Button"));
 
         ScoreBoard board = EngineHost.Spawn<ScoreBoard>("Facebook Container");
-        board.gameObject.SetActive(false);
+        board.transform.parent = panel.transform;
         ScoreBoardScroll scroll = board.gameObject.AddComponent<ScoreBoardScroll>();
+        scroll.ScrollContainer = Node(board.gameObject, "Rows");
         EngineHost.FillReferences(scroll);
         scroll.ScrollCamera.AddComponent<ScrollCamera>();
         scroll.ScrollCamera.AddComponent<Camera>();
+        scroll.ScrollCamera.SetActive(false); // the board's OnEnable switches it on
         Node(board.gameObject, "Drag Area").AddComponent<BoxCollider2D>();
         Node(board.gameObject, "Score Holder");
-        board.gameObject.SetActive(true);
         GameObject row = new GameObject();
         HighscoreItem item = row.AddComponent<HighscoreItem>();
         item.Name = Node(row, "Name").GetComponent<TextMesh>();
@@ -250,6 +253,21 @@ public class MenuTests : GameHost
         EngineHost.StartScene("MenuScene");
         EngineHost.Frame();
         Assert.NotNull(GameObject.Find("Map Holder/Episode 1/Checkpoint 1/Friend Ada"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact] // issue 12: a scoreboard's rows leave when it closes
+    public async System.Threading.Tasks.Task TheLevelPreviewOpenedAgainShowsEachFriendsTimeOnce()
+    {
+        UIManagerMenu ui = Menu();
+        Button checkpoint = LevelPreview(ui);
+        await LogInWithAFriend();
+
+        Click(checkpoint);
+        Click(ui.LevelPanel.transform.FindChild("Close Button").GetComponent<Button>());
+        Click(checkpoint);
+        EngineHost.Frame();
+        Assert.Equal(1, ui.LevelPanel.transform.FindChild("Facebook Container/Rows").childCount);
         Assert.Empty(EngineHost.Exceptions);
     }
 
