@@ -303,8 +303,8 @@ public class MenuShopTests : GameHost
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    [Fact]
-    public void FuelWindowRefillsTheTankForGemsAndSellsUnlimitedFuel()
+    // The fuel window, closed, with its content as the prefab holds it.
+    FuelDialog FuelWindow()
     {
         Add<FuelGod>(ui.TopBar, "Fuel God").TimerText = Add<TextMesh>(ui.TopBar, "Fuel Timer");
         ui.FuelPanel = Node(ui.gameObject, "Fuel Panel");
@@ -318,6 +318,13 @@ public class MenuShopTests : GameHost
         dialog.RefillFuelButton.AddComponent<ShopItem>().Price = 10;
         dialog.UnlimitedFuelButton = Tagged(ui.FuelPanel, "Unlimited", "unlimited_fuel_button");
         dialog.UnlimitedFuelButton.AddComponent<ShopItem>().Price = 50;
+        return dialog;
+    }
+
+    [Fact]
+    public void FuelWindowRefillsTheTankForGemsAndSellsUnlimitedFuel()
+    {
+        FuelDialog dialog = FuelWindow();
         BellariaUtils.UseFuel(7);
 
         Tap(Tagged(ui.TopBar, "Fuel Button", "fuel_button"));
@@ -333,6 +340,18 @@ public class MenuShopTests : GameHost
         Assert.Equal(40, PlayerProgression.PremiumCredits);
         Assert.True(dialog.UnlimitedFuelContent.activeSelf);
         Assert.False(dialog.NormalFuelContent.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void FuelWindowsTimerIsLabelledAsTheTimeToAFullTank()
+    {
+        FuelDialog dialog = FuelWindow();
+        BellariaUtils.UseFuel(2);
+
+        Tap(Tagged(ui.TopBar, "Fuel Button", "fuel_button"));
+        EngineHost.Frame();
+        Assert.Equal("Full tank in", dialog.NormalFuelContent.transform.FindChild("ReFuel Time Description").GetComponent<TextMesh>().text);
         Assert.Empty(EngineHost.Exceptions);
     }
 
