@@ -174,6 +174,16 @@ public class MenuShopTests : GameHost
     }
 
     [Fact]
+    public void TheGaragesPreviousButtonMakesTheMapTheCurrentWindow()
+    {
+        ui.LoadGarage();
+        Tap(Tagged(ui.BottomBar, "Previous Button", "previous_button"));
+        Assert.True(ui.EpisodePanel.activeSelf);
+        Assert.Equal(Enums.Window.EpisodeSelector, GameInfo.CurrentWindow);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void UpgradeButtonChargesThePriceListAndRaisesTheLevelOrAsksForTheMissingCoins()
     {
         ui.LoadTuning();
@@ -270,7 +280,31 @@ public class MenuShopTests : GameHost
     }
 
     [Fact]
-    public void FuelWindowRefillsTheTankForGemsAndSellsUnlimitedFuel()
+    public void FreakShopGivesTheGhostCarForItsPriceAndASecondTapOnlySwitchesItOff()
+    {
+        PlayerProgression.PremiumCredits = 460;
+        ui.LoadTuning();
+        Tap(Tag(ui.TabContainer.transform.FindChild("Tab 3").gameObject, "freak_tab"));
+        FreakShopItem ghost = Item<FreakShopItem>(ui.TabContainer, "Tab 3 Content/Ghost Car", "freakstuff_button", f =>
+        {
+            f.FreakItemCode = Enums.FreakItem.GhostCar;
+            f.CreditType = Enums.CreditType.PremiumCredits;
+            f.Price = 450;
+            Add<TextMesh>(f.PriceTag = Node(f.gameObject, "Price Tag"), "Price Text");
+        });
+
+        Tap(ghost.gameObject);
+        Assert.True(BellariaUtils.GetFreakItem<FreakData.GhostCar>().Bought);
+        Assert.True(GameInfo.GhostEnabled);
+        Assert.False(ghost.PriceTag.activeSelf);
+        Tap(ghost.gameObject);
+        Assert.False(GameInfo.GhostEnabled);
+        Assert.Equal(10, PlayerProgression.PremiumCredits);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    // The fuel window, closed, with its content as the prefab holds it.
+    FuelDialog FuelWindow()
     {
         Add<FuelGod>(ui.TopBar, "Fuel God").TimerText = Add<TextMesh>(ui.TopBar, "Fuel Timer");
         ui.FuelPanel = Node(ui.gameObject, "Fuel Panel");
@@ -284,6 +318,13 @@ public class MenuShopTests : GameHost
         dialog.RefillFuelButton.AddComponent<ShopItem>().Price = 10;
         dialog.UnlimitedFuelButton = Tagged(ui.FuelPanel, "Unlimited", "unlimited_fuel_button");
         dialog.UnlimitedFuelButton.AddComponent<ShopItem>().Price = 50;
+        return dialog;
+    }
+
+    [Fact]
+    public void FuelWindowRefillsTheTankForGemsAndSellsUnlimitedFuel()
+    {
+        FuelDialog dialog = FuelWindow();
         BellariaUtils.UseFuel(7);
 
         Tap(Tagged(ui.TopBar, "Fuel Button", "fuel_button"));
@@ -299,6 +340,18 @@ public class MenuShopTests : GameHost
         Assert.Equal(40, PlayerProgression.PremiumCredits);
         Assert.True(dialog.UnlimitedFuelContent.activeSelf);
         Assert.False(dialog.NormalFuelContent.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void FuelWindowsTimerIsLabelledAsTheTimeToAFullTank()
+    {
+        FuelDialog dialog = FuelWindow();
+        BellariaUtils.UseFuel(2);
+
+        Tap(Tagged(ui.TopBar, "Fuel Button", "fuel_button"));
+        EngineHost.Frame();
+        Assert.Equal("Full tank in", dialog.NormalFuelContent.transform.FindChild("ReFuel Time Description").GetComponent<TextMesh>().text);
         Assert.Empty(EngineHost.Exceptions);
     }
 

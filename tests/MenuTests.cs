@@ -14,25 +14,28 @@ using Xunit;
 public class MenuTests : GameHost
 {
     // The menu scene as the start host makes it, plus the objects of its scene file that the
-    // handlers touch (the texts UpdateStats fills, the map, the main camera).
+    // handlers touch (the texts UpdateStats fills, the map with checkpoint 1 of episode 1, the
+    // main camera).
     static UIManagerMenu Menu()
     {
-        EngineHost.CreateScene = name =>
-        {
-            if (name != "MenuScene") return;
-            Program.CreateScene(name);
-            UIManagerMenu menu = UIManagerMenu.instance;
-            Node(menu.FuelContainer, "Fuel Icon").AddComponent<FuelNotification>();
-            foreach (string path in new[] { "Fuel Text", "Fuel Progress Bar" }) Node(menu.FuelContainer, path);
-            foreach (string path in new[] { "Progress Bar", "Level Text" }) Node(menu.StatsContainer, path);
-            Node(menu.LoadingMask, "Text");
-            Node(menu.EpisodePanel, "Map Holder");
-            EngineHost.FillReferences(menu.EpisodePanel.AddComponent<EpisodePanel>());
-            MenuEvents.instance.MainCamera.gameObject.tag = "MainCamera";
-        };
+        EngineHost.CreateScene = MenuScene;
         EngineHost.StartScene("MenuScene");
         EngineHost.Frame();
         return UIManagerMenu.instance;
+    }
+
+    static void MenuScene(string name)
+    {
+        if (name != "MenuScene") return;
+        Program.CreateScene(name);
+        UIManagerMenu ui = Object.FindObjectOfType<UIManagerMenu>();
+        Node(ui.FuelContainer, "Fuel Icon").AddComponent<FuelNotification>();
+        foreach (string path in new[] { "Fuel Text", "Fuel Progress Bar" }) Node(ui.FuelContainer, path);
+        foreach (string path in new[] { "Progress Bar", "Level Text" }) Node(ui.StatsContainer, path);
+        Node(ui.LoadingMask, "Text");
+        Tagged("checkpoint_button", Node(ui.EpisodePanel, "Map Holder/Episode 1/Checkpoint 1")).Parameter = 1;
+        EngineHost.FillReferences(ui.EpisodePanel.AddComponent<EpisodePanel>());
+        Object.FindObjectOfType<MenuEvents>().MainCamera.gameObject.tag = "MainCamera";
     }
 
     // A child at the given path under root, made (with a sprite and a text) where missing.
@@ -69,8 +72,8 @@ public class MenuTests : GameHost
         EngineHost.SendMessage(button.gameObject, "OnMouseUpAsButton");
     }
 
-    // The level preview (LevelDialog with its Facebook scoreboard), kept closed on the panel, and
-    // the map's button for checkpoint 1 of episode 1.
+    // The level preview (LevelDialog with its Facebook scoreboard and a close button), kept closed
+    // on the panel, and the map's button for checkpoint 1 of episode 1.
     static Button LevelPreview(UIManagerMenu ui)
     {
         GameObject panel = ui.LevelPanel;
@@ -83,16 +86,19 @@ public class MenuTests : GameHost
             Node(panel, path);
         }
         Tagged("play_checkpoint_button", Node(panel, "Play Button"));
+        panel.tag = "checkpoint_window";
+        Tagged("close_button", Node(panel, "Close Button"));
 
         ScoreBoard board = EngineHost.Spawn<ScoreBoard>("Facebook Container");
-        board.gameObject.SetActive(false);
+        board.transform.parent = panel.transform;
         ScoreBoardScroll scroll = board.gameObject.AddComponent<ScoreBoardScroll>();
+        scroll.ScrollContainer = Node(board.gameObject, "Rows");
         EngineHost.FillReferences(scroll);
         scroll.ScrollCamera.AddComponent<ScrollCamera>();
         scroll.ScrollCamera.AddComponent<Camera>();
+        scroll.ScrollCamera.SetActive(false); // the board's OnEnable switches it on
         Node(board.gameObject, "Drag Area").AddComponent<BoxCollider2D>();
         Node(board.gameObject, "Score Holder");
-        board.gameObject.SetActive(true);
         GameObject row = new GameObject();
         HighscoreItem item = row.AddComponent<HighscoreItem>();
         item.Name = Node(row, "Name").GetComponent<TextMesh>();
@@ -105,7 +111,26 @@ public class MenuTests : GameHost
         dialog.FacebookContainer = board.gameObject;
         EngineHost.FillReferences(dialog);
         PlayerProgression.Level = 4; // past the upgrade hint that a low level gets first
-        return Tagged("checkpoint_button", Node(ui.MapHolder.gameObject, "Episode 1/Checkpoint 1"));
+        return ui.MapHolder.FindChild("Episode 1/Checkpoint 1").GetComponent<Button>();
+    }
+
+    // Ada, a friend at checkpoint 1 of episode 1 in 61.5 s on the server, and the tap on the
+    // connect button (returned) that logs the player in.
+    static async System.Threading.Tasks.Task<Button> LogInWithAFriend()
+    {
+        EngineHost.Spawn<Backend>();
+        FB.AddTestFriend("t5b-friend", "Ada");
+        var friendRow = new ParseObject("GameData");
+        friendRow["FBId"] = "t5b-friend";
+        friendRow["e1_c1"] = 61.5f;
+        friendRow["episode"] = 1;
+        friendRow["checkpoint"] = 1;
+        friendRow.ACL = new ParseACL(null) { PublicReadAccess = true };
+        await friendRow.SaveAsync();
+        Button connect = Tagged("connect_facebook_button");
+        Click(connect);
+        EngineHost.RunSeconds(1);
+        return connect;
     }
 
     static PLAYBACK_STATE Sound(string field)
@@ -121,7 +146,6 @@ public class MenuTests : GameHost
     {
         UIManagerMenu ui = Menu();
         Button checkpoint = LevelPreview(ui);
-        checkpoint.Parameter = 1;
         GameObject car = Node(ui.GaragePanel, "Slot/Car");
         EngineHost.FillReferences(car.AddComponent<UpgradeGraphics>());
         foreach (string path in new[] { "Car/Wheel Front/Power Grip Sprite", "Car/Wheel Back/Power Grip Sprite" }) Node(car.transform.parent.gameObject, path);
@@ -198,21 +222,9 @@ public class MenuTests : GameHost
     {
         UIManagerMenu ui = Menu();
         Button checkpoint = LevelPreview(ui);
-        checkpoint.Parameter = 1;
-        EngineHost.Spawn<Backend>();
-        FB.AddTestFriend("t5b-friend", "Ada");
-        var friendRow = new ParseObject("GameData");
-        friendRow["FBId"] = "t5b-friend";
-        friendRow["e1_c1"] = 61.5f;
-        friendRow["episode"] = 1;
-        friendRow["checkpoint"] = 1;
-        friendRow.ACL = new ParseACL(null) { PublicReadAccess = true };
-        await friendRow.SaveAsync();
         PlayerProgression.Episodes[0].Checkpoints[0].BestTime = 70f;
-        Button connect = Tagged("connect_facebook_button");
 
-        Click(connect);
-        EngineHost.RunSeconds(1);
+        Button connect = await LogInWithAFriend();
         Assert.True(FB.IsLoggedIn);
         Assert.Equal(10000, PlayerProgression.Credits);
         ParseObject mine = await ParseObject.GetQuery("GameData").WhereMatches("FBId", "^" + FB.UserId + "$").FirstOrDefaultAsync();
@@ -231,6 +243,32 @@ public class MenuTests : GameHost
         EngineHost.RunSeconds(1);
         Assert.True(FB.IsLoggedIn);
         Assert.Equal(10000, PlayerProgression.Credits);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact] // issue 12: back from a level, the map shows the friends again
+    public async System.Threading.Tasks.Task TheMapShowsTheFriendsFacesAgainAfterTheMenuSceneReloads()
+    {
+        Menu();
+        await LogInWithAFriend();
+        EngineHost.StartScene("MenuScene");
+        EngineHost.Frame();
+        Assert.NotNull(GameObject.Find("Map Holder/Episode 1/Checkpoint 1/Friend Ada"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact] // issue 12: a scoreboard's rows leave when it closes
+    public async System.Threading.Tasks.Task TheLevelPreviewOpenedAgainShowsEachFriendsTimeOnce()
+    {
+        UIManagerMenu ui = Menu();
+        Button checkpoint = LevelPreview(ui);
+        await LogInWithAFriend();
+
+        Click(checkpoint);
+        Click(ui.LevelPanel.transform.FindChild("Close Button").GetComponent<Button>());
+        Click(checkpoint);
+        EngineHost.Frame();
+        Assert.Equal(1, ui.LevelPanel.transform.FindChild("Facebook Container/Rows").childCount);
         Assert.Empty(EngineHost.Exceptions);
     }
 
