@@ -20,7 +20,8 @@ public class GhostCarScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{		
-		if(!PlayerProgression.Initialized)
+		// With the Ghost Car item off, no run is recorded or replayed.
+		if(!PlayerProgression.Initialized || !GameInfo.GhostEnabled)
 		{
 			enabled = false;
 			return;
@@ -33,7 +34,7 @@ public class GhostCarScript : MonoBehaviour {
 		currentPositions = new List<BellariaVector3>();
 		currentRotations = new List<BellariaQuaternion>();
 
-		if(data != null && GameInfo.GhostEnabled)
+		if(data != null)
 		{
 			play = true;
 

@@ -451,10 +451,19 @@ public class GameSceneTests : GameHost
     }
 
     [Fact]
+    // The Ghost Car item, bought and switched on in a saved profile.
+    static void GhostCarItemOn()
+    {
+        BellariaUtils.InitGame();
+        GameInfo.GhostEnabled = true;
+        BellariaUtils.SavePlayerData();
+    }
+
+    [Fact]
     public void TheLastRunIsSavedAsAGhostThatTheNextRunReplays()
     {
+        GhostCarItemOn();
         StartLevel(Enums.Episode.Hillbilly, 1);
-        GameInfo.GhostEnabled = true;
         DriveTo(300);
         Tap("retry_button");
         EngineHost.RunSeconds(1);
@@ -473,11 +482,13 @@ public class GameSceneTests : GameHost
         Tap("retry_button");
         EngineHost.RunSeconds(3);
         Assert.Null(GameObject.Find("Ghost(Clone)"));
+        Assert.Null(BellariaUtils.LoadGhostCar(1, 1));
     }
 
     [Fact]
     public void NextSavesTheGhostUnderTheCheckpointJustPlayed()
     {
+        GhostCarItemOn();
         StartLevel(Enums.Episode.Hillbilly, 1);
         DriveTo(450);
         EngineHost.SendMessage(GameObject.Find("Checkpoint"), "OnTriggerEnter2D", CarCollider);

@@ -272,6 +272,25 @@ public class MenuTests : GameHost
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    [Fact] // J14 over the start's placeholder scene: the board's scroll gets its references before it wakes
+    public async System.Threading.Tasks.Task OnAPlaceholderBoardTheLevelPreviewListsTheFriendInItsScrollView()
+    {
+        UIManagerMenu ui = Menu();
+        Button checkpoint = LevelPreview(ui);
+        await LogInWithAFriend();
+        EngineHost.PlaceholderScenes = true;
+        LevelDialog dialog = ui.LevelPanel.GetComponent<LevelDialog>();
+        GameObject row = dialog.FacebookContainer.GetComponent<ScoreBoard>().HighscorePrefab;
+        dialog.FacebookContainer = GameObject.Find("Friends Board"); // absent from the scene: a placeholder
+        dialog.FacebookContainer.GetComponent<ScoreBoard>().HighscorePrefab = row;
+
+        Click(checkpoint);
+        ScoreBoardScroll scroll = dialog.FacebookContainer.GetComponent<ScoreBoardScroll>();
+        Assert.Equal(3.5f, scroll.ScrollCamera.GetComponent<Camera>().orthographicSize);
+        Assert.Equal("Ada", scroll.ScrollContainer.GetComponentInChildren<HighscoreItem>().Name.text);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     [Fact] // J14: sharing a car; Unity Analytics records the share
     public void SharingACarPaysOnTwitterAndOnAPostedFacebookFeedButNotOnACancelledOne()
     {

@@ -231,6 +231,7 @@ public class PlayerDataTests : GameHost
     public void AGhostRunIsSavedPerCheckpointAndReplayedAfterARestart()
     {
         BellariaUtils.InitGame();
+        GameInfo.GhostEnabled = true;
         GameInfo.CurrentEpisode = 2;
         GameInfo.CurrentCheckpoint = 3;
         GameObject car = CarObject();
