@@ -1,14 +1,16 @@
-// The start: a short host that does the engine's part. It starts the splash scene, runs the frame loop,
-// creates the start classes of each scene that the game loads (its scene files don't ship with the
-// scripts, so their inspector references get blank placeholders that hold whatever the scripts look up
-// in them), plays as far as the first level as the player would, and quits once the game has settled.
+// The start: a short host that does the engine's part. It starts InitScene, build index 0, as Unity
+// would, runs the frame loop, creates the resident classes of each scene that the game loads (its scene
+// files don't ship with the scripts, so their inspector references get blank placeholders that hold
+// whatever the scripts look up in them), plays as far as the first level as the player would, and quits
+// once the game has settled.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 public static class Program
 {
-    // The scripts that each scene starts with, in the order their Awake may rely on.
+    // The scripts that each scene starts with, in the order their Awake may rely on; an object kept across
+    // scene loads (DontDestroyOnLoad) is in the first scene. Nothing in the game loads SplashScene.
     static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
     {
         { "SplashScene", new[] { typeof(SplashScene) } },

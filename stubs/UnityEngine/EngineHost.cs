@@ -180,7 +180,8 @@ namespace UnityEngine
         }
 
         // When on (the start host sets it), a placeholder stands for a whole part of the absent scene: it
-        // holds whatever child (Transform.Find) or component (GetComponent) a script looks up in it, blank.
+        // holds whatever child (Transform.Find, GetChild) or component (GetComponent) a script looks up in
+        // it, blank, and GameObject.Find gives one for a scene object that nothing made.
         public static bool PlaceholderScenes;
 
         internal static GameObject Placeholder(string name)
