@@ -127,11 +127,19 @@ namespace UnityEngine
 
         public static Component Spawn(Type type, string name = null)
         {
+            GameObject go = new GameObject();
+            go.name = name ?? type.Name;
+            return AddFilled(go, type);
+        }
+
+        // Adds the component with its references filled (FillReferences) before its Awake and OnEnable
+        // run, and the object's scripts after the placeholders made for them.
+        private static Component AddFilled(GameObject go, Type type)
+        {
             Engine.Hold();
             try
             {
-                GameObject go = new GameObject();
-                go.name = name ?? type.Name;
+                Engine.HoldExisting(go);
                 Component component = go.AddComponent(type);
                 FillReferences(component);
                 Engine.MoveHeldToEnd(go);
@@ -203,20 +211,7 @@ namespace UnityEngine
                 return child.transform;
             }
             if (type.IsAbstract || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
-            // As Spawn does: the part's references are filled before its Awake and OnEnable run.
-            Engine.Hold();
-            try
-            {
-                Engine.HoldExisting(owner);
-                Component part = owner.AddComponent(type);
-                FillReferences(part);
-                Engine.MoveHeldToEnd(owner);
-                return part;
-            }
-            finally
-            {
-                Engine.Release();
-            }
+            return AddFilled(owner, type);
         }
 
         private static Component PlaceholderComponent(Type type, string name)
