@@ -9,7 +9,8 @@ using UnityEngine;
 
 public static class Program
 {
-    // The scripts that each scene starts with, in the order their Awake may rely on; an object kept across
+    // The scripts that each scene starts with, in the order their Awake and Start may rely on (GameInit's
+    // Start makes the level and the car that the game scene's others read); an object kept across
     // scene loads (DontDestroyOnLoad) is in the first scene. Nothing in the game loads SplashScene.
     static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
     {
@@ -19,8 +20,8 @@ public static class Program
             typeof(UIManagerMenu), typeof(LevelNotification), typeof(TutorialShopManager), typeof(MenuInit),
             typeof(CloudHandle) } },
         { "PreloaderScene", new[] { typeof(Preloader) } },
-        { "GameScene", new[] { typeof(SmoothCamera2D), typeof(GameManager), typeof(GameSoundManager), typeof(UIManagerGame), typeof(RadarScript),
-            typeof(GameEvents), typeof(GameInit), typeof(GhostCarScript) } },
+        { "GameScene", new[] { typeof(SmoothCamera2D), typeof(GameInit), typeof(GameManager), typeof(GameSoundManager), typeof(UIManagerGame),
+            typeof(RadarScript), typeof(GameEvents), typeof(GhostCarScript) } },
         { "SpinWheelScene", new[] { typeof(BackbuttonManager), typeof(SpinTimeManager), typeof(SpinSoundManager),
             typeof(SpinWheelSectorManager), typeof(SpinWheel), typeof(WatchAdButton) } },
         { "DailyScene", new[] { typeof(CurtainPanel), typeof(DailySoundManager), typeof(CannonPlayer) } },

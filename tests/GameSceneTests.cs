@@ -3,15 +3,20 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// GameScene (issue 7): GameInit starts a level built in code as its prefabs would hold it (the
-/// generator and its blocks, the checkpoint, finish line and start sign, the boss), with the car and
-/// the HUD objects the code looks up. Physics is not simulated: the car is moved by hand, and the
-/// trigger, collision and tap messages Unity would send are sent to the scripts.
+/// GameScene (issue 7): the start's scene table makes the scene's scripts, and GameInit starts a level
+/// built in code as its prefabs would hold it (the generator and its blocks, the checkpoint, finish
+/// line and start sign, the boss, the car), with the HUD objects the code looks up. Physics is not
+/// simulated: the car is moved by hand, and the trigger, collision and tap messages Unity would send are
+/// sent to the scripts.
 /// </summary>
 public class GameSceneTests : GameHost
 {
-    Car car;
-    GameObject carRoot, tutorial, endless;
+    GameObject tutorial, endless;
+
+    // The car GameInit made for the level now loaded.
+    static Car car { get { return Object.FindObjectOfType<Car>(); } }
+
+    static GameObject carRoot { get { return car.transform.parent.gameObject; } }
 
     static void Tap(string tag) { EngineHost.SendMessage(GameObject.FindGameObjectWithTag(tag), "OnMouseUpAsButton"); }
 
@@ -53,10 +58,10 @@ public class GameSceneTests : GameHost
         generator.BlockTypes = new TerrainBlock[] { hills, drawn };
     }
 
-    // The car prefab's objects, as GameInit would have placed them.
-    void BuildCar()
+    // The car prefab at the vehicle's path, with its parts' references filled by blank parts of its own.
+    static void BuildCarPrefab(string path)
     {
-        carRoot = Node(null, "Car Container");
+        GameObject carRoot = Resources.Load<GameObject>(path);
         carRoot.tag = "Car Container";
         GameObject body = Node(carRoot, "Body");
         body.tag = "Player";
@@ -79,24 +84,33 @@ public class GameSceneTests : GameHost
         graphics.heads = new Sprite[5];
         graphics.faces = new Sprite[5];
         graphics.bodies = new Sprite[3];
-        EngineHost.FillReferences(dude.AddComponent<Dude>());
         Head head = Add<Head>(dude, "Dude Head");
         head.gameObject.AddComponent<Rigidbody2D>();
-        EngineHost.FillReferences(head);
+        head.dude = dude.AddComponent<Dude>();
+        FillPart(head.dude);
+        FillPart(head);
         head.Blood = null;
         Node(head.gameObject, "Dude Mouth");
         body.AddComponent<StatsCounter>();
-        car = body.AddComponent<Car>();
-        car.centerOfMass = Node(body, "Center of Mass").transform;
+        body.AddComponent<Car>().centerOfMass = Node(body, "Center of Mass").transform;
     }
 
-    // GameScene's own objects: camera, HUD, curtain, managers, in-game buttons, the car and GameInit.
+    // Fills the part's references as FillReferences does, and puts the blank parts it made under the part.
+    static void FillPart(Component part)
+    {
+        EngineHost.FillReferences(part);
+        foreach (System.Reflection.FieldInfo f in part.GetType().GetFields())
+        {
+            GameObject go = f.GetValue(part) as GameObject ?? (f.GetValue(part) as Component)?.gameObject;
+            if (go != null && go.transform.parent == null) go.transform.parent = part.transform;
+        }
+    }
+
+    // GameScene's scripts from the start's scene table, and the objects of its scene file: HUD, curtain,
+    // in-game buttons, lessons and the endless run's manager.
     void BuildGameScene()
     {
-        GameObject cam = Node(null, "Main Camera");
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
-        cam.AddComponent<SmoothCamera2D>();
+        Program.CreateScene("GameScene");
         Texts(null, "Coins Text", "Food Text");
         Node(null, "ReverseRoadBlock").AddComponent<BoxCollider2D>();
         Node(null, "Reusable Token Stack");
@@ -105,12 +119,9 @@ public class GameSceneTests : GameHost
         silhouette.enabled = false;
         Node(silhouette.gameObject, "Silhouette Sprite");
         if (CurtainPanel.instance == null) EngineHost.Spawn<CurtainPanel>();
-        GameInit init = EngineHost.Spawn<GameInit>();
-        EngineHost.Spawn<GameEvents>();
-        EngineHost.Spawn<GameSoundManager>();
-        RadarScript radar = EngineHost.Spawn<RadarScript>();
-        radar.TorchIcon.transform.localPosition = new Vector3(-2, 0);
-        UIManagerGame ui = EngineHost.Spawn<UIManagerGame>();
+        GameInit init = Object.FindObjectOfType<GameInit>();
+        Object.FindObjectOfType<RadarScript>().TorchIcon.transform.localPosition = new Vector3(-2, 0);
+        UIManagerGame ui = Object.FindObjectOfType<UIManagerGame>();
         for (int i = 0; i < 3; i++) Add<ParticleSystem>(ui.StarContainer, "Star " + i);
         Texts(ui.VictoryPanel, "Episode Text", "Challenge Container/Challenge 2/Challenge Text",
             "Challenge Container/Challenge 3/Challenge Text", "Best Time Container/Best Time Value");
@@ -133,8 +144,6 @@ public class GameSceneTests : GameHost
         Add<SpriteRenderer>(stars.SliceBottom, "Icon");
         Object.DestroyImmediate(ui.StarsScript.gameObject);
         ui.StarsScript = stars;
-        EngineHost.Spawn<GameManager>();
-        EngineHost.Spawn<GhostCarScript>();
         foreach (string tag in new[] { "ingame_pause", "ingame_resume", "sfx_button", "retry_button", "exit_button", "next_button", "in_game_button_revive" })
         {
             GameObject button = Node(null, tag);
@@ -153,7 +162,6 @@ public class GameSceneTests : GameHost
         endless = Node(null, "Endless");
         endless.SetActive(false);
         EngineHost.FillReferences(endless.AddComponent<EndlessManager>());
-        BuildCar();
         init.TutorialObject = tutorial;
         init.EndlessObject = endless;
     }
@@ -172,6 +180,7 @@ public class GameSceneTests : GameHost
         GameInfo.HelmetEnabled = GameInfo.BoostEnabled = false;
         RalvarexGenerator.Length = 0;
         BuildLevelPrefabs(episode, endlessRun ? "Endless" : checkpoint.ToString());
+        BuildCarPrefab(episode == Enums.Episode.Prologue ? new FreakData.DolanCar().Path : GameInfo.CurrentVehicle.Path);
         EngineHost.CreateScene = name => { if (name == "GameScene") BuildGameScene(); };
         EngineHost.StartScene("GameScene");
         EngineHost.RunSeconds(1.1f);
@@ -195,6 +204,8 @@ public class GameSceneTests : GameHost
     {
         StartLevel(Enums.Episode.Hillbilly, 1);
         Assert.Equal(new Vector3(45, 605), carRoot.transform.position);
+        DriveTo(300);
+        Assert.Equal(4f * 300 / RalvarexGenerator.Length - 2, RadarScript.instance.PlayerIcon.transform.localPosition.x, 3);
         DriveTo(600);
 
         TerrainEditor2D[] road = Road().Take(6).ToArray();
@@ -451,6 +462,18 @@ public class GameSceneTests : GameHost
     }
 
     [Fact]
+    public void AnEndlessRunsRadarCountsTheTripAndItsLitFuseCatchesTheCar()
+    {
+        StartLevel(Enums.Episode.Hillbilly, 1, true);
+        DriveTo(150);
+        Assert.Equal("10", RadarScript.instance.TripMeter.text);
+        EngineHost.RunSeconds(3);
+        Assert.False(GameManager.IsDead);
+        EngineHost.RunSeconds(1);
+        Assert.True(GameManager.IsDead);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     // The Ghost Car item, bought and switched on in a saved profile.
     static void GhostCarItemOn()
     {

@@ -72,6 +72,19 @@ namespace UnityEngine
             }
         }
 
+        // Takes the object and its children out of the scene, as the parts of a prefab asset are.
+        internal static void Unregister(GameObject root)
+        {
+            List<GameObject> all = new List<GameObject>();
+            CollectTree(root, all);
+            foreach (GameObject go in all)
+            {
+                go.inScene = go.held = false;
+                scene.Remove(go);
+                heldObjects.Remove(go);
+            }
+        }
+
         internal static List<GameObject> SceneObjects()
         {
             return scene;

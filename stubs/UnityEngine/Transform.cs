@@ -163,6 +163,8 @@ namespace UnityEngine
             }
             position = worldPos;
             rotation = worldRot;
+            // Put under a prefab asset (Resources), it becomes one of the prefab's parts.
+            if (newParent != null && !newParent.root.owner.inScene && owner != null && owner.inScene) Engine.Unregister(owner);
             if (owner != null && !owner.destroyed) Engine.RefreshTree(owner);
         }
 
