@@ -87,23 +87,12 @@ public class GameSceneTests : GameHost
         Head head = Add<Head>(dude, "Dude Head");
         head.gameObject.AddComponent<Rigidbody2D>();
         head.dude = dude.AddComponent<Dude>();
-        FillPart(head.dude);
-        FillPart(head);
+        EngineHost.FillReferences(head.dude);
+        EngineHost.FillReferences(head);
         head.Blood = null;
         Node(head.gameObject, "Dude Mouth");
         body.AddComponent<StatsCounter>();
         body.AddComponent<Car>().centerOfMass = Node(body, "Center of Mass").transform;
-    }
-
-    // Fills the part's references as FillReferences does, and puts the blank parts it made under the part.
-    static void FillPart(Component part)
-    {
-        EngineHost.FillReferences(part);
-        foreach (System.Reflection.FieldInfo f in part.GetType().GetFields())
-        {
-            GameObject go = f.GetValue(part) as GameObject ?? (f.GetValue(part) as Component)?.gameObject;
-            if (go != null && go.transform.parent == null) go.transform.parent = part.transform;
-        }
     }
 
     // GameScene's scripts from the start's scene table, and the objects of its scene file: HUD, curtain,

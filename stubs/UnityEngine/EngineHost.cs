@@ -153,7 +153,8 @@ namespace UnityEngine
 
         // Fills the component's empty public fields as a scene file leaves them: a GameObject, Transform
         // or component reference gets a blank placeholder object named after the field (with a
-        // SpriteRenderer, and the component asked for); arrays and lists get empty ones, strings "".
+        // SpriteRenderer, and the component asked for); arrays and lists get empty ones, strings "". For a part
+        // of a prefab asset (Resources), the placeholders are the prefab's parts, under the component's object.
         public static void FillReferences(Component c)
         {
             foreach (FieldInfo f in Engine.ComponentFields(c.GetType()))
@@ -165,12 +166,14 @@ namespace UnityEngine
                 Type type = f.FieldType;
                 if (type == typeof(GameObject))
                 {
-                    f.SetValue(c, Placeholder(f.Name));
+                    f.SetValue(c, OwnedPlaceholder(c, Placeholder(f.Name)));
                 }
                 else if (typeof(Component).IsAssignableFrom(type))
                 {
                     Component part = PlaceholderComponent(type, f.Name);
-                    if (part != null) f.SetValue(c, part);
+                    if (part == null) continue;
+                    OwnedPlaceholder(c, part.gameObject);
+                    f.SetValue(c, part);
                 }
                 else if (type.IsArray)
                 {
@@ -185,6 +188,12 @@ namespace UnityEngine
                     f.SetValue(c, "");
                 }
             }
+        }
+
+        private static GameObject OwnedPlaceholder(Component c, GameObject placeholder)
+        {
+            if (!c.transform.root.gameObject.inScene) placeholder.transform.parent = c.transform;
+            return placeholder;
         }
 
         // When on (the start host sets it), a placeholder stands for a whole part of the absent scene: it
