@@ -35,6 +35,7 @@ public class Backend : MonoBehaviour
 		if(_instance == null)
 		{
 			//If I am the first instance, keep me alive across scenes
+			_instance = this;
 			DontDestroyOnLoad(this.gameObject);
 		}
 		else

@@ -20,6 +20,22 @@ public class StartUpTests : GameHost
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    [Fact] // J1 with a menu scene whose file also holds a Backend
+    public void AMenuSceneWithItsOwnBackendLeavesOnlyTheKeptOne()
+    {
+        EngineHost.PlaceholderScenes = true;
+        EngineHost.CreateScene = name =>
+        {
+            Program.CreateScene(name);
+            if (name == "MenuScene") EngineHost.Spawn<Backend>();
+        };
+        EngineHost.StartScene("InitScene");
+        Backend kept = Object.FindObjectOfType<Backend>();
+        EngineHost.RunSeconds(3);
+
+        Assert.Same(kept, Assert.Single(Object.FindObjectsOfType<Backend>()));
+    }
+
     [Fact]
     public void SplashLoadsTheMenuWhoseFirstRunMakesTheProfile()
     {
