@@ -11,13 +11,16 @@ public class EveryplayRecButton : MonoBehaviour {
     public GameObject stop;
 
 	void Start () {
+	    // Hidden as Update hides it, so Update keeps running and shows it once the manager is ready.
 	    if (EveryplayManager.Instance == null)
         {
-            gameObject.SetActive(false);
+            root.SetActive(false);
+            gameObject.GetComponent<BoxCollider2D>().enabled = false;
         }
         else if (!EveryplayManager.Instance.IsReady())
         {
-            gameObject.SetActive(false);
+            root.SetActive(false);
+            gameObject.GetComponent<BoxCollider2D>().enabled = false;
         }
 
 	    // The stop icon starts hidden and is shown only after a tap turns recording on.

@@ -566,8 +566,10 @@ public class GameSceneTests : GameHost
     {
         EngineHost.AndroidStaticInts["android.os.Build$VERSION.SDK_INT"] = 19;
         EveryplayRecButton rec = EngineHost.Spawn<EveryplayRecButton>();
+        rec.gameObject.AddComponent<BoxCollider2D>();
         EveryplayManager manager = EngineHost.Spawn<EveryplayManager>();
-        EngineHost.Frame();
+        EngineHost.Frame(); // the button starts before the recorder reports ready
+        Assert.True(rec.gameObject.activeSelf && rec.root.activeSelf && rec.GetComponent<BoxCollider2D>().enabled);
         EngineHost.SendMessage(rec.gameObject, "OnMouseDown");
         Assert.True(manager.RecordingEnabled);
 
