@@ -19,7 +19,10 @@ public class EveryplaySettingsButton : MonoBehaviour {
         if (EveryplayManager.Instance != null && EveryplayManager.Instance.IsReady())
         {
             if (!root.activeSelf)
+            {
                 root.SetActive(true);
+                gameObject.GetComponent<BoxCollider2D>().enabled = true;
+            }
 
             if (EveryplayManager.Instance.RecordingEnabled == true)
             {
