@@ -49,6 +49,7 @@ public class EveryplayManager : MonoBehaviour
             Everyplay.ReadyForRecording -= OnReadyForRecording;
             Everyplay.RecordingStarted -= RecordingStartedDelegate;
             Everyplay.RecordingStopped -= RecordingStoppedDelegate;
+            Everyplay.UploadDidProgress -= UploadDidProgressDelegate;
 
             Everyplay.UploadDidComplete -= UploadDidCompleteDelegate;
         }
