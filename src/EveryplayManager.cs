@@ -105,6 +105,8 @@ public class EveryplayManager : MonoBehaviour
         IntPtr versionClass = AndroidJNI.FindClass("android.os.Build$VERSION");
         IntPtr sdkIntField = AndroidJNI.GetStaticFieldID(versionClass, "SDK_INT", "I");
         int sdkInt = AndroidJNI.GetStaticIntField(versionClass, sdkIntField);
+        // FindClass gives a local reference, which this frame-less caller must free itself.
+        AndroidJNI.DeleteLocalRef(versionClass);
         return sdkInt;
     }
 

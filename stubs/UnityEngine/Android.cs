@@ -29,6 +29,11 @@ namespace UnityEngine
             return fieldID != IntPtr.Zero && EngineHost.AndroidStaticInts.TryGetValue(names[(int)fieldID - 1], out value) ? value : 0;
         }
 
+        // Handles here are plain numbers, so there is no local reference to free.
+        public static void DeleteLocalRef(IntPtr obj)
+        {
+        }
+
         private static IntPtr Handle(string name)
         {
             if (!names.Contains(name)) names.Add(name);
