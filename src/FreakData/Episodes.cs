@@ -402,18 +402,13 @@ namespace FreakData
         public override string BossName { get { return "Mo Lester"; } }
     }
     /// <summary>
-    /// Builds no checkpoints at construction. It has a zero star requirement, no rewards and no
-    /// fuel cost in either mode.
+    /// One checkpoint. It has a zero star requirement, no rewards and no fuel cost in either mode.
     /// </summary>
     public class Prologue : Episode
     {
-        /// <summary>
-        /// Leaves _checkpoints unassigned. The Checkpoints getter below builds its list on demand
-        /// instead.
-        /// </summary>
         public Prologue()
         {
-
+            _checkpoints = BellariaUtils.CreateBaseCheckpoints(Code, 1);
         }
 
         public override Enums.Episode Code { get { return Enums.Episode.Prologue; } }
@@ -441,9 +436,7 @@ namespace FreakData
         public override int BossStarRequirements { get { return 0; } }
         public override List<CheckpointData> Checkpoints
         {
-            // Each read builds a fresh one-checkpoint list, so changes made to a returned list do
-            // not carry over to the next read.
-            get { return BellariaUtils.CreateBaseCheckpoints(Code, 1); }
+            get { return _checkpoints; }
             set { _checkpoints = value; }
         }
         public override int CreditsReward { get { return 0; } }
