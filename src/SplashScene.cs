@@ -64,7 +64,7 @@ public class SplashScene : MonoBehaviour
             {
                 ProgressBar.transform.localScale = new Vector3(timer, 0.05f, 1);
             }
-            yield return operation;
+            yield return null;
         }
     }
 }

@@ -41,6 +41,11 @@ public class StartUpTests : GameHost
     {
         EngineHost.CreateScene = Program.CreateScene;
         EngineHost.StartScene("SplashScene");
+        Transform bar = Object.FindObjectOfType<SplashScene>().ProgressBar.transform;
+        EngineHost.Frame();
+        float shown = bar.localScale.x;
+        EngineHost.Frame(); // the menu's load ends in this frame
+        Assert.True(bar.localScale.x > shown); // the bar grows while the menu loads
         EngineHost.RunSeconds(1);
 
         Assert.Equal("MenuScene", Application.loadedLevelName);
