@@ -132,8 +132,8 @@ public class LauncherManager : MonoBehaviour
 	
 	void Awake()
 	{
-		// Only the InitScene copy runs. Disabling a copy also runs OnDisable, which sets Instance
-		// to null.
+		// Only the InitScene copy runs. Disabling a copy also runs OnDisable, which leaves the
+		// running launcher's Instance as it is.
 		if( Application.loadedLevelName != "InitScene" )
 		{
             this.gameObject.SetActive(false);
@@ -153,7 +153,7 @@ public class LauncherManager : MonoBehaviour
 
 	void OnDisable()
 	{
-		LauncherManager.Instance = null;
+		if (LauncherManager.Instance == this) LauncherManager.Instance = null;
 	}
 
     private void SetHackCredits()
