@@ -192,7 +192,7 @@ public class LauncherManager : MonoBehaviour
         int progress = 0;
         int fullProgress = 100;
 		
-		percentageText.text = percentage + "" ;
+		percentageText.text = progress + "" ;
 		
 		// Without the tutorial, the start scene fills 60 and LoadPrologue adds 20 for each of its
 		// 2 bundles, giving 60 + 40 = 100.
