@@ -295,7 +295,7 @@ public class LauncherManager : MonoBehaviour
 
 		while(AssetBundleManager.isLoading)
 		{
-			float newProgress = Mathf.Round(progress + Time.deltaTime*5);
+			float newProgress = progress + Time.deltaTime*5;
 			// The shown value is capped at 95 while the download runs.
 			progress = newProgress < 95 ? newProgress : 95;
 			percentageText.text = "" + Mathf.Round(progress);
