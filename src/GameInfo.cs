@@ -194,7 +194,7 @@ public static class GameInfo {
 			{
 			_boostCount = 0;
 			}
-			BellariaUtils.GetFreakItem<FreakData.Boost>().Count = value;
+			BellariaUtils.GetFreakItem<FreakData.Boost>().Count = _boostCount;
 		}
 	}
 	
@@ -206,7 +206,7 @@ public static class GameInfo {
 			{
 				_gripCount = 0;
 			}
-			BellariaUtils.GetFreakItem<FreakData.PowerGrip>().Count = value;
+			BellariaUtils.GetFreakItem<FreakData.PowerGrip>().Count = _gripCount;
 		}
 	}
 
