@@ -12,12 +12,12 @@ public class takeScreenshot : MonoBehaviour {
 	void Update ()
     {
            
-         // P saves a PNG named by date and 12-hour time. screenshotQuality is the supersize
+         // P saves a PNG named by date and 24-hour time. screenshotQuality is the supersize
          // factor, so 2 doubles the resolution.
          if(Input.GetKeyDown("p") )
         {
             
-            string hmString = System.DateTime.Now.ToString("hh.mm.ss");
+            string hmString = System.DateTime.Now.ToString("HH.mm.ss");
             string ymdString = System.DateTime.Now.ToString("yyyy-MM-dd");
             Application.CaptureScreenshot("Screenshot " + ymdString + " at " + hmString + ".png", screenshotQuality);
             print("Screenshot taken " + ymdString + " at " + hmString);
