@@ -64,8 +64,9 @@ public class Feisbuuk {
 
 	static void FacebookShareCallBack(FBResult response)
 	{
-		// A reply whose text contains "cancelled" grants nothing and leaves windowToClose set.
-		if (!response.Text.Contains("cancelled")) {
+		// A reply with an error, or whose text contains "cancelled", grants nothing and leaves
+		// windowToClose set.
+		if (string.IsNullOrEmpty(response.Error) && !response.Text.Contains("cancelled")) {
 			// Reward of 10000 credits, saved at once so it persists.
 			PlayerProgression.Credits += 10000;
 			UIManagerMenu.instance.UpdateStats();
