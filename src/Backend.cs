@@ -204,7 +204,7 @@ public class Backend : MonoBehaviour
 			// At most 500 friends come back in this one request.
 			FB.API("/me/friends?limit=500&fields=" + friendFields, HttpMethod.GET, GotFacebookProfiles);
 			
-			Task<ParseObject> gameDataTask = ParseObject.GetQuery("GameData").WhereMatches("FBId", FB.UserId).FirstOrDefaultAsync();
+			Task<ParseObject> gameDataTask = ParseObject.GetQuery("GameData").WhereMatches("FBId", "^" + FB.UserId + "$").FirstOrDefaultAsync();
 			while(!gameDataTask.IsCompleted)
 			{
 				yield return null;
@@ -776,10 +776,10 @@ public class Backend : MonoBehaviour
 			Debug.Log("Fetching user info");
 
 			// Try fetching by player id
-			var queryById = ParseObject.GetQuery("UserInfo").WhereMatches("FBId", player.FBId);
+			var queryById = ParseObject.GetQuery("UserInfo").WhereMatches("FBId", "^" + player.FBId + "$");
 
 			// Or by Android Id
-			var queryByUserInfo = ParseObject.GetQuery("UserInfo").WhereMatches(key, value);
+			var queryByUserInfo = ParseObject.GetQuery("UserInfo").WhereMatches(key, "^" + value + "$");
 
 			// Combine into final query
 			var query = ParseObject.GetQuery("UserInfo").Or(new ParseQuery<ParseObject>[] {queryById, queryByUserInfo});
