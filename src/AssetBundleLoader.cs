@@ -21,7 +21,8 @@ public class AssetBundleLoader : MonoBehaviour
             }
             AssetBundle bundle = www.assetBundle;
 
-            Instantiate(bundle.mainAsset);
+            // An empty asset name stands for the bundle's main asset.
+            Instantiate(string.IsNullOrEmpty(asset) ? bundle.mainAsset : bundle.Load(asset, typeof(Object)));
 
             // Unload(false) frees the bundle but keeps the instantiated object and the assets
             // already loaded.
