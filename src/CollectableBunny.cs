@@ -219,7 +219,7 @@ public class CollectableBunny : MonoBehaviour
         {
             maxX = -maxX;
         }
-        vel.x = Mathf.Clamp(vel.x, 0, maxX);
+        vel.x = Mathf.Clamp(vel.x, Mathf.Min(0, maxX), Mathf.Max(0, maxX));
         vel.y = Mathf.Clamp(vel.y, 0, maxY);
         rigidbody2D.velocity = vel;
     }

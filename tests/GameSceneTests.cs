@@ -435,6 +435,26 @@ public class GameSceneTests : GameHost
     }
 
     [Fact]
+    public void ABunnyLandingWhileMovingRightHopsBackLeft()
+    {
+        StartLevel(Enums.Episode.Hillbilly, 1);
+        GameObject bunny = Node(null, "Bunny");
+        bunny.AddComponent<Rigidbody2D>();
+        bunny.AddComponent<Animation>();
+        bunny.AddComponent<BoxCollider2D>();
+        bunny.AddComponent<CollectableBunny>().jumpFactor = 10;
+        EngineHost.RunFrames(3); // the kinematic frames of a bunny taken from the pool
+        bunny.transform.position += Vector3.right;
+        EngineHost.Frame();
+        GameObject ground = Node(null, "Ground");
+        ground.tag = "terrain";
+        EngineHost.SendMessage(bunny, "OnCollisionEnter2D", new Collision2D(ground.AddComponent<EdgeCollider2D>(), null, null, Vector2.zero));
+        EngineHost.RunSeconds(0.2f);
+
+        Assert.Equal(-8, bunny.rigidbody2D.velocity.x);
+    }
+
+    [Fact]
     public void AnEndlessRunsDistanceBecomesTheRecordAndIsShownAtGameOver()
     {
         StartLevel(Enums.Episode.Hillbilly, 1, true);
