@@ -96,7 +96,9 @@ public class EndlessManager : MonoBehaviour {
 					EndlessRecordSign recordSign = o.GetComponent<EndlessRecordSign>();
 					recordSign.recordValue = playerProfiles[0].Score;
 					if(FB.IsLoggedIn){
-						recordSign.ProfilePicture.sprite = Sprite.Create(playerProfiles[0].ProfilePicture, new Rect(0, 0, 80, 80),new Vector2(0.5f, 0.5f), 32f);
+						// The own-best entry used when no scores were loaded has no picture.
+						if(playerProfiles[0].ProfilePicture != null)
+							recordSign.ProfilePicture.sprite = Sprite.Create(playerProfiles[0].ProfilePicture, new Rect(0, 0, 80, 80),new Vector2(0.5f, 0.5f), 32f);
 						recordSign.PlayerName.text = playerProfiles[0].Name;
 					}
 				}

@@ -197,8 +197,10 @@ public class RadarScript : MonoBehaviour {
 
 			if(FB.IsLoggedIn)
 			{
-				// The profile texture must be at least 80 by 80 pixels for this rect.
-				tmpRR.ProfilePicture.sprite=Sprite.Create(playerProfiles[0].ProfilePicture,new Rect(0,0,80,80),new Vector2(0.5f,0.5f));
+				// The profile texture must be at least 80 by 80 pixels for this rect. The own-best
+				// entry used when no scores were loaded has none.
+				if(playerProfiles[0].ProfilePicture!=null)
+					tmpRR.ProfilePicture.sprite=Sprite.Create(playerProfiles[0].ProfilePicture,new Rect(0,0,80,80),new Vector2(0.5f,0.5f));
 			}
 			else
 			{

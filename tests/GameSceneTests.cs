@@ -151,6 +151,8 @@ public class GameSceneTests : GameHost
         endless = Node(null, "Endless");
         endless.SetActive(false);
         EngineHost.FillReferences(endless.AddComponent<EndlessManager>());
+        EngineHost.FillReferences(endless.GetComponent<EndlessManager>().EndlessRecordSign.AddComponent<EndlessRecordSign>());
+        EngineHost.FillReferences(Object.FindObjectOfType<RadarScript>().EndlessRadarRecord.AddComponent<RadarRecord>());
         init.TutorialObject = tutorial;
         init.EndlessObject = endless;
     }
@@ -480,6 +482,24 @@ public class GameSceneTests : GameHost
         Assert.False(GameManager.IsDead);
         EngineHost.RunSeconds(1);
         Assert.True(GameManager.IsDead);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ALoggedInPlayersOwnBestStandsInWhenNoScoresCameFromTheServer()
+    {
+        EngineHost.Spawn<Backend>();
+        FB.Init(null);
+        FB.Login("", null); // signed in from the menu; the server holds no endless score yet
+        BellariaUtils.InitGame();
+        PlayerProgression.Episodes[0].EndlessScore = 30;
+        BellariaUtils.SavePlayerData();
+        StartLevel(Enums.Episode.Hillbilly, 1, true);
+        DriveTo(150);
+
+        Assert.Null(Object.FindObjectOfType<RadarRecord>().ProfilePicture.sprite);
+        EndlessRecordSign sign = Object.FindObjectsOfType<EndlessRecordSign>().Single(r => r.recordValue == 30);
+        Assert.Null(sign.ProfilePicture.sprite);
         Assert.Empty(EngineHost.Exceptions);
     }
 
