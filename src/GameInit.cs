@@ -193,9 +193,9 @@ public class GameInit : MonoBehaviour
 		// With no generator in the scene, Hillbilly level 1 is loaded as the default.
 		if( eg == null ) {
 			if( LauncherManager.Instance == null || LauncherManager.Instance.useAssetBundle == false )
-				eg = Instantiate( Resources.Load("Episodes/Hillbilly/" + 1) ) as RalvarexGenerator;
+				eg = ( Instantiate( Resources.Load("Episodes/Hillbilly/Levels/" + 1) ) as GameObject ).GetComponent<RalvarexGenerator>();
 			else
-				eg = Instantiate( EpisodeManager.Instance.GetEpisodePrefab( ( Enums.Episode ) GameInfo.CurrentEpisode ).GetLevel("1") ) as RalvarexGenerator;
+				eg = ( Instantiate( EpisodeManager.Instance.GetEpisodePrefab( ( Enums.Episode ) GameInfo.CurrentEpisode ).GetLevel("1") ) as GameObject ).GetComponent<RalvarexGenerator>();
 		}
 
 		GameInfo.EndlessLevel = eg.EndlessLevel;

@@ -157,8 +157,8 @@ public class RalvarexGenerator : MonoBehaviour
         // initialized. Otherwise the values already in GameInfo are used as they stand.
         if (!PlayerProgression.Initialized)
         {
-            // int.Parse throws if the object name holds anything but a number.
-            GameInfo.CurrentCheckpoint = int.Parse(gameObject.name);
+            // The digits of the object name, as Awake read them, so a clone's suffix is left out.
+            GameInfo.CurrentCheckpoint = Checkpoint;
 
             if (!GameInfo.Tutorial)
             {

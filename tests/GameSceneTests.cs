@@ -215,6 +215,22 @@ public class GameSceneTests : GameHost
     }
 
     [Fact]
+    public void AGameSceneStartedOnItsOwnLaysHillbillysFirstLevel()
+    {
+        GameInfo.Tutorial = false; // as in a new process
+        BuildLevelPrefabs(Enums.Episode.Hillbilly, "1");
+        Resources.Load<GameObject>("Episodes/Hillbilly/Levels/1").GetComponent<RalvarexGenerator>().CurrentEpisode = Enums.Episode.Hillbilly;
+        BuildCarPrefab(new FreakData.HillbillyCar().Path);
+        EngineHost.CreateScene = name => { if (name == "GameScene") BuildGameScene(); };
+        EngineHost.StartScene("GameScene");
+        EngineHost.RunSeconds(1.1f);
+
+        Assert.Equal(1, GameInfo.CurrentCheckpoint);
+        Assert.NotEmpty(Road());
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void ReachingTheCheckpointGivesStarsBestTimeTheNextCheckpointAndTheTricksExperience()
     {
         StartLevel(Enums.Episode.Hillbilly, 1);
