@@ -16,7 +16,7 @@ public class ScreenResolutionControl : MonoBehaviour
         // Width over height to one decimal. For example, 1024x768 gives "1.3", 960x640 gives "1.5"
         // and 1280x800 gives "1.6".
         DeviceResolution = (float)Screen.width / (float)Screen.height;
-        ResolutionString = DeviceResolution.ToString("F1");
+        ResolutionString = DeviceResolution.ToString("F1", System.Globalization.CultureInfo.InvariantCulture);
 
         // Pedals are mirrored about x = 0 at a set distance for each listed ratio; other ratios
         // keep their scene positions. Objects named "Gas" and "Break" must exist.

@@ -618,6 +618,27 @@ public class GameSceneTests : GameHost
     }
 
     [Fact]
+    public void OnASixteenByTenScreenThePedalsMoveOutWhateverTheLanguage()
+    {
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            EngineHost.SetScreen(1280, 800);
+            Transform gas = Node(null, "Gas").transform, brake = Node(null, "Break").transform;
+            EngineHost.Spawn<ScreenResolutionControl>();
+            EngineHost.Frame();
+
+            Assert.Equal(6.51f, gas.position.x);
+            Assert.Equal(-6.51f, brake.position.x);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
     public void ARunIsRecordedFromTheLevelStartToTheFinishWhenTheRecordButtonIsOn()
     {
         EngineHost.AndroidStaticInts["android.os.Build$VERSION.SDK_INT"] = 19;

@@ -84,6 +84,13 @@ namespace UnityEngine
             AndroidStaticInts.Clear();
         }
 
+        // The device's screen size in pixels (1280x720 after Reset).
+        public static void SetScreen(int width, int height)
+        {
+            Screen.screenWidth = width;
+            Screen.screenHeight = height;
+        }
+
         // Loads the named scene at once, as the first scene of a run.
         public static void StartScene(string name)
         {
