@@ -240,8 +240,9 @@ public class StatsCounter : MonoBehaviour
 	{
 		GameInfo.MagnetEnabled = false;
 		GameInfo.BallonEnabled = false;
+		// Only the stretch since the last repeating update, which counted the rest.
 		if (startPosition > 0) {
-			stats.MetersTravelled += GameManager.CalculateDistance(startPosition, myTransform.position.x);
+			stats.MetersTravelled += Mathf.Abs((lastPosition - myTransform.position.x) / 50f);
 		}
 		// Writes the run's stats back to player progression.
 		PlayerProgression.Stats = stats;

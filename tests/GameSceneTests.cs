@@ -328,6 +328,19 @@ public class GameSceneTests : GameHost
     }
 
     [Fact]
+    public void LeavingALevelAddsNoDistanceThatWasCountedAlready()
+    {
+        StartLevel(Enums.Episode.Hillbilly, 1);
+        DriveTo(300);
+        EngineHost.RunSeconds(1);
+        float counted = PlayerProgression.Stats.MetersTravelled;
+        Tap("exit_button");
+        EngineHost.RunSeconds(1);
+
+        Assert.Equal(counted, PlayerProgression.Stats.MetersTravelled);
+    }
+
+    [Fact]
     public void AnEndlessRetryNeedsTheEndlessFuelCost()
     {
         StartLevel(Enums.Episode.Hillbilly, 1, true);
