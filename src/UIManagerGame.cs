@@ -127,7 +127,7 @@ public class UIManagerGame : MonoBehaviour {
                 Debug.LogWarning("No Spring button");
             }
         }
-        else
+        else if (SpringButton != null)
         {
             SpringButton.SetActive(false);
         }

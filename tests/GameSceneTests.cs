@@ -12,6 +12,7 @@ using Xunit;
 public class GameSceneTests : GameHost
 {
     GameObject tutorial, endless;
+    bool noSpringButton; // the level's scene file leaves the HUD's spring button unassigned
 
     // The car GameInit made for the level now loaded.
     static Car car { get { return Object.FindObjectOfType<Car>(); } }
@@ -111,6 +112,7 @@ public class GameSceneTests : GameHost
         GameInit init = Object.FindObjectOfType<GameInit>();
         Object.FindObjectOfType<RadarScript>().TorchIcon.transform.localPosition = new Vector3(-2, 0);
         UIManagerGame ui = Object.FindObjectOfType<UIManagerGame>();
+        if (noSpringButton) ui.SpringButton = null;
         for (int i = 0; i < 3; i++) Add<ParticleSystem>(ui.StarContainer, "Star " + i);
         Texts(ui.VictoryPanel, "Episode Text", "Challenge Container/Challenge 2/Challenge Text",
             "Challenge Container/Challenge 3/Challenge Text", "Best Time Container/Best Time Value");
@@ -227,6 +229,16 @@ public class GameSceneTests : GameHost
 
         Assert.Equal(1, GameInfo.CurrentCheckpoint);
         Assert.NotEmpty(Road());
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ALevelWithoutASpringButtonStillSetsUpItsHud()
+    {
+        noSpringButton = true;
+        StartLevel(Enums.Episode.Hillbilly, 1);
+
+        Assert.False(UIManagerGame.instance.TrafficLights.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
     }
 
