@@ -186,6 +186,8 @@ public class TutorialManager : MonoBehaviour
 			{
 				HideSpin();
 				HalfTime();
+				// The brake is learnt: wait for the next trigger.
+				tutorialState = 0;
 			}
 		}
 	}
