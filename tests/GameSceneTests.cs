@@ -12,6 +12,7 @@ using Xunit;
 public class GameSceneTests : GameHost
 {
     GameObject tutorial, endless;
+    bool noSpringButton; // the level's scene file leaves the HUD's spring button unassigned
 
     // The car GameInit made for the level now loaded.
     static Car car { get { return Object.FindObjectOfType<Car>(); } }
@@ -111,6 +112,7 @@ public class GameSceneTests : GameHost
         GameInit init = Object.FindObjectOfType<GameInit>();
         Object.FindObjectOfType<RadarScript>().TorchIcon.transform.localPosition = new Vector3(-2, 0);
         UIManagerGame ui = Object.FindObjectOfType<UIManagerGame>();
+        if (noSpringButton) ui.SpringButton = null;
         for (int i = 0; i < 3; i++) Add<ParticleSystem>(ui.StarContainer, "Star " + i);
         Texts(ui.VictoryPanel, "Episode Text", "Challenge Container/Challenge 2/Challenge Text",
             "Challenge Container/Challenge 3/Challenge Text", "Best Time Container/Best Time Value");
@@ -151,6 +153,8 @@ public class GameSceneTests : GameHost
         endless = Node(null, "Endless");
         endless.SetActive(false);
         EngineHost.FillReferences(endless.AddComponent<EndlessManager>());
+        EngineHost.FillReferences(endless.GetComponent<EndlessManager>().EndlessRecordSign.AddComponent<EndlessRecordSign>());
+        EngineHost.FillReferences(Object.FindObjectOfType<RadarScript>().EndlessRadarRecord.AddComponent<RadarRecord>());
         init.TutorialObject = tutorial;
         init.EndlessObject = endless;
     }
@@ -209,6 +213,32 @@ public class GameSceneTests : GameHost
         Checkpoint checkpoint = GameObject.Find("Checkpoint").GetComponent<Checkpoint>();
         Assert.Equal(new Vector3(450, road[4].Points[0].y), checkpoint.transform.position);
         Assert.Equal(2, checkpoint.checkPointId);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AGameSceneStartedOnItsOwnLaysHillbillysFirstLevel()
+    {
+        GameInfo.Tutorial = false; // as in a new process
+        BuildLevelPrefabs(Enums.Episode.Hillbilly, "1");
+        Resources.Load<GameObject>("Episodes/Hillbilly/Levels/1").GetComponent<RalvarexGenerator>().CurrentEpisode = Enums.Episode.Hillbilly;
+        BuildCarPrefab(new FreakData.HillbillyCar().Path);
+        EngineHost.CreateScene = name => { if (name == "GameScene") BuildGameScene(); };
+        EngineHost.StartScene("GameScene");
+        EngineHost.RunSeconds(1.1f);
+
+        Assert.Equal(1, GameInfo.CurrentCheckpoint);
+        Assert.NotEmpty(Road());
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ALevelWithoutASpringButtonStillSetsUpItsHud()
+    {
+        noSpringButton = true;
+        StartLevel(Enums.Episode.Hillbilly, 1);
+
+        Assert.False(UIManagerGame.instance.TrafficLights.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -307,6 +337,19 @@ public class GameSceneTests : GameHost
         Assert.Equal(Enums.Scene.Menu, GameInfo.NextScene);
         Assert.Equal(Enums.Window.EpisodeSelector, GameInfo.CurrentWindow);
         Assert.Equal(10, PlayerProgression.Fuel);
+    }
+
+    [Fact]
+    public void LeavingALevelAddsNoDistanceThatWasCountedAlready()
+    {
+        StartLevel(Enums.Episode.Hillbilly, 1);
+        DriveTo(300);
+        EngineHost.RunSeconds(1);
+        float counted = PlayerProgression.Stats.MetersTravelled;
+        Tap("exit_button");
+        EngineHost.RunSeconds(1);
+
+        Assert.Equal(counted, PlayerProgression.Stats.MetersTravelled);
     }
 
     [Fact]
@@ -435,6 +478,26 @@ public class GameSceneTests : GameHost
     }
 
     [Fact]
+    public void ABunnyLandingWhileMovingRightHopsBackLeft()
+    {
+        StartLevel(Enums.Episode.Hillbilly, 1);
+        GameObject bunny = Node(null, "Bunny");
+        bunny.AddComponent<Rigidbody2D>();
+        bunny.AddComponent<Animation>();
+        bunny.AddComponent<BoxCollider2D>();
+        bunny.AddComponent<CollectableBunny>().jumpFactor = 10;
+        EngineHost.RunFrames(3); // the kinematic frames of a bunny taken from the pool
+        bunny.transform.position += Vector3.right;
+        EngineHost.Frame();
+        GameObject ground = Node(null, "Ground");
+        ground.tag = "terrain";
+        EngineHost.SendMessage(bunny, "OnCollisionEnter2D", new Collision2D(ground.AddComponent<EdgeCollider2D>(), null, null, Vector2.zero));
+        EngineHost.RunSeconds(0.2f);
+
+        Assert.Equal(-8, bunny.rigidbody2D.velocity.x);
+    }
+
+    [Fact]
     public void AnEndlessRunsDistanceBecomesTheRecordAndIsShownAtGameOver()
     {
         StartLevel(Enums.Episode.Hillbilly, 1, true);
@@ -460,6 +523,24 @@ public class GameSceneTests : GameHost
         Assert.False(GameManager.IsDead);
         EngineHost.RunSeconds(1);
         Assert.True(GameManager.IsDead);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ALoggedInPlayersOwnBestStandsInWhenNoScoresCameFromTheServer()
+    {
+        EngineHost.Spawn<Backend>();
+        FB.Init(null);
+        FB.Login("", null); // signed in from the menu; the server holds no endless score yet
+        BellariaUtils.InitGame();
+        PlayerProgression.Episodes[0].EndlessScore = 30;
+        BellariaUtils.SavePlayerData();
+        StartLevel(Enums.Episode.Hillbilly, 1, true);
+        DriveTo(150);
+
+        Assert.Null(Object.FindObjectOfType<RadarRecord>().ProfilePicture.sprite);
+        EndlessRecordSign sign = Object.FindObjectsOfType<EndlessRecordSign>().Single(r => r.recordValue == 30);
+        Assert.Null(sign.ProfilePicture.sprite);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -559,6 +640,27 @@ public class GameSceneTests : GameHost
         EngineHost.RunSeconds(1.5f);
 
         Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void OnASixteenByTenScreenThePedalsMoveOutWhateverTheLanguage()
+    {
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            EngineHost.SetScreen(1280, 800);
+            Transform gas = Node(null, "Gas").transform, brake = Node(null, "Break").transform;
+            EngineHost.Spawn<ScreenResolutionControl>();
+            EngineHost.Frame();
+
+            Assert.Equal(6.51f, gas.position.x);
+            Assert.Equal(-6.51f, brake.position.x);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
