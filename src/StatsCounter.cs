@@ -55,6 +55,7 @@ public class StatsCounter : MonoBehaviour
 		stats = PlayerProgression.Stats;
 		myTransform = transform;
 		startPosition = myTransform.position.x;
+		lastPosition = startPosition;
 		lastForward = myTransform.right;
 		InvokeRepeating ("UpdateAchievementsInvoke", 0f, 1f);
 		
@@ -111,9 +112,9 @@ public class StatsCounter : MonoBehaviour
 				spinScore+=SPIN_SCORE;
 				GameEvents.instance.SpinScoreTrigger(true);
 				GameEvents.instance.SpinScoreTrigger(spinScore);
-				// Spin restarts at +90 in either direction, so another front flip needs 180 more
-				// degrees and a back flip 360.
-				spin = 90;
+				// Spin restarts 90 degrees back from zero, so another flip in the same direction
+				// needs a full 360 degrees more.
+				spin = spin > 0 ? -90 : 90;
 			   	Scoring = true;
 			}
 			
