@@ -76,8 +76,10 @@ public class GhostCarScript : MonoBehaviour {
 
 	void OnDisable()
 	{
-		// Every disable overwrites the saved ghost of the episode and checkpoint kept in Start with
-		// the current run.
+		// Every disable after a recording Start overwrites the saved ghost of the episode and
+		// checkpoint kept in Start with the current run; one disabled in Start saves nothing.
+		if(currentPositions == null)
+			return;
 		BellariaUtils.SaveGhostCar(new GhostCarData()
 		{
 			Positions = currentPositions,
