@@ -26,8 +26,8 @@ public class NotificationBox : MonoBehaviour
         if (!gameObject.activeSelf)
             gameObject.SetActive(true);
 
-        // Hides 3 seconds after each call. A later call queues another hide and does not cancel
-        // the pending one.
+        // Hides 3 seconds after the latest call; a later call cancels the pending hide.
+        CancelInvoke("HideNotification");
         Invoke("HideNotification", 3f);
 
         Header.text = headerText;
