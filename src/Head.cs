@@ -150,14 +150,13 @@ public class Head : MonoBehaviour															//Head is the collider for the d
 	/// </summary>
 	public void WearHelmet()
 	{
-		HelmetHolder.SetActive(true);
-		
 		if(GameInfo.UnlimitedHelmetEnabled)
 		{
 			UnlimitedHelmetHolder.GetComponentInChildren<SpriteRenderer>().enabled = true;
 		}
 		else
 		{
+			HelmetHolder.SetActive(true);
 			HelmetHolder.GetComponentInChildren<SpriteRenderer>().enabled = true;
 		}
 		wearingHelmet = true;
