@@ -116,9 +116,9 @@ public class BunnyBodyPart : MonoBehaviour
             rigidbody2D.isKinematic = false;
             float upForce = Random.Range(0.5f, 1.5f) * hitForce;
             float horizontalForce = Random.Range(0f,2f) * hitForce;
-            rigidbody2D.AddForce(Vector2.up * bunny.killForceFactor * horizontalForce, ForceMode2D.Impulse);
+            rigidbody2D.AddForce(Vector2.up * bunny.killForceFactor * upForce, ForceMode2D.Impulse);
             // A direction of 1 pushes right. Any other value pushes left.
-            Vector2 appliedForce = (direction == 1) ? Vector2.right * bunny.killForceFactor * upForce : -Vector2.right * bunny.killForceFactor * upForce;
+            Vector2 appliedForce = (direction == 1) ? Vector2.right * bunny.killForceFactor * horizontalForce : -Vector2.right * bunny.killForceFactor * horizontalForce;
             rigidbody2D.AddForce(appliedForce, ForceMode2D.Impulse);
             // A random value in -200..200 is raised to at least 70, so the torque always lies in
             // 70..200.
