@@ -164,7 +164,7 @@ public class RalvarexGenerator : MonoBehaviour
             {
                 GameInfo.CurrentEpisodeData = BellariaUtils.CreateEpisode(CurrentEpisode);
 
-                if (!GameInfo.EndlessLevel)
+                if (!EndlessLevel)
                 {
                     // Both indexes are 1-based: episode value 1 and checkpoint 1 select element
                     // [0] of each array.
