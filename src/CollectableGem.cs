@@ -98,6 +98,7 @@ public class CollectableGem : ReusableItem {
 			{
 				transform.position = new Vector2(transform.position.x + 10,0);
 				CheckPositionOK();
+				break;
 			}
 		}
 	}
