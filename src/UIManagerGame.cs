@@ -634,7 +634,7 @@ public class UIManagerGame : MonoBehaviour {
 	}
 
 	public void UpdateTimer(int time) {
-		if (!GameManager.IsPaused || !GameManager.IsDead) {
+		if (!GameManager.IsPaused && !GameManager.IsDead) {
 			this.Timer.text = BellariaUtils.GetClockFormat(time, Enums.ClockFormat.Basic);
 		}
 	}
