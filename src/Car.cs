@@ -304,7 +304,7 @@ public class Car : MonoBehaviour
                             Direction = 0;
                         }
 
-                        else if ((CarInfo.isAir && myRigidBody2D.angularVelocity > 10 && Direction == -1) || (myRigidBody2D.angularVelocity < -10 && Direction == 1))
+                        else if ((CarInfo.isAir && myRigidBody2D.angularVelocity > 10 && Direction == -1) || (CarInfo.isAir && myRigidBody2D.angularVelocity < -10 && Direction == 1))
                         {
                             // Counter-spin brake: torque = -ω × 10 × (spinMultiplier/maxSpin)³,
                             // with the ratio clamped to 0..1. With ratio 0.5 and ω = 200, that
