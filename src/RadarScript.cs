@@ -190,7 +190,7 @@ public class RadarScript : MonoBehaviour {
 
 			GameObject tmpGo = Instantiate(EndlessRadarRecord) as GameObject;
 			tmpGo.transform.parent=transform;
-			tmpGo.transform.position=new Vector3(RecordIconSpawnpoint.transform.position.x,RecordIconSpawnpoint.transform.position.y,RecordIconSpawnpoint.transform.position.z+(numberOfMovingRecords/10));
+			tmpGo.transform.position=new Vector3(RecordIconSpawnpoint.transform.position.x,RecordIconSpawnpoint.transform.position.y,RecordIconSpawnpoint.transform.position.z+(numberOfMovingRecords/10f));
 			
 			RadarRecord tmpRR=tmpGo.GetComponent<RadarRecord>();
 			tmpRR.recordValue=playerProfiles[0].Score;
