@@ -18,9 +18,8 @@ public class Hilight : MonoBehaviour
 	void Start () 
 	{
 		startSize = transform.localScale;
-		// The shrink target is the start scale minus MinSize, e.g. start 1.0 with MinSize 0.2
-		// gives 0.8.
-		endSize = startSize + new Vector2(-MinSize, -MinSize);
+		// The shrink target is MinSize itself, the scale the turn point below checks.
+		endSize = new Vector2(MinSize, MinSize);
 		
 		textItem = transform.GetComponentInChildren<TextMesh>();
 		
