@@ -110,7 +110,7 @@ public class InGameButton : MonoBehaviour
         GameEvents.instance.PressedButton = gameObject;
         dragStart = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
-        MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(dragStart);
+        MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         isDragging = true;
 
         // A copy of the rest scale with only y shrunk, e.g. (1, 1, 1) becomes (1, 0.8, 1).
