@@ -21,10 +21,10 @@ public class HUDFPS : MonoBehaviour
 	
 	void Update()
 	{
-		this.timeleft -= Time.deltaTime;
+		this.timeleft -= Time.unscaledDeltaTime;
 		// Averages the per-frame rates scaled by timeScale, so a paused game reads 0 FPS. The text
 		// updates every updateInterval seconds.
-		accum         += Time.timeScale/Time.deltaTime;
+		accum         += Time.timeScale/Time.unscaledDeltaTime;
         frames += 1;
         
 		if( timeleft <= 0.0 )
