@@ -58,6 +58,13 @@ public class CutSceneSoundManager : MonoBehaviour {
     /// Setting the correct FMODAsset to play based on the player's current stage.
     /// </summary>
     public void LoadMusic() {
+        // An instance loaded before is stopped and released, so it neither plays on under the new
+        // track nor leaks.
+        if (music != null)
+        {
+            music.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+            music.release();
+        }
         switch (GameInfo.CurrentEpisodeData.Code) {
             // The prologue has a single track, whatever the cut scene.
             case Enums.Episode.Prologue:
@@ -124,7 +131,7 @@ public class CutSceneSoundManager : MonoBehaviour {
                 }
                 break;
             // Any other episode plays the Hillbilly events. If CutScene is neither value, music
-            // keeps its previous instance, or stays null.
+            // keeps its previous (released) instance, or stays null.
             default:
                 switch (GameInfo.CutScene) {
                     case Enums.CutScene.PreScene:
