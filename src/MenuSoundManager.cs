@@ -232,8 +232,12 @@ public class MenuSoundManager : MonoBehaviour {
 
     void InitSFX()
     {
+        // The ambience it replaces is stopped and released, and the map's "level" follows the new one.
+        StopSFX();
+        if (menuAmbience != null) menuAmbience.release();
         if (!GameInfo.GoreEnabled) menuAmbience = FMOD_StudioSystem.instance.GetEvent(MenuAmbience);
         else menuAmbience = FMOD_StudioSystem.instance.GetEvent(GoreMenuAmbience);
+        menuAmbience.getParameter("level", out ambienceLEVEL);
     }
 
     void StopMusic()
@@ -272,8 +276,8 @@ public class MenuSoundManager : MonoBehaviour {
     }
     /// <summary>
     /// On a gore toggle, music is stopped and reloaded through LoadMusic, which picks the event
-    /// from GoreEnabled. This is skipped when coming from the episode selector. Ambience is stopped
-    /// and started again.
+    /// from GoreEnabled. This is skipped when coming from the episode selector. Ambience is made
+    /// anew for GoreEnabled and, with sound effects on, started.
     /// </summary>
     public void ToggleGore(Enums.Window previousWindow)
     {
@@ -289,6 +293,7 @@ public class MenuSoundManager : MonoBehaviour {
                 LoadMusic(previousWindow);
             }
         }
+        InitSFX();
         if (GameInfo.SFXEnabled)
         {
             StopSFX();

@@ -189,6 +189,27 @@ public class MenuTests : GameHost
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    [Fact] // the settings' gore switch, with sound effects on
+    public void TheGoreButtonSwapsTheMenuAmbienceForTheGoreAmbience()
+    {
+        UIManagerMenu ui = Menu();
+        MenuSoundManager sound = MenuSoundManager.instance;
+        sound.GoreMenuAmbience = new FMODAsset();
+        Node(ui.MapHolder.gameObject, "Map Bunny Container/Map Bunny").AddComponent<BoxCollider2D>();
+        Button gore = Tagged("gore_button", GameHost.Node(null, "Gore Button"));
+        Node(gore.gameObject, "Gore Sprite/Disabled");
+        FieldInfo field = typeof(MenuSoundManager).GetField("menuAmbience", BindingFlags.Instance | BindingFlags.NonPublic);
+        EventInstance before = (EventInstance)field.GetValue(sound);
+
+        Click(gore);
+        Assert.True(GameInfo.GoreEnabled);
+        Assert.Same(sound.GoreMenuAmbience, ((EventInstance)field.GetValue(sound)).asset);
+        Assert.Equal(PLAYBACK_STATE.PLAYING, Sound("menuAmbience"));
+        PLAYBACK_STATE state;
+        Assert.Equal(FMOD.RESULT.ERR_INVALID_HANDLE, before.getPlaybackState(out state));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     [Fact] // J13
     public void TheStatsButtonOpensTheStatsWithTheSavedCountsAndTheTabsSwitch()
     {
