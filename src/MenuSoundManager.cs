@@ -226,6 +226,9 @@ public class MenuSoundManager : MonoBehaviour {
     }
     void InitMusic()
     {
+        // The instance it replaces is stopped and released, so it neither plays on nor leaks.
+        StopMusic();
+        if (music != null) music.release();
         if (!GameInfo.GoreEnabled) music = FMOD_StudioSystem.instance.GetEvent(MenuMusic);
         else music = FMOD_StudioSystem.instance.GetEvent(GoreMenuMusic);
     }
