@@ -69,6 +69,16 @@ public class DailySoundManager : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        // The head-hit instance from LoadSFX is reused while the scene lasts, and released with it.
+        if (headHit != null)
+        {
+            headHit.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+            headHit.release();
+        }
+    }
+
     #region Methodes
     void LoadSFX()
     {

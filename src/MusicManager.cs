@@ -55,6 +55,7 @@ public class MusicManager : MonoBehaviour
 		if (music != null)
 		{
 			music.stop(STOP_MODE.ALLOWFADEOUT);
+			music.release();
 			yield return new WaitForSeconds(0.5f);
 			music = null;
 		}

@@ -120,8 +120,10 @@ public class SpinSoundManager : MonoBehaviour
     {
         if (this.music != null)
         {
-            // Fades the music out while the curtain closes before the scene change.
+            // Fades the music out while the curtain closes before the scene change, and releases it
+            // with the scene it belongs to.
             this.music.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+            this.music.release();
         }
     }
 
