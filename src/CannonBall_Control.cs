@@ -64,9 +64,9 @@ public class CannonBall_Control : MonoBehaviour {
 			DistanceJoint2D[] Joints = collision.gameObject.GetComponents<DistanceJoint2D>();
 			foreach (DistanceJoint2D jo in Joints)
 			{
-				// Setting jo.name renames the net part's GameObject, so once one part under a
-				// parent is broken, joints on its siblings are left enabled.
-				if(!jo.transform.parent.FindChild("brokenNetPart"))
+				// Setting jo.name renames the net part's GameObject, so each joint is checked by
+				// itself: every joint still holding is broken.
+				if(jo.enabled)
 				{
 					jo.enabled = false;
 					jo.name = "brokenNetPart";

@@ -176,9 +176,8 @@ public class CannonPlayer : MonoBehaviour {
 				currentPremiumCredits.text = (int.Parse(currentPremiumCredits.text)+ 1).ToString() ;
 				SoundManager.PlayPickDiamond();
 				counting_diamonds--;
-				// Shows one less than the decremented count: with 5 picked, the first frame shows
-				// "+ 3".
-				diamonds_pick.text = "+ " + (counting_diamonds - 1).ToString();
+				// Shows the diamonds still to count: with 5 picked, the first frame shows "+ 4".
+				diamonds_pick.text = "+ " + counting_diamonds.ToString();
 			}
 			else
 			{
@@ -232,8 +231,8 @@ public class CannonPlayer : MonoBehaviour {
 	}	  
 	
 	/// <summary>
-	/// Runs once; later calls from other body parts or the net are ignored. The window is chosen
-	/// here, so diamonds picked during the 3 s delay are credited only if one was picked before.
+	/// Runs once; later calls from other body parts or the net are ignored. Diamonds picked during
+	/// the 3 s delay still turn the no-gems window into the gems window, which credits them.
 	/// </summary>
 	public void GameFinish()
 	{
@@ -285,6 +284,7 @@ public class CannonPlayer : MonoBehaviour {
 
 	private void showResultNoGEMsWindow()
 	{
+		if (Diamonds > 0) { showResultWindowWithGEMs(); return; }
 		ResultWindow.SetActive(true);
 		SoundManager.PlayWindowShow();
 		ResultWindowNoGEMs.SetActive(true);
