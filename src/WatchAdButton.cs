@@ -127,6 +127,8 @@ public class WatchAdButton : MonoBehaviour {
 					  pause = true,
 					  resultCallback = result => {
 					    Debug.Log("Unity ad result: " + result.ToString());
+						// Only a watched ad gives the spin and starts the wait.
+						if (result != ShowResult.Finished) return;
 						SpinWheel.Instance.wheelInfo.FreeSpins = 1;
 						SpinWheel.Instance.wheelInfo.AdTimeElapsed(false);
 					  }
