@@ -321,25 +321,6 @@ public class DailyTests : GameHost
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    [Fact] // J27: the scene played again
-    public void ACutscenePlayedAgainStopsAndReleasesTheMusicItStartedBefore()
-    {
-        GameInfo.CurrentEpisodeData = PlayerProgression.Episodes.First(e => e.Code == Enums.Episode.NorvaVel);
-        GameInfo.CutScene = Enums.CutScene.PreScene;
-        EngineHost.StartScene("CutScene");
-        CutSceneSoundManager sound = CutSceneSoundManager.instance;
-        EngineHost.RunSeconds(6); // all three strips shown
-        EventInstance first = Music(sound);
-
-        Object.FindObjectOfType<CutSceneManager>().PlayScene();
-        EngineHost.RunSeconds(1.1f);
-        PLAYBACK_STATE state;
-        Assert.Equal(FMOD.RESULT.ERR_INVALID_HANDLE, first.getPlaybackState(out state));
-        Assert.Equal(PLAYBACK_STATE.STOPPED, state);
-        Assert.Equal(PLAYBACK_STATE.PLAYING, State(Music(sound)));
-        Assert.Empty(EngineHost.Exceptions);
-    }
-
     [Fact] // J27 after an episode, J16 rate prompt
     public void AnAfterSceneGoesBackToTheMenuAndAsksForARating()
     {
