@@ -580,6 +580,9 @@ public class Button : MonoBehaviour {
 						var options = new ShowOptions { pause = true, resultCallback = result => {
 							
 							Debug.Log("result: " + result.ToString());
+							// Only a finished ad pays; after a failed or skipped one the reward
+							// can be tried again at once.
+							if (result != ShowResult.Finished) return;
 							PlayerProgression.Credits +=5000;
 							UIManagerMenu.instance.UpdateStats();
 							BellariaUtils.SavePlayerData();
@@ -620,8 +623,9 @@ public class Button : MonoBehaviour {
 						var options = new ShowOptions { pause = true, resultCallback = result => {
 							
 							Debug.Log("result: " + result.ToString());
-							// Refills fuel to MaxFuel, and the next watch is allowed 12 hours
-							// later.
+							if (result != ShowResult.Finished) return;
+							// A finished ad refills fuel to MaxFuel, and the next watch is allowed 12
+							// hours later.
 							PlayerProgression.Fuel = PlayerProgression.MaxFuel;
 							MenuEvents.instance.ADWatched();
 							timeToWatchAgain = DateTime.Now.AddHours(12);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
@@ -370,6 +371,27 @@ public class MenuShopTests : GameHost
         Tap(coins);
         Assert.Equal(10000, PlayerProgression.Credits);
         Assert.Equal(1, PlayerProgression.PremiumCredits);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void TheRewardAdsPayCoinsAndFuelOnlyForAnAdThatFinishes()
+    {
+        GameObject coinsAd = Tagged(ui.ShopPanel, "Reward Ad", "watch_store_reward_ad");
+        GameObject fuelAd = Tagged(ui.TopBar, "Watch Ad", "watch_ad_button");
+        BellariaUtils.UseFuel(3);
+
+        Advertisement.Result = ShowResult.Failed;
+        Tap(coinsAd);
+        Tap(fuelAd);
+        Advertisement.Result = ShowResult.Finished;
+        Assert.Equal(5000, PlayerProgression.Credits);
+        Assert.Equal(7, PlayerProgression.Fuel);
+
+        Tap(coinsAd); // no wait after a failed ad
+        Tap(fuelAd);
+        Assert.Equal(10000, PlayerProgression.Credits);
+        Assert.Equal(10, PlayerProgression.Fuel);
         Assert.Empty(EngineHost.Exceptions);
     }
 

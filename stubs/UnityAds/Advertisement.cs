@@ -1,5 +1,6 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements): supported and always ready; no ad is shown —
-// each Show ends at once as Finished, calling the options' resultCallback before Show returns.
+// each Show ends at once as Finished (or as a test sets Result), calling the options' resultCallback
+// before Show returns.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -13,6 +14,9 @@ namespace UnityEngine.Advertisements
 
         public static DebugLevel debugLevel { get; set; }
         public static bool allowPrecache { get; set; }
+
+        // What each Show reports.
+        public static ShowResult Result = ShowResult.Finished;
 
         public static bool isSupported
         {
@@ -37,7 +41,7 @@ namespace UnityEngine.Advertisements
         {
             if (options != null && options.resultCallback != null)
             {
-                options.resultCallback(ShowResult.Finished);
+                options.resultCallback(Result);
             }
         }
     }
