@@ -132,7 +132,7 @@ public class Button : MonoBehaviour {
 			MenuEvents.instance.PressedButton = this.gameObject;
 			dragStart = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
-			MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(dragStart);
+			MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			isDragging = true;
 
 			currentSize.Set (originalSize.x, originalSize.y, originalSize.z);
@@ -378,7 +378,7 @@ public class Button : MonoBehaviour {
 					MenuEvents.instance.OnPremiumCreditButtonClick(gameObject.GetComponent<Button>().Parameter,null);
 				}
 				
-				AnalyticsUI.Instance.ButtonPress("premius_credits_button");
+				AnalyticsUI.Instance.ButtonPress("premium_credits_button");
 				
 			} else if(collider2D.CompareTag("car_button")) {
 
