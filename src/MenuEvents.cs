@@ -1009,7 +1009,7 @@ public class MenuEvents : MonoBehaviour
                 }
                 else if (freakShopItem.FreakItemCode == Enums.FreakItem.PowerGrip)
                 {
-                    AnalyticsServices.Instance.CustomEvent("gem_purchase", new Dictionary<string, object> { { "helmet", 1 } });
+                    AnalyticsServices.Instance.CustomEvent("gem_purchase", new Dictionary<string, object> { { "power_grip", 1 } });
                 }
                 
                 freakShopItem.Refresh();
@@ -1058,7 +1058,7 @@ public class MenuEvents : MonoBehaviour
     }
     public void SetTimer()
     {
-        if(DateTime.Now.CompareTo(GameInfo.TimeForNextStoreRewardAd) > 0)
+        if(DateTime.Now.CompareTo(GameInfo.TimeForNextStoreRewardAd) < 0)
         {
             DateTime nextAd;
             string dateToString = String.Empty;
