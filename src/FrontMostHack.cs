@@ -5,6 +5,7 @@ public class FrontMostHack : MonoBehaviour
 	public float ZValue;
 	
 	Vector3 startPosition = Vector3.zero;
+	bool startCaptured;
 	
 	void OnDisable()
 	{
@@ -13,10 +14,13 @@ public class FrontMostHack : MonoBehaviour
 	
 	public void Set(bool value)
 	{
-		// Vector3.zero stands for "not captured yet", so an object that really sits at the local
-		// origin gets recaptured on every call.
-		if (startPosition == Vector3.zero)
+		// The start is captured on the first call only, so the raised position is never taken
+		// for it, also for an object that sits at the local origin.
+		if (!startCaptured)
+		{
 			startPosition = transform.localPosition;
+			startCaptured = true;
+		}
 
 		if (value)
 			transform.localPosition = new Vector3(startPosition.x, startPosition.y, ZValue);

@@ -416,4 +416,19 @@ public class MenuShopTests : GameHost
         Assert.True(PlayerProgression.Paid);
         Assert.Empty(EngineHost.Exceptions);
     }
+
+    [Fact]
+    public void ThePartOfTheShopButtonRaisedInFrontWhileTheShopIsOpenGoesBackWhenItCloses()
+    {
+        FrontMostHack icon = Add<FrontMostHack>(shopButton, "Icon"); // at the button's origin
+        icon.ZValue = -2;
+        ui.ShopPanel.tag = "shop_window";
+        GameObject close = Tagged(ui.ShopPanel, "Close Button", "close_button");
+
+        Tap(shopButton);
+        Assert.Equal(-2, icon.transform.localPosition.z);
+        Tap(close);
+        Assert.Equal(0, icon.transform.localPosition.z);
+        Assert.Empty(EngineHost.Exceptions);
+    }
 }
