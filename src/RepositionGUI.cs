@@ -15,6 +15,7 @@ public class RepositionGUI : MonoBehaviour
 
     private float width, height;
     private Vector3 startPosition, endPosition;
+    private Vector3 baseScale;
 
 	private Camera currentCamera;
 
@@ -27,10 +28,16 @@ public class RepositionGUI : MonoBehaviour
 
 	private SpriteRenderer spriteRenderer;
 
+	private void Awake()
+	{
+		baseScale = transform.localScale;
+	}
+
 	private void Start()
 	{
-		// Multiplies the current scale, so every run compounds it; 1 leaves it unchanged.
-		transform.localScale *= Scale;
+		// Scale applies to the scale the object woke with, so running again does not compound it;
+		// 1 leaves it unchanged.
+		transform.localScale = baseScale * Scale;
 
 		if(GUICamera == null)
             GUICamera = Camera.main;
@@ -64,30 +71,31 @@ public class RepositionGUI : MonoBehaviour
 		height = endPosition.y - startPosition.y;
 
 		// The centre is offset inward from the Margin corner by half the size. Example: TopRight,
-		// Margin (1,1), size 0.2 by 0.1 puts the centre at (0.9, 0.95).
+		// Margin (1,1), size 0.2 by 0.1 puts the centre at (0.9, 0.95). The viewport z is the
+		// distance in front of the camera, so the object keeps its depth.
 		switch(Position)
 		{
 		case Enums.GUIPosition.TopLeft:
-			transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x + (width * 0.5f), Margin.y - (height * 0.5f), transform.position.z));
+			transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x + (width * 0.5f), Margin.y - (height * 0.5f), transform.position.z - GUICamera.transform.position.z));
 			break;
 		case Enums.GUIPosition.TopRight:
-			transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x - (width * 0.5f), Margin.y - (height * 0.5f), transform.position.z));
+			transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x - (width * 0.5f), Margin.y - (height * 0.5f), transform.position.z - GUICamera.transform.position.z));
 			break;
 		case Enums.GUIPosition.BottomLeft:
-			transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x + (width * 0.5f), Margin.y + (height * 0.5f), transform.position.z));
+			transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x + (width * 0.5f), Margin.y + (height * 0.5f), transform.position.z - GUICamera.transform.position.z));
 			break;
 		case Enums.GUIPosition.BottomRight:
-			transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x - (width * 0.5f), Margin.y + (height * 0.5f), transform.position.z));
+			transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x - (width * 0.5f), Margin.y + (height * 0.5f), transform.position.z - GUICamera.transform.position.z));
 			break;
 		}
 	}
 
 	private void Update()
 	{
-		// Run repeats the whole Start layout every frame, including the scale multiply.
+		// Run repeats the whole Start layout every frame, including the scale.
 		if(Run)
 		{
-			transform.localScale *= Scale;
+			transform.localScale = baseScale * Scale;
 			
 			if(GUICamera == null)
 				GUICamera = Camera.main;
@@ -120,23 +128,23 @@ public class RepositionGUI : MonoBehaviour
 			switch(Position)
 			{
 			case Enums.GUIPosition.TopLeft:
-				transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x + (width * 0.5f), Margin.y - (height * 0.5f), transform.position.z));
+				transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x + (width * 0.5f), Margin.y - (height * 0.5f), transform.position.z - GUICamera.transform.position.z));
 				break;
 			case Enums.GUIPosition.TopRight:
-				transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x - (width * 0.5f), Margin.y - (height * 0.5f), transform.position.z));
+				transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x - (width * 0.5f), Margin.y - (height * 0.5f), transform.position.z - GUICamera.transform.position.z));
 				break;
 			case Enums.GUIPosition.BottomLeft:
-				transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x + (width * 0.5f), Margin.y + (height * 0.5f), transform.position.z));
+				transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x + (width * 0.5f), Margin.y + (height * 0.5f), transform.position.z - GUICamera.transform.position.z));
 				break;
 			case Enums.GUIPosition.BottomRight:
-				transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x - (width * 0.5f), Margin.y + (height * 0.5f), transform.position.z));
+				transform.position = GUICamera.ViewportToWorldPoint(new Vector3(Margin.x - (width * 0.5f), Margin.y + (height * 0.5f), transform.position.z - GUICamera.transform.position.z));
 				break;
 			}
 		}
 	}
 
 	/// <summary>
-	/// Re-runs Start, so the scale is multiplied by Scale again.
+	/// Re-runs Start.
 	/// </summary>
 	public void Reposition()
 	{

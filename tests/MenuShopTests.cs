@@ -175,6 +175,23 @@ public class MenuShopTests : GameHost
     }
 
     [Fact]
+    public void TheTuningSpotThatFollowsTheScreenKeepsItsScaleAndItsDepth()
+    {
+        Camera.main.transform.position = new Vector3(0, 0, -10); // as the menu scene holds it
+        RepositionGUI spot = ui.TuningPanel.transform.FindChild("Item").GetComponent<RepositionGUI>();
+        spot.Scale = 0.5f;
+        spot.Run = true;
+
+        Tap(Slot(1).gameObject); // the active car: tuning, with the car on the spot
+        EngineHost.Frame();
+        EngineHost.Frame();
+        Assert.Equal(new Vector3(0.5f, 0.5f, 0.5f), spot.transform.localScale);
+        Assert.Equal(0, spot.transform.position.z);
+        Assert.Equal(0, GameInfo.CarPrefab.transform.position.z);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void TheGaragesPreviousButtonMakesTheMapTheCurrentWindow()
     {
         ui.LoadGarage();
