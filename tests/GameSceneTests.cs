@@ -213,6 +213,20 @@ public class GameSceneTests : GameHost
     }
 
     [Fact]
+    public void AForegroundIsWidenedByItsMultiplierDownToItsNestedParts()
+    {
+        GameObject front = Node(null, "Foreground");
+        front.transform.position = new Vector3(2, 0);
+        Node(front, "Bush").transform.localPosition = new Vector3(1, 0);
+        Node(front, "Bush/Flower").transform.localPosition = new Vector3(1, 0);
+        front.AddComponent<RepositionForeground>().Multiplier = 2;
+
+        EngineHost.Frame();
+        Assert.Equal(new[] { 4f, 6f, 8f }, front.GetComponentsInChildren<Transform>().Select(t => t.position.x));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void ReachingTheCheckpointGivesStarsBestTimeTheNextCheckpointAndTheTricksExperience()
     {
         StartLevel(Enums.Episode.Hillbilly, 1);
