@@ -55,6 +55,7 @@ public class UpgradeItem : ShopItem
         }
         else
         {
+            MaxLevel = false;
             PriceTag.SetActive(true);
             // Prices is read at Level-1, so level 1 shows Prices[0] and Level must be at least 1
             // here.

@@ -243,6 +243,27 @@ public class MenuShopTests : GameHost
     }
 
     [Fact]
+    public void AnUpgradeAtTheTopForOneCarIsForSaleAgainWhenACarBelowItIsTuned()
+    {
+        GameInfo.CurrentVehicle.TireUpgrades = 7;
+        PlayerProgression.Vehicles[1].Bought = true;
+        Node(Slot(1).gameObject, "Garage Slot");
+        Tap(Slot(1).gameObject); // tuning the active car
+        UpgradeItem tires = Upgrade(Enums.CarUpgrade.Tires);
+        tires.transform.FindChild("Price Tag/Price Text").gameObject.AddComponent<Translatable>();
+        Assert.True(tires.MaxLevel);
+
+        Tap(Tag(ui.TabContainer.transform.FindChild("Tab 3").gameObject, "freak_tab"));
+        Tap(Tagged(ui.BottomBar, "Previous Button", "previous_button")); // back to the garage
+        Tap(Slot(2).gameObject); // browsing to car 2
+        Tap(Slot(2).gameObject); // tuning it: the car tab shows again
+        Assert.False(tires.MaxLevel);
+        Assert.True(tires.collider2D.enabled);
+        Assert.Equal((int)PlayerProgression.Vehicles[1].Prices[0], tires.Price);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void FreakShopSellsTheBoostThenShotsGripsAndSpringsForGems()
     {
         PlayerProgression.PremiumCredits = 200;
