@@ -56,6 +56,7 @@ public class BossDialog : MonoBehaviour {
 			}
 			else
 			{
+				transform.FindChild("Boss Already Beaten Text").gameObject.SetActive(false);
 				SelectReward();
 			}
 		}
@@ -64,15 +65,24 @@ public class BossDialog : MonoBehaviour {
 			NotAvailableContainer.SetActive(true);	
 			AvailableContainer.SetActive(false);	
 			
-			// Each unmet condition turns off its own tick icon, and both can be off at once.
+			// Each condition shows its own tick icon only while it is met, and both can be off at
+			// once.
 			if(!GameInfo.CurrentCheckpointData.Unlocked)
 			{
 				LevelOkIcon.enabled = false;
+			}
+			else
+			{
+				LevelOkIcon.enabled = true;
 			}
 			
 			if(GameInfo.CurrentEpisodeData.GetStarsUnlocked() < GameInfo.CurrentEpisodeData.BossStarRequirements)
 			{
 				StarOkIcon.enabled = false;	
+			}
+			else
+			{
+				StarOkIcon.enabled = true;
 			}
 			
 

@@ -272,6 +272,71 @@ public class MenuTests : GameHost
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    // The boss preview (BossDialog over blank parts, kept closed on the panel, with a close
+    // button returned) and the map's buttons for the bosses of episodes 1 and 2.
+    static Button BossPreview(UIManagerMenu ui)
+    {
+        GameObject panel = ui.BossPanel;
+        panel.SetActive(false);
+        panel.tag = "boss_window";
+        Button close = Tagged("close_button", Node(panel, "Close Button"));
+        EngineHost.PlaceholderScenes = true;
+        BossDialog dialog = panel.AddComponent<BossDialog>();
+        EngineHost.FillReferences(dialog);
+        dialog.CarIcons = new Sprite[5];
+        Tagged("checkpoint_button", Node(ui.EpisodePanel, "Map Holder/Episode 1/Checkpoint 6")).Parameter = 6;
+        Tagged("checkpoint_button", Node(ui.EpisodePanel, "Map Holder/Episode 2/Checkpoint 7")).Parameter = 7;
+        PlayerProgression.Level = 4; // past the upgrade hint
+        return close;
+    }
+
+    // Every star of the episode's races before its boss won.
+    static void AllStars(FreakData.Episode episode)
+    {
+        foreach (CheckpointData checkpoint in episode.Checkpoints.Where(c => !c.Boss))
+            foreach (Objective objective in checkpoint.Objectives) objective.Done = true;
+    }
+
+    [Fact]
+    public void TheBossPreviewSaysAlreadyBeatenOnlyForABeatenBoss()
+    {
+        UIManagerMenu ui = Menu();
+        Button close = BossPreview(ui);
+        foreach (FreakData.Episode episode in PlayerProgression.Episodes.Take(2))
+        {
+            AllStars(episode);
+            episode.Checkpoints.Last().Unlocked = true;
+        }
+        PlayerProgression.Episodes[0].BossBeaten = true;
+
+        Click(ui.MapHolder.FindChild("Episode 1/Checkpoint 6").GetComponent<Button>());
+        GameObject beaten = ui.BossPanel.transform.FindChild("Boss Already Beaten Text").gameObject;
+        Assert.True(beaten.activeSelf);
+        Click(close);
+        Click(ui.MapHolder.FindChild("Episode 2/Checkpoint 7").GetComponent<Button>());
+        Assert.True(ui.BossPanel.activeSelf);
+        Assert.False(beaten.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void TheLockedBossPreviewTicksTheStarRequirementOnceItIsMet()
+    {
+        UIManagerMenu ui = Menu();
+        Button close = BossPreview(ui);
+        BossDialog dialog = ui.BossPanel.GetComponent<BossDialog>();
+        Button boss = ui.MapHolder.FindChild("Episode 1/Checkpoint 6").GetComponent<Button>();
+
+        Click(boss);
+        Assert.False(dialog.StarOkIcon.enabled);
+        Click(close);
+        AllStars(PlayerProgression.Episodes[0]); // the boss race still locked
+        Click(boss);
+        Assert.True(dialog.StarOkIcon.enabled);
+        Assert.False(dialog.LevelOkIcon.enabled);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     [Fact] // J14 over the start's placeholder scene: the board's scroll gets its references before it wakes
     public async System.Threading.Tasks.Task OnAPlaceholderBoardTheLevelPreviewListsTheFriendInItsScrollView()
     {
