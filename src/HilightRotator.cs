@@ -33,7 +33,9 @@ public class HilightRotator : MonoBehaviour
 			float angle = Mathf.SmoothDampAngle(transform.eulerAngles.z, target, ref velocity, 0.15f);
 			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, angle);
 
-			if (transform.eulerAngles.z >= target-0.01f)
+			// Angles are compared across the 0/360 seam: reached within 0.01 degrees short of the
+			// target.
+			if (Mathf.DeltaAngle(transform.eulerAngles.z, target) <= 0.01f)
 				movingBack = false;
 		}
 		else 
@@ -42,7 +44,7 @@ public class HilightRotator : MonoBehaviour
 			float angle = Mathf.SmoothDampAngle(transform.eulerAngles.z, target2, ref velocity, 0.15f);
 			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, angle);
 			
-			if (transform.eulerAngles.z <= target2-0.01f)
+			if (Mathf.DeltaAngle(transform.eulerAngles.z, target2) >= -0.01f)
 				movingBack = true;
 		}
 	}

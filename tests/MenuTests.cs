@@ -337,6 +337,22 @@ public class MenuTests : GameHost
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    [Fact]
+    public void AHighlightedTextRocksBetweenPlusAndMinus25Degrees()
+    {
+        Transform text = Add<HilightRotator>(null, "For You Text").transform;
+        float low = 0, high = 0;
+        for (int i = 0; i < 240; i++)
+        {
+            EngineHost.Frame();
+            low = Mathf.Min(low, Mathf.DeltaAngle(0, text.eulerAngles.z));
+            high = Mathf.Max(high, Mathf.DeltaAngle(0, text.eulerAngles.z));
+        }
+        Assert.Equal(-25, low, 1);
+        Assert.Equal(25, high, 1);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     [Fact] // J14 over the start's placeholder scene: the board's scroll gets its references before it wakes
     public async System.Threading.Tasks.Task OnAPlaceholderBoardTheLevelPreviewListsTheFriendInItsScrollView()
     {
