@@ -18,6 +18,7 @@ public class WindowAnimation : MonoBehaviour
 
    Transform myTransform;
    Vector3 startPosition = Vector3.zero;
+   bool startCaptured;
    Vector3 tempPosition;
    Vector3 velocity;
    Vector3 velocity2;
@@ -28,10 +29,17 @@ public class WindowAnimation : MonoBehaviour
       throwBack = false;
       myTransform = transform;
 
+      // Each slide starts at rest, without the last slide's speed.
+      velocity = Vector3.zero;
+      velocity2 = Vector3.zero;
+
       // The rest position is captured on the first enable only, so an offset position is not taken
-      // as home. A rest position of exactly zero is re-captured every time.
-      if (startPosition == Vector3.zero)
+      // as home, also for a rest position of exactly zero.
+      if (!startCaptured)
+      {
          startPosition = new Vector3(myTransform.localPosition.x, myTransform.localPosition.y, myTransform.localPosition.z);
+         startCaptured = true;
+      }
          
       switch(StartPoint)
       {

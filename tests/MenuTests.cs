@@ -353,6 +353,26 @@ public class MenuTests : GameHost
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    [Fact]
+    public void AWindowClosedWhileItSlidesInComesToRestInItsPlaceWhenOpenedAgain()
+    {
+        UIManagerMenu ui = Menu();
+        GameObject window = ui.StatsPanel; // resting at the origin
+        window.SetActive(false);
+        window.tag = "stats_window";
+        window.AddComponent<WindowAnimation>().StartPoint = Enums.Direction.Left;
+        Button close = Tagged("close_button", Node(window, "Close Button"));
+        Button open = Tagged("stats_button");
+
+        Click(open);
+        EngineHost.RunFrames(5);
+        Click(close);
+        Click(open);
+        EngineHost.RunSeconds(3);
+        Assert.Equal(0, window.transform.localPosition.x, 2);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     [Fact] // J14 over the start's placeholder scene: the board's scroll gets its references before it wakes
     public async System.Threading.Tasks.Task OnAPlaceholderBoardTheLevelPreviewListsTheFriendInItsScrollView()
     {
