@@ -14,6 +14,7 @@ public class SpinWheelDialogPanel : WindowAnimation
     private bool animating;
 
     private Vector3 startPos;
+    private bool startCaptured;
 
     private Vector3 tempPos;
     private Vector3 vel;
@@ -39,11 +40,12 @@ public class SpinWheelDialogPanel : WindowAnimation
     {
         bg.gameObject.SetActive(true);
 
-        // The rest position is captured on the first enable only; a panel resting exactly at the
-        // local origin recaptures it every time.
-        if(startPos == Vector3.zero)
+        // The rest position is captured on the first enable only, also for a panel resting exactly
+        // at the local origin.
+        if(!startCaptured)
         {
             startPos = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z);
+            startCaptured = true;
         }
         transform.Translate(Vector3.up * dist);
 

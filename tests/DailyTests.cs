@@ -235,6 +235,25 @@ public class DailyTests : GameHost
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    [Fact] // J17: a dialog that slides in, closed halfway and opened again
+    public void TheExitDialogClosedWhileItSlidesInComesToRestInItsPlaceWhenOpenedAgain()
+    {
+        EngineHost.StartScene("SpinWheelScene");
+        EngineHost.RunSeconds(1);
+        Press(KeyCode.Escape); // the start dialog closes
+        GameObject root = SpinWheel.Instance.exitDialog.root; // resting at the origin
+        root.AddComponent<SpinWheelDialogPanel>().bg = Add<Image>(root, "Background");
+
+        Press(KeyCode.Escape);
+        EngineHost.RunFrames(3);
+        Press(KeyCode.Escape);
+        Press(KeyCode.Escape);
+        EngineHost.RunSeconds(3);
+        Assert.True(root.activeSelf);
+        Assert.Equal(0, root.transform.localPosition.y, 2);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     // ---- J18 daily challenge ----
 
     [Fact] // J18
