@@ -57,8 +57,8 @@ public class TogglePanel : MonoBehaviour
 			mask.GetComponent<SpriteRenderer>().enabled = false;
 		}
 
-		// panelOn flips only after animTime, so a Toggle within that time repeats the same
-		// direction.
+		// panelOn flips only after animTime (at once when the panel hides without awayAnim), so a
+		// Toggle within that time repeats the same direction.
 		StartCoroutine(ToggleCoroutine());
 	}
 
@@ -73,10 +73,12 @@ public class TogglePanel : MonoBehaviour
 		}
       else if(panelOn && !awayAnim)
       {
-         // Without awayAnim the panel jumps up and hides at once, but the wait still runs before
-         // panelOn flips.
+         // Without awayAnim the panel jumps up and hides at once. panelOn flips first, since
+         // hiding root stops this coroutine when this object is under it.
          root.transform.localPosition = upPosition;
+         panelOn = false;
          root.SetActive(false);
+         yield break;
       }
 		else
 		{

@@ -373,6 +373,26 @@ public class MenuTests : GameHost
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    [Fact]
+    public void APanelThatHidesWithoutAnAnimationShowsAgainOnTheNextToggle()
+    {
+        GameObject root = GameHost.Node(null, "Panel Root");
+        TogglePanel toggle = Add<TogglePanel>(root, "Panel");
+        toggle.root = root;
+        toggle.camera = Add<Camera>(null, "GUI Camera");
+        EngineHost.Frame(); // starts hidden
+
+        toggle.Toggle();
+        EngineHost.RunSeconds(1);
+        toggle.Toggle();
+        EngineHost.RunSeconds(1);
+        Assert.False(root.activeSelf);
+        toggle.Toggle();
+        EngineHost.RunSeconds(1);
+        Assert.True(root.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     [Fact] // J14 over the start's placeholder scene: the board's scroll gets its references before it wakes
     public async System.Threading.Tasks.Task OnAPlaceholderBoardTheLevelPreviewListsTheFriendInItsScrollView()
     {
