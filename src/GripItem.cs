@@ -26,10 +26,11 @@ public class GripItem : ShopItem
         }
 
         // At 99 grips both the buy button and the item's collider are switched off, so the item
-        // can no longer be tapped.
+        // can no longer be tapped; below 99 both are on again.
         if (grip.Count < 99)
         {
             BuyShotButton.SetActive(true);
+            gameObject.GetComponent<BoxCollider2D>().enabled = true;
             BuyShotButton.GetComponent<Button>().ComponentParameter = this;
         }
         else

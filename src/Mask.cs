@@ -57,11 +57,11 @@ public class Mask : MonoBehaviour
 	private void Update()
 	{
 		// Rises by 5 per unscaled second, so alpha reaches 1 in about 0.2 s even while
-		// Time.timeScale is 0.
+		// Time.timeScale is 0; it stops at the sprite's own alpha.
 		fader += Time.unscaledDeltaTime * 5f;
 
 		if(spriteRenderer.color.a < originalColor.a)
-			spriteRenderer.color = new Color(originalColor.r, originalColor.g, originalColor.b, fader);
+			spriteRenderer.color = new Color(originalColor.r, originalColor.g, originalColor.b, Mathf.Min(fader, originalColor.a));
 	}
 
 	private void LateUpdate()
