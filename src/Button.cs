@@ -132,7 +132,7 @@ public class Button : MonoBehaviour {
 			MenuEvents.instance.PressedButton = this.gameObject;
 			dragStart = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
-			MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(dragStart);
+			MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			isDragging = true;
 
 			currentSize.Set (originalSize.x, originalSize.y, originalSize.z);
@@ -378,7 +378,7 @@ public class Button : MonoBehaviour {
 					MenuEvents.instance.OnPremiumCreditButtonClick(gameObject.GetComponent<Button>().Parameter,null);
 				}
 				
-				AnalyticsUI.Instance.ButtonPress("premius_credits_button");
+				AnalyticsUI.Instance.ButtonPress("premium_credits_button");
 				
 			} else if(collider2D.CompareTag("car_button")) {
 
@@ -580,6 +580,9 @@ public class Button : MonoBehaviour {
 						var options = new ShowOptions { pause = true, resultCallback = result => {
 							
 							Debug.Log("result: " + result.ToString());
+							// Only a finished ad pays; after a failed or skipped one the reward
+							// can be tried again at once.
+							if (result != ShowResult.Finished) return;
 							PlayerProgression.Credits +=5000;
 							UIManagerMenu.instance.UpdateStats();
 							BellariaUtils.SavePlayerData();
@@ -620,8 +623,9 @@ public class Button : MonoBehaviour {
 						var options = new ShowOptions { pause = true, resultCallback = result => {
 							
 							Debug.Log("result: " + result.ToString());
-							// Refills fuel to MaxFuel, and the next watch is allowed 12 hours
-							// later.
+							if (result != ShowResult.Finished) return;
+							// A finished ad refills fuel to MaxFuel, and the next watch is allowed 12
+							// hours later.
 							PlayerProgression.Fuel = PlayerProgression.MaxFuel;
 							MenuEvents.instance.ADWatched();
 							timeToWatchAgain = DateTime.Now.AddHours(12);

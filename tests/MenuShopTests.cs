@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
@@ -174,6 +175,23 @@ public class MenuShopTests : GameHost
     }
 
     [Fact]
+    public void TheTuningSpotThatFollowsTheScreenKeepsItsScaleAndItsDepth()
+    {
+        Camera.main.transform.position = new Vector3(0, 0, -10); // as the menu scene holds it
+        RepositionGUI spot = ui.TuningPanel.transform.FindChild("Item").GetComponent<RepositionGUI>();
+        spot.Scale = 0.5f;
+        spot.Run = true;
+
+        Tap(Slot(1).gameObject); // the active car: tuning, with the car on the spot
+        EngineHost.Frame();
+        EngineHost.Frame();
+        Assert.Equal(new Vector3(0.5f, 0.5f, 0.5f), spot.transform.localScale);
+        Assert.Equal(0, spot.transform.position.z);
+        Assert.Equal(0, GameInfo.CarPrefab.transform.position.z);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void TheGaragesPreviousButtonMakesTheMapTheCurrentWindow()
     {
         ui.LoadGarage();
@@ -221,6 +239,27 @@ public class MenuShopTests : GameHost
         Assert.Equal(credits, PlayerProgression.Credits);
         Assert.True(tires.MaxLevel);
         Assert.False(tires.collider2D.enabled);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AnUpgradeAtTheTopForOneCarIsForSaleAgainWhenACarBelowItIsTuned()
+    {
+        GameInfo.CurrentVehicle.TireUpgrades = 7;
+        PlayerProgression.Vehicles[1].Bought = true;
+        Node(Slot(1).gameObject, "Garage Slot");
+        Tap(Slot(1).gameObject); // tuning the active car
+        UpgradeItem tires = Upgrade(Enums.CarUpgrade.Tires);
+        tires.transform.FindChild("Price Tag/Price Text").gameObject.AddComponent<Translatable>();
+        Assert.True(tires.MaxLevel);
+
+        Tap(Tag(ui.TabContainer.transform.FindChild("Tab 3").gameObject, "freak_tab"));
+        Tap(Tagged(ui.BottomBar, "Previous Button", "previous_button")); // back to the garage
+        Tap(Slot(2).gameObject); // browsing to car 2
+        Tap(Slot(2).gameObject); // tuning it: the car tab shows again
+        Assert.False(tires.MaxLevel);
+        Assert.True(tires.collider2D.enabled);
+        Assert.Equal((int)PlayerProgression.Vehicles[1].Prices[0], tires.Price);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -374,6 +413,27 @@ public class MenuShopTests : GameHost
     }
 
     [Fact]
+    public void TheRewardAdsPayCoinsAndFuelOnlyForAnAdThatFinishes()
+    {
+        GameObject coinsAd = Tagged(ui.ShopPanel, "Reward Ad", "watch_store_reward_ad");
+        GameObject fuelAd = Tagged(ui.TopBar, "Watch Ad", "watch_ad_button");
+        BellariaUtils.UseFuel(3);
+
+        Advertisement.Result = ShowResult.Failed;
+        Tap(coinsAd);
+        Tap(fuelAd);
+        Advertisement.Result = ShowResult.Finished;
+        Assert.Equal(5000, PlayerProgression.Credits);
+        Assert.Equal(7, PlayerProgression.Fuel);
+
+        Tap(coinsAd); // no wait after a failed ad
+        Tap(fuelAd);
+        Assert.Equal(10000, PlayerProgression.Credits);
+        Assert.Equal(10, PlayerProgression.Fuel);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void AGemPurchaseRefusedByTheStoreAddsNothingAndAPaidOneAddsTheGems()
     {
         Tap(shopButton);
@@ -392,6 +452,21 @@ public class MenuShopTests : GameHost
         Unibiller.CompletePurchaseForTest("com.talvino.gems.100");
         Assert.Equal(200, PlayerProgression.PremiumCredits);
         Assert.True(PlayerProgression.Paid);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ThePartOfTheShopButtonRaisedInFrontWhileTheShopIsOpenGoesBackWhenItCloses()
+    {
+        FrontMostHack icon = Add<FrontMostHack>(shopButton, "Icon"); // at the button's origin
+        icon.ZValue = -2;
+        ui.ShopPanel.tag = "shop_window";
+        GameObject close = Tagged(ui.ShopPanel, "Close Button", "close_button");
+
+        Tap(shopButton);
+        Assert.Equal(-2, icon.transform.localPosition.z);
+        Tap(close);
+        Assert.Equal(0, icon.transform.localPosition.z);
         Assert.Empty(EngineHost.Exceptions);
     }
 }
