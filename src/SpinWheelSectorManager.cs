@@ -181,21 +181,21 @@ public class SpinWheelSectorManager : MonoBehaviour {
 		foreach(SpinWheelSector f in freakSectors) {
 			f.gameObject.SetActive(false);
 			if (PlayerProgression.FreakItems != null) {
-				bool a = false;
+				bool available = false;
 				foreach(var freak in PlayerProgression.FreakItems) {
 					if (freak == BellariaUtils.GetFreakItem<FreakData.Helmet>() &&
 						f.prizeType == SpinPrizeType.Helmet && 
-						!GameInfo.HelmetEnabled) a = true;
+						!GameInfo.HelmetEnabled) available = true;
 					
-					if (freak == BellariaUtils.GetFreakItem<FreakData.Boost>() && f.prizeType == SpinPrizeType.Boost && GameInfo.BoostEnabled) a = true;
+					if (freak == BellariaUtils.GetFreakItem<FreakData.Boost>() && f.prizeType == SpinPrizeType.Boost && GameInfo.BoostEnabled) available = true;
 					
-					if (freak == BellariaUtils.GetFreakItem<FreakData.PowerGrip>() && f.prizeType == SpinPrizeType.Grip) a = true;
+					if (freak == BellariaUtils.GetFreakItem<FreakData.PowerGrip>() && f.prizeType == SpinPrizeType.Grip) available = true;
 					
-					if (freak == BellariaUtils.GetFreakItem<FreakData.GhostCar>() && f.prizeType == SpinPrizeType.Ghost) a = true;
+					if (freak == BellariaUtils.GetFreakItem<FreakData.GhostCar>() && f.prizeType == SpinPrizeType.Ghost) available = true;
 										
-					if (f.prizeType == SpinPrizeType.Gas && PlayerProgression.Fuel < PlayerProgression.MaxFuel) a = true;
+					if (f.prizeType == SpinPrizeType.Gas && PlayerProgression.Fuel < PlayerProgression.MaxFuel) available = true;
 				}
-				f.available = a;
+				f.available = available;
 			} else f.available = true;
 
 			if (f.available) availableFreakCount ++;
