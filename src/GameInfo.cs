@@ -274,10 +274,10 @@ public static class GameInfo {
 		set {
 			_sfxEnabled = value;
 			if (value) {
-				BellariaUtils.SetOption("SFX_ENABLED", "TRUE");
+				BellariaUtils.SetOption(Constants.SFX_ENABLED, Constants.TRUE);
 			}
 			else {
-				BellariaUtils.SetOption("SFX_ENABLED", "FALSE");
+				BellariaUtils.SetOption(Constants.SFX_ENABLED, Constants.FALSE);
 			}
 		}
 	}
@@ -288,10 +288,10 @@ public static class GameInfo {
 		set {
 			_musicEnabled = value;
 			if (value) {
-				BellariaUtils.SetOption("MUSIC_ENABLED", "TRUE");
+				BellariaUtils.SetOption(Constants.MUSIC_ENABLED, Constants.TRUE);
 			}
 			else {
-				BellariaUtils.SetOption("MUSIC_ENABLED", "FALSE");
+				BellariaUtils.SetOption(Constants.MUSIC_ENABLED, Constants.FALSE);
 			}
 		}
 	}
@@ -307,11 +307,11 @@ public static class GameInfo {
             _goreEnabled = value;
             if (value)
             {
-                BellariaUtils.SetOption("GORE_ENABLED", "TRUE");
+                BellariaUtils.SetOption(Constants.GORE_ENABLED, Constants.TRUE);
             }
             else
             {
-                BellariaUtils.SetOption("GORE_ENABLED", "FALSE");
+                BellariaUtils.SetOption(Constants.GORE_ENABLED, Constants.FALSE);
             }
         }
     }
