@@ -110,12 +110,12 @@ public class LauncherManager : MonoBehaviour
         return result;
     }
 
-    public static void WriteAsLocalData(SerializablePlayerData playerData, string path = "/playerdata.dat")
+    public static void WriteAsLocalData(SerializablePlayerData playerData, string path = Constants.PLAYER_DATA_FILE)
     {
         Debug.Log("LauncherManager: Trying to serialize file...");
 
         // The format marker is written before serializing, even if that then fails.
-        PlayerPrefs.SetString("SERIALIZATION", "1.1");
+        PlayerPrefs.SetString(Constants.SERIALIZATION_STRING, Constants.SERIALIZATION_VERSION);
 
         fsData _data;
         fsSerializer _serializer = new fsSerializer();
@@ -134,7 +134,7 @@ public class LauncherManager : MonoBehaviour
 	{
 		// Only the InitScene copy runs. Disabling a copy also runs OnDisable, which leaves the
 		// running launcher's Instance as it is.
-		if( Application.loadedLevelName != "InitScene" )
+		if( Application.loadedLevelName != Constants.INIT_SCENE )
 		{
             this.gameObject.SetActive(false);
             return;
@@ -223,7 +223,7 @@ public class LauncherManager : MonoBehaviour
             }
             else
             {
-                yield return StartCoroutine(LoadScene("GameScene"));
+                yield return StartCoroutine(LoadScene(Constants.GAME_SCENE));
             }
         }
 
@@ -364,7 +364,7 @@ public class LauncherManager : MonoBehaviour
 	private IEnumerator CloudRoutine()
 	{
 		// Local data is read first so the cloud reply can be compared with it.
-		SerializablePlayerData data = BellariaUtils.LoadPlayerData("/playerdata.dat");
+		SerializablePlayerData data = BellariaUtils.LoadPlayerData(Constants.PLAYER_DATA_FILE);
 		bool loadComplete = false;
 
 		// Every callback path must set loadComplete, or the wait below never ends.
