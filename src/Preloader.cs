@@ -30,8 +30,8 @@ public class Preloader : MonoBehaviour
                 string scene = GameInfo.NextScene.ToString();
                 // A scene name is the enum name plus "Scene", except CutScene, which is used as
                 // is.
-                if (scene != "CutScene") scene += "Scene";
-                if (scene != "MenuScene")
+                if (scene != Constants.CUTSCENE) scene += "Scene";
+                if (scene != Constants.MENU_SCENE)
                 {
                     if (!LauncherManager.Instance.IsSceneLoaded(scene))
                     {
