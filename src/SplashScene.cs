@@ -41,12 +41,12 @@ public class SplashScene : MonoBehaviour
         else
         {
             Logo.GetComponent<SplashFadeIn>().IsFading = false;
-            Application.LoadLevel("MenuScene");
+            Application.LoadLevel(Constants.MENU_SCENE);
         }
     }
     IEnumerator StartLoading()
     {
-        operation = Application.LoadLevelAsync("MenuScene");
+        operation = Application.LoadLevelAsync(Constants.MENU_SCENE);
         float timer = 0;
         while (!operation.isDone)
         {
