@@ -160,8 +160,8 @@ public class Backend : MonoBehaviour
 			Debug.Log("Logged in to Facebook");
 			// The flag lives in PlayerPrefs, so the 5000-credit bonus is given once per device,
 			// not once per Facebook account. It is set only after the credits are saved.
-			int d = PlayerPrefs.GetInt("isFacebookRewardClaimed", 0);
-			if (d == 0) {
+			int rewardClaimed = PlayerPrefs.GetInt("isFacebookRewardClaimed", 0);
+			if (rewardClaimed == 0) {
 				PlayerProgression.Credits += 5000;
 				BellariaUtils.SavePlayerData();
 				UIManagerMenu.instance.UpdateStats();
@@ -571,16 +571,16 @@ public class Backend : MonoBehaviour
 		// real time beats it.
 		if(level.BestTime > 0.0f)
 		{
-			var required = EncodeLevel(episode, checkpoint);
+			var entry = EncodeLevel(episode, checkpoint);
 			
-			var oldTime = player.gameData.ContainsKey(required) ? player.gameData.Get<float>(required) : 1000000000.0f;
+			var oldTime = player.gameData.ContainsKey(entry) ? player.gameData.Get<float>(entry) : 1000000000.0f;
 
 			// Lower is better, and only a gain of more than 0.001 s uploads. 60.9 over a stored
 			// 61.2 saves; 61.2 over 61.2005 does not.
 			if(level.BestTime - oldTime < - 0.001f)
 			{
 				updated = true;
-				player.gameData[required] = level.BestTime;
+				player.gameData[entry] = level.BestTime;
 			}
 		}
 		
@@ -595,16 +595,16 @@ public class Backend : MonoBehaviour
 		
 		if(score > 0.0f)
 		{
-			var required = EncodeEndless(episode);
+			var entry = EncodeEndless(episode);
 			
 			// Higher is better. A missing remote score counts as 0.001, so any score above that
 			// uploads.
-			var oldValue = player.gameData.ContainsKey(required) ? player.gameData.Get<float>(required) : 0.001f;
+			var oldValue = player.gameData.ContainsKey(entry) ? player.gameData.Get<float>(entry) : 0.001f;
 			
 			if(score > oldValue)
 			{
 				updated = true;
-				player.gameData[required] = score;
+				player.gameData[entry] = score;
 			}
 		}
 		
