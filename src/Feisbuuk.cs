@@ -52,7 +52,7 @@ public class Feisbuuk {
 		string referralUrl = linkDest;
 		FB.Feed(
 			linkCaption: "I just unlocked a new vehicle!",
-			linkName: "NorvaVel Racing",
+			linkName: Constants.GAME_TITLE,
 			picture: shareImages[index],
 			link: referralUrl,
 			linkDescription: descriptions[index],
