@@ -143,8 +143,6 @@ public class SpinTimeManager : MonoBehaviour
 
     public DateTime GetNowDate()
     {
-        DateTime nowDate = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        TimeSpan test = TimeSpan.FromMilliseconds((DateTime.UtcNow - nowDate).TotalMilliseconds);
         // The result is the current UTC time.
         return DateTime.UtcNow;
     }
