@@ -21,7 +21,7 @@ public partial class AiBossBase : MonoBehaviour {
 	int CommunismWarpDistance = -90;
 	// Use this for initialization
 	void Start () {
-		carController = (AiCar) GetComponent<AiCar>();
+		carController = GetComponent<AiCar>();
 		playerTransform =GameObject.FindGameObjectWithTag("Player").transform;
 		playerController = playerTransform.GetComponent<Car>();
 		if (GameInfo.CurrentEpisode == 4) {
