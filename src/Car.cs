@@ -360,7 +360,7 @@ public class Car : MonoBehaviour
                         
                         // Stabilizing torque grows with signed horizontal speed: stabilizer × π ×
                         // vx × 0.0125.
-                        rigidbody2D.AddTorque(carSettings.stabilizer * 3.1415927f * myRigidBody2D.velocity.x * 0.0125f, ForceMode2D.Force);
+                        rigidbody2D.AddTorque(carSettings.stabilizer * Mathf.PI * myRigidBody2D.velocity.x * 0.0125f, ForceMode2D.Force);
                     }
                 }
 
