@@ -352,11 +352,11 @@ public class Car : MonoBehaviour
                         // The drive force fades linearly from speedMultiplier + tire/0.01 at rest
                         // to zero at speedMultiplier. With speedMultiplier 20 and tire 0.5 it
                         // starts at 70, is 35 at speed 10, and is 0 from speed 20 on.
-                        float air = Mathf.Lerp((carSettings.speedMultiplier  + (carSettings.tire / 0.01f)), 0, Mathf.Abs(myRigidBody2D.velocity.magnitude / carSettings.speedMultiplier));
+                        float driveForce = Mathf.Lerp((carSettings.speedMultiplier  + (carSettings.tire / 0.01f)), 0, Mathf.Abs(myRigidBody2D.velocity.magnitude / carSettings.speedMultiplier));
                         // The push direction is the body's right axis tilted 5 degrees clockwise.
-                        Vector3 aair = Quaternion.AngleAxis(transform.eulerAngles.z - 5, Vector3.forward) * Vector3.right;
+                        Vector3 driveDirection = Quaternion.AngleAxis(transform.eulerAngles.z - 5, Vector3.forward) * Vector3.right;
 
-                        myRigidBody2D.AddForce(aair * Direction * air);
+                        myRigidBody2D.AddForce(driveDirection * Direction * driveForce);
                         
                         // Stabilizing torque grows with signed horizontal speed: stabilizer × π ×
                         // vx × 0.0125.
