@@ -25,7 +25,7 @@ public class Car : MonoBehaviour
     private float spinMultiplier;
     private float suspensionMultiplier;
     private float tireMultiplier;
-    private bool throttle;
+    private bool coasting;
     private bool isBraking;
 
     private Rigidbody2D myRigidBody2D;
@@ -375,7 +375,7 @@ public class Car : MonoBehaviour
 
                 if (Direction > 0f)
                 {
-                    throttle = false;
+                    coasting = false;
                     isBraking = false;
                     // Forward input while moving back faster than 20 brakes instead of driving,
                     // with motors at zero. It counts as braking only with the rear wheel grounded.
@@ -455,7 +455,7 @@ public class Car : MonoBehaviour
                 }
                 else if (Direction < 0f)
                 {
-                    throttle = false;
+                    coasting = false;
                     isBraking = false;
                     // Reverse input while moving forward faster than 20 brakes. Gravel and braking
                     // need the front wheel grounded.
@@ -524,7 +524,7 @@ public class Car : MonoBehaviour
                 else
                 {
                     CarInfo.isScreeching = false;
-                    throttle = true;
+                    coasting = true;
                     isBraking = false;
                     // No input: coast with all motors off. The ramp resets only near a standstill
                     // (|vx| ≤ 6), so pressing again at speed resumes full power.
@@ -535,9 +535,9 @@ public class Car : MonoBehaviour
                 }
 
                 CarInfo.isBraking = isBraking;
-                // Here throttle is false when there is input; the edited motor copies are written
+                // Here coasting is false when there is input; the edited motor copies are written
                 // back to their joints.
-                if (!throttle)
+                if (!coasting)
                 {
                     switch (carSettings.carType)
                     {
