@@ -13,7 +13,7 @@ public class GhostCarScript : MonoBehaviour {
 
 	private GameObject ghostCarObject;
 
-	private int i;
+	private int frame;
 	private int episode;
 	private int checkpoint;
 
@@ -64,14 +64,14 @@ public class GhostCarScript : MonoBehaviour {
 		}
 
 		// After the last recorded frame the ghost holds its final pose.
-		if(play && i < oldPositions.Count)
+		if(play && frame < oldPositions.Count)
 		{
-			ghostCarObject.transform.position = oldPositions[i].Vector3;
-			ghostCarObject.transform.rotation = oldRotations[i].Quaternion;
+			ghostCarObject.transform.position = oldPositions[frame].Vector3;
+			ghostCarObject.transform.rotation = oldRotations[frame].Quaternion;
 		}
 
 		// Advances even without playback, so the index always equals the frames recorded.
-		i++;
+		frame++;
 	}
 
 	void OnDisable()
