@@ -77,7 +77,7 @@ public class CollectableGem : ReusableItem {
 				CheckPositionOK();
 				firstGemSpawned = true;
 								
-				GameObject warningSignClone = Instantiate(WarningSignPrefab,new Vector2(transform.position.x + 10,transform.position.y),transform.rotation) as GameObject;
+				Instantiate(WarningSignPrefab,new Vector2(transform.position.x + 10,transform.position.y),transform.rotation);
 			}
 		}
 	}
