@@ -25,7 +25,7 @@ public class Car : MonoBehaviour
     private float spinMultiplier;
     private float suspensionMultiplier;
     private float tireMultiplier;
-    private bool throttle;
+    private bool coasting;
     private bool isBraking;
 
     private Rigidbody2D myRigidBody2D;
@@ -352,15 +352,15 @@ public class Car : MonoBehaviour
                         // The drive force fades linearly from speedMultiplier + tire/0.01 at rest
                         // to zero at speedMultiplier. With speedMultiplier 20 and tire 0.5 it
                         // starts at 70, is 35 at speed 10, and is 0 from speed 20 on.
-                        float air = Mathf.Lerp((carSettings.speedMultiplier  + (carSettings.tire / 0.01f)), 0, Mathf.Abs(myRigidBody2D.velocity.magnitude / carSettings.speedMultiplier));
+                        float driveForce = Mathf.Lerp((carSettings.speedMultiplier  + (carSettings.tire / 0.01f)), 0, Mathf.Abs(myRigidBody2D.velocity.magnitude / carSettings.speedMultiplier));
                         // The push direction is the body's right axis tilted 5 degrees clockwise.
-                        Vector3 aair = Quaternion.AngleAxis(transform.eulerAngles.z - 5, Vector3.forward) * Vector3.right;
+                        Vector3 driveDirection = Quaternion.AngleAxis(transform.eulerAngles.z - 5, Vector3.forward) * Vector3.right;
 
-                        myRigidBody2D.AddForce(aair * Direction * air);
+                        myRigidBody2D.AddForce(driveDirection * Direction * driveForce);
                         
                         // Stabilizing torque grows with signed horizontal speed: stabilizer × π ×
                         // vx × 0.0125.
-                        rigidbody2D.AddTorque(carSettings.stabilizer * 3.1415927f * myRigidBody2D.velocity.x * 0.0125f, ForceMode2D.Force);
+                        rigidbody2D.AddTorque(carSettings.stabilizer * Mathf.PI * myRigidBody2D.velocity.x * 0.0125f, ForceMode2D.Force);
                     }
                 }
 
@@ -375,7 +375,7 @@ public class Car : MonoBehaviour
 
                 if (Direction > 0f)
                 {
-                    throttle = false;
+                    coasting = false;
                     isBraking = false;
                     // Forward input while moving back faster than 20 brakes instead of driving,
                     // with motors at zero. It counts as braking only with the rear wheel grounded.
@@ -455,7 +455,7 @@ public class Car : MonoBehaviour
                 }
                 else if (Direction < 0f)
                 {
-                    throttle = false;
+                    coasting = false;
                     isBraking = false;
                     // Reverse input while moving forward faster than 20 brakes. Gravel and braking
                     // need the front wheel grounded.
@@ -524,7 +524,7 @@ public class Car : MonoBehaviour
                 else
                 {
                     CarInfo.isScreeching = false;
-                    throttle = true;
+                    coasting = true;
                     isBraking = false;
                     // No input: coast with all motors off. The ramp resets only near a standstill
                     // (|vx| ≤ 6), so pressing again at speed resumes full power.
@@ -535,9 +535,9 @@ public class Car : MonoBehaviour
                 }
 
                 CarInfo.isBraking = isBraking;
-                // Here throttle is false when there is input; the edited motor copies are written
+                // Here coasting is false when there is input; the edited motor copies are written
                 // back to their joints.
-                if (!throttle)
+                if (!coasting)
                 {
                     switch (carSettings.carType)
                     {
