@@ -67,7 +67,7 @@ public class EndlessManager : MonoBehaviour {
 			// which signs are placed.
 			endlessScores.Reverse();
 			foreach(Backend.EndlessScore s in endlessScores){
-				playerProfiles.Add (new FacebookFace { Name = s.user.name as string, ProfilePicture = s.user.picture as Texture2D,  
+				playerProfiles.Add (new FacebookFace { Name = s.user.name, ProfilePicture = s.user.picture,  
 					Score = s.user.gameData.Get <float> (Backend.EncodeEndless (GameInfo.CurrentEpisode))});
 			}
 		}
