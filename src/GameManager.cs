@@ -255,7 +255,7 @@ public class GameManager : MonoBehaviour
 	public static float CalculateDistance(float startPosition, float currentPosition) {
 
 		// For example, from 0 to 250 gives 25.
-		float readableValue = ((currentPosition - startPosition) / 10);
+		float readableValue = ((currentPosition - startPosition) / Constants.DISTANCE_DIVIDER);
 		
 		return readableValue;
 
@@ -264,7 +264,7 @@ public class GameManager : MonoBehaviour
 	public static float ComparableRecordValue(float readableRecordValue, float offset) {
 
 		// For example, a record of 25 with offset 5 gives 290.
-		float coeficiente = readableRecordValue * 10 + 45;
+		float coeficiente = readableRecordValue * Constants.DISTANCE_DIVIDER + Constants.LEVEL_START_OFFSET;
 		coeficiente -= offset;
 
 		return coeficiente;
