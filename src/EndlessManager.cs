@@ -113,7 +113,7 @@ public class EndlessManager : MonoBehaviour {
 			playerDead = true;
 
 			// 45 is the start x that milestones and record signs also measure from.
-			CheckResult(GameManager.CalculateDistance(45f, carController.transform.position.x));
+			CheckResult(GameManager.CalculateDistance(Constants.LEVEL_START_OFFSET, carController.transform.position.x));
 		}
 	}
 	

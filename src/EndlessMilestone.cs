@@ -25,7 +25,7 @@ public class EndlessMilestone : MonoBehaviour {
 	
 	void Start () {
 			Car = FindObjectOfType<Car>().transform;
-			transform.position = new Vector2(45f, transform.position.y);
+			transform.position = new Vector2(Constants.LEVEL_START_OFFSET, transform.position.y);
 			flameReverseTimer = RalvarexGenerator.instance.FlameReverseTimer;
 			flameWaitTimer = RalvarexGenerator.instance.FlameWaitTimer;
 			if(LoosingObject){
@@ -58,7 +58,7 @@ public class EndlessMilestone : MonoBehaviour {
 					LoosingObject.rigidbody2D.isKinematic = true;
 					loosingObjectSprite.transform.localScale = Vector3.one;
 				}
-				MilestoneLengthValue = (int)GameManager.CalculateDistance(45f, transform.position.x);
+				MilestoneLengthValue = (int)GameManager.CalculateDistance(Constants.LEVEL_START_OFFSET, transform.position.x);
 				MilestoneValue.text = MilestoneLengthValue.ToString();										
 				
 				WaterSplash.SetActive(false);

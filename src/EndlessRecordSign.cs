@@ -20,7 +20,7 @@ public class EndlessRecordSign : MonoBehaviour {
 		if (!spawnedToRoad) {
 			// When fewer than 20 units remain to the record, the sign is placed 200 units ahead of
 			// the car.
-			float currentLength = recordValue - GameManager.CalculateDistance (45f, Car.position.x);
+			float currentLength = recordValue - GameManager.CalculateDistance (Constants.LEVEL_START_OFFSET, Car.position.x);
 			if (currentLength < offset) { // spawn this as far as the same distance as signs value data
 				transform.position = new Vector2(Car.transform.position.x + spawningDistance, transform.position.y);
 				// Up first for a buried sign, then down, and 5 units above the hit. With no

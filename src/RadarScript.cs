@@ -173,7 +173,7 @@ public class RadarScript : MonoBehaviour {
 	/// </summary>
 	private void EndlessLevelsStuff()
 	{
-		var dist=GameManager.CalculateDistance(45,carController.transform.position.x);
+		var dist=GameManager.CalculateDistance(Constants.LEVEL_START_OFFSET,carController.transform.position.x);
 
 		// Negative distances show as 0 on the trip meter.
 		if(dist<0)

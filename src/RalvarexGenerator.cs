@@ -291,7 +291,7 @@ public class RalvarexGenerator : MonoBehaviour
         }
         else
         {
-            target.parent.Translate(new Vector2(45, _lastTerrain2D.GetComponent<EdgeCollider2D>().points[0].y + 5));
+            target.parent.Translate(new Vector2(Constants.LEVEL_START_OFFSET, _lastTerrain2D.GetComponent<EdgeCollider2D>().points[0].y + 5));
         }
 
         SmoothCamera2D.instance.SetTarget(target);
