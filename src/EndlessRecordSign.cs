@@ -8,11 +8,11 @@ public class EndlessRecordSign : MonoBehaviour {
 	
 	bool spawnedToRoad = false;
 	float spawningDistance;
-	float offset = 20;
+	float offset = Constants.ENDLESS_SPAWNING_OFFSET;
 	// Use this for initialization
 	void Start () {
 		Car = FindObjectOfType<Car>().transform;
-		spawningDistance = offset * 10; // 200;
+		spawningDistance = offset * Constants.DISTANCE_DIVIDER; // 200;
 	}
 	
 	// Update is called once per frame
