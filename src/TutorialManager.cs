@@ -282,7 +282,7 @@ public class TutorialManager : MonoBehaviour
 
 	void ReturnGravity()
 	{
-		Physics2D.gravity = new Vector2(0.0f,-9.81f);
+		Physics2D.gravity = new Vector2(0.0f,Constants.NORMAL_GRAVITY);
 	}
 
 	public void ShowBrakeSpin()
