@@ -232,43 +232,43 @@ public class UIManagerGame : MonoBehaviour {
             if (GameInfo.EndlessLevel) {
                 switch (GameInfo.CurrentEpisode) {
                     case 1:
-                        FuelText.text = 2.ToString();
+                        FuelText.text = Constants.HILLBILLY_ENDLESS_FUEL_COST.ToString();
                         break;
                     case 2:
-                        FuelText.text = 3.ToString();
+                        FuelText.text = Constants.GHETTO_ENDLESS_FUEL_COST.ToString();
                         break;
                     case 3:
-                        FuelText.text = 3.ToString();
+                        FuelText.text = Constants.SCIFI_ENDLESS_FUEL_COST.ToString();
                         break;
                     case 4:
-                        FuelText.text = 3.ToString();
+                        FuelText.text = Constants.COMMUNISM_ENDLESS_FUEL_COST.ToString();
                         break;
                     case 5:
-                        FuelText.text = 3.ToString();
+                        FuelText.text = Constants.ESCOBAR_ENDLESS_FUEL_COST.ToString();
                         break;
                     case 6:
-                        FuelText.text = 3.ToString();
+                        FuelText.text = Constants.NORVAVEL_ENDLESS_FUEL_COST.ToString();
                         break;
                 }
             } else {
                 switch (GameInfo.CurrentEpisode) {
                     case 1:
-                        FuelText.text = 1.ToString();
+                        FuelText.text = Constants.HILLBILLY_FUEL_COST.ToString();
                         break;
                     case 2:
-                        FuelText.text = 2.ToString();
+                        FuelText.text = Constants.GHETTO_FUEL_COST.ToString();
                         break;
                     case 3:
-                        FuelText.text = 2.ToString();
+                        FuelText.text = Constants.SCIFI_FUEL_COST.ToString();
                         break;
                     case 4:
-                        FuelText.text = 3.ToString();
+                        FuelText.text = Constants.COMMUNISM_FUEL_COST.ToString();
                         break;
                     case 5:
-                        FuelText.text = 3.ToString();
+                        FuelText.text = Constants.ESCOBAR_FUEL_COST.ToString();
                         break;
                     case 6:
-                        FuelText.text = 3.ToString();
+                        FuelText.text = Constants.NORVAVEL_FUEL_COST.ToString();
                         break;
                 }
             }
