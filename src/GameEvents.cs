@@ -402,9 +402,8 @@ public class GameEvents : MonoBehaviour {
 	public void AirScoreTrigger(int value) {
 		if(!GameManager.IsDead) {
 			UIManagerGame.instance.SetAirScore(value);
-			float score = (float)value;
 			// Scales the subscore for the sound effect. Example: 1500 gives 1.5.
-			GameSoundManager.instance.PlayAirScoreEffect(score * 0.001f);
+			GameSoundManager.instance.PlayAirScoreEffect(value * 0.001f);
 		}
 	}
 	
