@@ -103,7 +103,6 @@ public class GameInit : MonoBehaviour
 		//Normal Mode
 		else
 		{
-			GameObject go = null;
 			string checkpointPrefab; 
 
 			// Level prefabs are named by checkpoint number. Endless levels always use the
@@ -113,9 +112,9 @@ public class GameInit : MonoBehaviour
 				checkpointPrefab = "Endless";
 
 			if( LauncherManager.Instance == null || LauncherManager.Instance.useAssetBundle == false )
-				go = Instantiate( Resources.Load(GameInfo.CurrentEpisodeData.LevelFolder + "/" + checkpointPrefab ) ) as GameObject;
+				Instantiate( Resources.Load(GameInfo.CurrentEpisodeData.LevelFolder + "/" + checkpointPrefab ) );
 			else
-				go = Instantiate( EpisodeManager.Instance.GetEpisodePrefab( ( Enums.Episode ) GameInfo.CurrentEpisode ).GetLevel( checkpointPrefab ) ) as GameObject;
+				Instantiate( EpisodeManager.Instance.GetEpisodePrefab( ( Enums.Episode ) GameInfo.CurrentEpisode ).GetLevel( checkpointPrefab ) );
 		}
 
 		//Episode 0
