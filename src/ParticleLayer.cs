@@ -7,10 +7,10 @@ public class ParticleLayer : MonoBehaviour
 	{
 		var particles = transform.GetComponentsInChildren<ParticleSystem>();
 
-		foreach(ParticleSystem tmp in particles)
+		foreach(ParticleSystem particle in particles)
 		{
 			// Order 7 draws these particles above sprites with a lower order.
-			tmp.renderer.sortingOrder = 7;
+			particle.renderer.sortingOrder = 7;
 		}
 	}
 }
