@@ -188,25 +188,25 @@ public class RadarScript : MonoBehaviour {
 		{
 			IncreaseMovingRecords();
 
-			GameObject tmpGo = Instantiate(EndlessRadarRecord) as GameObject;
-			tmpGo.transform.parent=transform;
-			tmpGo.transform.position=new Vector3(RecordIconSpawnpoint.transform.position.x,RecordIconSpawnpoint.transform.position.y,RecordIconSpawnpoint.transform.position.z+(numberOfMovingRecords/10f));
+			GameObject recordObject = Instantiate(EndlessRadarRecord) as GameObject;
+			recordObject.transform.parent=transform;
+			recordObject.transform.position=new Vector3(RecordIconSpawnpoint.transform.position.x,RecordIconSpawnpoint.transform.position.y,RecordIconSpawnpoint.transform.position.z+(numberOfMovingRecords/10f));
 			
-			RadarRecord tmpRR=tmpGo.GetComponent<RadarRecord>();
-			tmpRR.recordValue=playerProfiles[0].Score;
+			RadarRecord radarRecord=recordObject.GetComponent<RadarRecord>();
+			radarRecord.recordValue=playerProfiles[0].Score;
 
 			if(FB.IsLoggedIn)
 			{
 				// The profile texture must be at least 80 by 80 pixels for this rect. The own-best
 				// entry used when no scores were loaded has none.
 				if(playerProfiles[0].ProfilePicture!=null)
-					tmpRR.ProfilePicture.sprite=Sprite.Create(playerProfiles[0].ProfilePicture,new Rect(0,0,80,80),new Vector2(0.5f,0.5f));
+					radarRecord.ProfilePicture.sprite=Sprite.Create(playerProfiles[0].ProfilePicture,new Rect(0,0,80,80),new Vector2(0.5f,0.5f));
 			}
 			else
 			{
 				// Without Facebook the record is the local player's, which shows the single-player
 				// icon.
-				tmpRR.localPlayer=true;
+				radarRecord.localPlayer=true;
 			}
 
 			playerProfiles.RemoveAt(0);
