@@ -39,7 +39,7 @@ public class EndlessGeneratorChild : TerrainBlock {
 	{	
 		// With fewer than 100 points left a whole new segment is built and the leftover points are
 		// dropped.
-		if(CountLeft < 100)
+		if(CountLeft < terrainWidth)
 		{
 			Width = Length;
 			
