@@ -28,18 +28,18 @@ public class ScoreBoard : MonoBehaviour
 
 			for(int i=0;i<count;i++)
 			{
-				var tmp = Instantiate(HighscorePrefab, transform.FindChild("Score Holder").transform.position, Quaternion.identity) as GameObject;
-				var tmp2 = GetComponent<ScoreBoardScroll>();
-				tmp.name="HighscoreItem"+(i+1);
-				tmp.transform.parent=tmp2.ScrollContainer.transform;
+				var row = Instantiate(HighscorePrefab, transform.FindChild("Score Holder").transform.position, Quaternion.identity) as GameObject;
+				var scroll = GetComponent<ScoreBoardScroll>();
+				row.name="HighscoreItem"+(i+1);
+				row.transform.parent=scroll.ScrollContainer.transform;
 				// Rows are spaced 0.95 units downward, first row at 0.
-				tmp.transform.localPosition=new Vector3(tmp.transform.parent.localPosition.x,-i*0.95f,-0.1f);
+				row.transform.localPosition=new Vector3(row.transform.parent.localPosition.x,-i*0.95f,-0.1f);
 				
-				var tmp3=tmp.GetComponent<HighscoreItem>();
-				tmp3.Name.text=resultsList[i].user.name;
-				tmp3.Position.text=(i+1).ToString();
-				tmp3.Score.text=BellariaUtils.GetClockFormat(resultsList[i].time,ClockFormat.WatchClock);
-				tmp3.ProfilePicture.sprite=Sprite.Create(resultsList[i].user.picture,new Rect(0,0,80,80),new Vector2(0.5f,0.5f));
+				var scoreItem=row.GetComponent<HighscoreItem>();
+				scoreItem.Name.text=resultsList[i].user.name;
+				scoreItem.Position.text=(i+1).ToString();
+				scoreItem.Score.text=BellariaUtils.GetClockFormat(resultsList[i].time,ClockFormat.WatchClock);
+				scoreItem.ProfilePicture.sprite=Sprite.Create(resultsList[i].user.picture,new Rect(0,0,80,80),new Vector2(0.5f,0.5f));
 			}
 
 			// The Facebook button hides only when results exist.
@@ -69,17 +69,17 @@ public class ScoreBoard : MonoBehaviour
 
 			for(int i=0;i<count;i++)
 			{
-				GameObject tmp = Instantiate(HighscorePrefab, transform.FindChild("Score Holder").transform.position, Quaternion.identity) as GameObject;
-				ScoreBoardScroll tmp2 = GetComponent<ScoreBoardScroll>();
-				tmp.name="HighscoreItem"+(i+1);
-				tmp.transform.parent=tmp2.ScrollContainer.transform;
-				tmp.transform.localPosition=new Vector3(tmp.transform.parent.localPosition.x,-i*0.95f,-0.1f);
+				GameObject row = Instantiate(HighscorePrefab, transform.FindChild("Score Holder").transform.position, Quaternion.identity) as GameObject;
+				ScoreBoardScroll scroll = GetComponent<ScoreBoardScroll>();
+				row.name="HighscoreItem"+(i+1);
+				row.transform.parent=scroll.ScrollContainer.transform;
+				row.transform.localPosition=new Vector3(row.transform.parent.localPosition.x,-i*0.95f,-0.1f);
 				
-				var tmp3=tmp.GetComponent<HighscoreItem>();
-				tmp3.Name.text=resultsList[i].user.name;
-				tmp3.Position.text=(i+1).ToString();
-				tmp3.Score.text=resultsList[i].score.ToString("F1");
-				tmp3.ProfilePicture.sprite=Sprite.Create(resultsList[i].user.picture,new Rect(0,0,80,80),new Vector2(0.5f,0.5f));
+				var scoreItem=row.GetComponent<HighscoreItem>();
+				scoreItem.Name.text=resultsList[i].user.name;
+				scoreItem.Position.text=(i+1).ToString();
+				scoreItem.Score.text=resultsList[i].score.ToString("F1");
+				scoreItem.ProfilePicture.sprite=Sprite.Create(resultsList[i].user.picture,new Rect(0,0,80,80),new Vector2(0.5f,0.5f));
 			}
 
 			if(FacebookButton.activeSelf)
@@ -88,18 +88,18 @@ public class ScoreBoard : MonoBehaviour
 			}
 
 			int index=0;
-			var num=PodiumTop3.Length;
+			var podiumSlots=PodiumTop3.Length;
 
 			// Podium slots fill in list order and stop at the array length; with fewer results,
 			// later slots keep their old sprites.
 			var podiumList = Backend.instance.GetTopEndlessScores(GameInfo.CurrentEpisode);
 
-			foreach(var tmp in podiumList)
+			foreach(var score in podiumList)
 			{
 				// 42 pixels per unit sets the podium picture size.
-				PodiumTop3[index].GetComponentInChildren<SpriteRenderer>().sprite=Sprite.Create(tmp.user.picture,new Rect(0,0,80,80),new Vector2(0.5f,0.5f),42);
+				PodiumTop3[index].GetComponentInChildren<SpriteRenderer>().sprite=Sprite.Create(score.user.picture,new Rect(0,0,80,80),new Vector2(0.5f,0.5f),42);
 				index++;
-				if(index>num-1)
+				if(index>podiumSlots-1)
 				{
 					break;
 				}
