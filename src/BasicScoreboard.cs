@@ -17,20 +17,20 @@ public class BasicScoreboard : MonoBehaviour
 			return;
 		}
 		
-		List<Backend.TopTime> highScoresDummy = Backend.instance.GetTopTimes (GameInfo.CurrentEpisode, GameInfo.CurrentCheckpoint);
+		List<Backend.TopTime> topTimes = Backend.instance.GetTopTimes (GameInfo.CurrentEpisode, GameInfo.CurrentCheckpoint);
 		
 		// An empty list leaves the "Not Available Text" child showing.
-		if (highScoresDummy.Count > 0) {
-			GameObject hsList = (GameObject)transform.FindChild ("Not Available Text").gameObject;
-			hsList.SetActive (false);
+		if (topTimes.Count > 0) {
+			GameObject notAvailableText = (GameObject)transform.FindChild ("Not Available Text").gameObject;
+			notAvailableText.SetActive (false);
 			
 			int hsCount;
 			// At most five rows are shown: 8 times give 5 rows, 3 times give 3.
 			const int maxScoreItemsToShow = 5;
-			if (highScoresDummy.Count >= maxScoreItemsToShow) {
+			if (topTimes.Count >= maxScoreItemsToShow) {
 				hsCount = maxScoreItemsToShow;
 			} else {
-				hsCount = highScoresDummy.Count;
+				hsCount = topTimes.Count;
 			}
 		
 			for(int i = 0; i < hsCount; i++) {
@@ -46,13 +46,13 @@ public class BasicScoreboard : MonoBehaviour
 				
 				HighscoreItem item = go.GetComponent<HighscoreItem>();
 			
-				item.Name.text = highScoresDummy[i].user.name;
+				item.Name.text = topTimes[i].user.name;
 				item.Position.text = (i + 1).ToString();
-				item.Score.text = BellariaUtils.GetClockFormat(highScoresDummy[i].time,Enums.ClockFormat.WatchClock);
+				item.Score.text = BellariaUtils.GetClockFormat(topTimes[i].time,Enums.ClockFormat.WatchClock);
 				
 				// Only the 80x80 area at the texture's lower-left corner is used, pivoted at its
 				// centre.
-				item.ProfilePicture.sprite = Sprite.Create(highScoresDummy[i].user.picture, new Rect(0, 0, 80, 80), new Vector2(0.5f, 0.5f));
+				item.ProfilePicture.sprite = Sprite.Create(topTimes[i].user.picture, new Rect(0, 0, 80, 80), new Vector2(0.5f, 0.5f));
 			}
 		}
 	}
