@@ -21,7 +21,7 @@ public class BasicScoreboard : MonoBehaviour
 		
 		// An empty list leaves the "Not Available Text" child showing.
 		if (topTimes.Count > 0) {
-			GameObject notAvailableText = (GameObject)transform.FindChild ("Not Available Text").gameObject;
+			GameObject notAvailableText = transform.FindChild ("Not Available Text").gameObject;
 			notAvailableText.SetActive (false);
 			
 			int hsCount;

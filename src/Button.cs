@@ -38,7 +38,7 @@ public class Button : MonoBehaviour {
 		set{
 		
 			_disabled = value;
-			var collider2D = gameObject.GetComponent<BoxCollider2D>() as BoxCollider2D;
+			var collider2D = gameObject.GetComponent<BoxCollider2D>();
 			if(collider2D != null){
 				collider2D.enabled = !value;
 			}
@@ -62,7 +62,7 @@ public class Button : MonoBehaviour {
 
 		if (ButtonSpriteObject == null)
 		{
-			var spriteRenderer = gameObject.GetComponentInChildren<SpriteRenderer> () as SpriteRenderer;
+			var spriteRenderer = gameObject.GetComponentInChildren<SpriteRenderer> ();
 			if (spriteRenderer != null)
 				ButtonSpriteObject = spriteRenderer.gameObject;
 

@@ -133,7 +133,7 @@ public class VerticalScroll : MonoBehaviour
    void OnEnable()
    {
       // Found here rather than in Start because Start needs its size.
-      DragArea = (BoxCollider2D)transform.FindChild("Drag Area").GetComponent<BoxCollider2D>();
+      DragArea = transform.FindChild("Drag Area").GetComponent<BoxCollider2D>();
       ScrollCamera.SetActive(true);
       ScrollCamera.GetComponent<ScrollCamera>().SetDrawCollider(DragArea);
       ScrollCamera.transform.position = scrollCamOffset;
