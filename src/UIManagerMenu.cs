@@ -241,17 +241,15 @@ public class UIManagerMenu : MonoBehaviour
         GameObject nextIcon = BottomBar.transform.FindChild("Next Button").FindChild("Next Icon Sprite").gameObject;
         GameObject previousIcon = BottomBar.transform.FindChild("Previous Button").FindChild("Previous Icon Sprite").gameObject;
 
-        // The variable names are crossed: nextText is the Previous button's label and previousText
-        // is the Next button's. So "Common.Next" lands on the Next button.
-        TextMesh nextText = BottomBar.transform.FindChild("Previous Button").FindChild("Previous Text").GetComponent<TextMesh>();
-        TextMesh previousText = BottomBar.transform.FindChild("Next Button").FindChild("Next Text").GetComponent<TextMesh>();
+        TextMesh previousText = BottomBar.transform.FindChild("Previous Button").FindChild("Previous Text").GetComponent<TextMesh>();
+        TextMesh nextText = BottomBar.transform.FindChild("Next Button").FindChild("Next Text").GetComponent<TextMesh>();
 
         if (nextIcon != null)
         {
             nextIcon.GetComponent<SpriteRenderer>().sprite = ExtraIcons[3];
             previousIcon.GetComponent<SpriteRenderer>().sprite = ExtraIcons[1];
-            previousText.text = Translatable.GetTranslation("Common.Next");
-            nextText.text = Translatable.GetTranslation("Common.Previous");
+            nextText.text = Translatable.GetTranslation("Common.Next");
+            previousText.text = Translatable.GetTranslation("Common.Previous");
         }
 
         // CarCode First..Fifth maps to Vehicles[0]..[4], so Vehicles needs at least five entries.
@@ -309,15 +307,15 @@ public class UIManagerMenu : MonoBehaviour
         GameObject nextIcon = BottomBar.transform.FindChild("Next Button").FindChild("Next Icon Sprite").gameObject;
         GameObject previousIcon = BottomBar.transform.FindChild("Previous Button").FindChild("Previous Icon Sprite").gameObject;
 
-        TextMesh nextText = BottomBar.transform.FindChild("Previous Button").FindChild("Previous Text").GetComponent<TextMesh>();
-        TextMesh previousText = BottomBar.transform.FindChild("Next Button").FindChild("Next Text").GetComponent<TextMesh>();
+        TextMesh previousText = BottomBar.transform.FindChild("Previous Button").FindChild("Previous Text").GetComponent<TextMesh>();
+        TextMesh nextText = BottomBar.transform.FindChild("Next Button").FindChild("Next Text").GetComponent<TextMesh>();
 
         if (nextIcon != null)
         {
             nextIcon.GetComponent<SpriteRenderer>().sprite = ExtraIcons[1];
             previousIcon.GetComponent<SpriteRenderer>().sprite = ExtraIcons[0];
-            previousText.text = Translatable.GetTranslation("Common.Next");
-            nextText.text = Translatable.GetTranslation("Common.Previous");
+            nextText.text = Translatable.GetTranslation("Common.Next");
+            previousText.text = Translatable.GetTranslation("Common.Previous");
         }
 
         this.TuningPanel.SetActive(true);
