@@ -912,14 +912,14 @@ public class UIManagerMenu : MonoBehaviour
     /// </summary>
     private void UpdateTabs()
     {
-        float zDistance = -1;
-        float zNegative = 0.1f;
+        float zFront = -1;
+        float zBack = 0.1f;
         switch (GameInfo.CurrentTab)
         {
             case Enums.Tab.Car:
-                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zDistance);
-                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zNegative);
-                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zNegative);
+                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zFront);
+                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zBack);
+                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zBack);
 
                 carTabContent.SetActive(true);
                 characterTabContent.SetActive(false);
@@ -930,9 +930,9 @@ public class UIManagerMenu : MonoBehaviour
                 freakStuffTab.GetComponent<SpriteRenderer>().sprite = ExtraIcons[4];
                 break;
             case Enums.Tab.Character:
-                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zNegative);
-                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zDistance);
-                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zNegative);
+                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zBack);
+                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zFront);
+                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zBack);
 
                 carTabContent.SetActive(false);
                 characterTabContent.SetActive(true);
@@ -943,9 +943,9 @@ public class UIManagerMenu : MonoBehaviour
                 freakStuffTab.GetComponent<SpriteRenderer>().sprite = ExtraIcons[4];
                 break;
             case Enums.Tab.FreakStuff:
-                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zNegative);
-                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zNegative);
-                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zDistance);
+                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zBack);
+                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zBack);
+                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zFront);
 
                 carTabContent.SetActive(false);
                 characterTabContent.SetActive(false);
@@ -956,9 +956,9 @@ public class UIManagerMenu : MonoBehaviour
                 freakStuffTab.GetComponent<SpriteRenderer>().sprite = ExtraIcons[5];
                 break;
             default:
-                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zDistance);
-                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zNegative);
-                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zNegative);
+                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zFront);
+                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zBack);
+                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zBack);
 
                 carTabContent.SetActive(true);
                 characterTabContent.SetActive(false);
