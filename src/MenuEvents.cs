@@ -820,7 +820,7 @@ public class MenuEvents : MonoBehaviour
 
                 // The full price, not the shortfall, is passed to the dialog as its third
                 // argument.
-                int magnetBonus = carItem.Price;
+                int price = carItem.Price;
 
                 switch (carItem.CreditType)
                 {
@@ -838,7 +838,7 @@ public class MenuEvents : MonoBehaviour
                             gemsNeeded = 10;
                         }
 
-                        UIManagerMenu.instance.ShowOutOfCoinsDialog(coinsNeeded, gemsNeeded, magnetBonus);
+                        UIManagerMenu.instance.ShowOutOfCoinsDialog(coinsNeeded, gemsNeeded, price);
                         break;
 
                     case Enums.CreditType.PremiumCredits:
@@ -907,7 +907,7 @@ public class MenuEvents : MonoBehaviour
         {
             currentSound = Enums.UISounds.Default;
 
-           int magicBonus = upgradeItem.Price;
+           int price = upgradeItem.Price;
 
             int coinsNeeded = upgradeItem.Price - PlayerProgression.Credits;
             // Same conversion as for cars: 1 gem per 1000 missing coins, truncated. A shortfall of
@@ -920,7 +920,7 @@ public class MenuEvents : MonoBehaviour
                 gemsNeeded = 10;
             }
 
-            UIManagerMenu.instance.ShowOutOfCoinsDialog(coinsNeeded, gemsNeeded, magicBonus);
+            UIManagerMenu.instance.ShowOutOfCoinsDialog(coinsNeeded, gemsNeeded, price);
         }
         else
         {
