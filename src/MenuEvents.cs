@@ -618,7 +618,7 @@ public class MenuEvents : MonoBehaviour
                     UIManagerMenu.instance.HideGarage();
                     UIManagerMenu.instance.LoadTuning();
 
-                    if (!PlayerProgression.ShopTutorialCompleted && GameInfo.TutorialShop == 0)
+                    if (!PlayerProgression.ShopTutorialCompleted && GameInfo.TutorialShop == Enums.TutorialShopState.Tuning)
                     {
                         TutorialShopManager.instance.ShowTutorial();
                     }
@@ -784,7 +784,7 @@ public class MenuEvents : MonoBehaviour
                 PlayerProgression.LastActiveVehicle = BellariaUtils.ParseNumber(carItem.name) - 1;
                 UIManagerMenu.instance.HideGarage();
                 UIManagerMenu.instance.LoadTuning();
-                if (!PlayerProgression.ShopTutorialCompleted && GameInfo.TutorialShop == 0)
+                if (!PlayerProgression.ShopTutorialCompleted && GameInfo.TutorialShop == Enums.TutorialShopState.Tuning)
                 {
                     TutorialShopManager.instance.ShowTutorial();
                 }

@@ -47,7 +47,7 @@ public class UpgradeItem : ShopItem
 
         
         // Level 7 is the top. The item is locked and no price is read.
-        if (Level >= 7)
+        if (Level >= Constants.VEHICLE_TOP_UPGRADE)
         {
             MaxLevel = true;
             PriceTag.SetActive(false);
