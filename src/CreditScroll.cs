@@ -14,12 +14,12 @@ public class CreditScroll : MonoBehaviour
     private Vector3 velocity;
     private Vector3 velocity2;
 
-    private Transform coinTransform;
+    private Transform containerTransform;
 
     // Use this for initialization
     void Start()
     {
-        coinTransform = ScrollContainer.transform;
+        containerTransform = ScrollContainer.transform;
     }
 
     // Update is called once per frame
@@ -34,7 +34,7 @@ public class CreditScroll : MonoBehaviour
             MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(mousePos);
             translation = MenuEvents.MouseWP.x - MenuEvents.OldMouseWP.x;
 
-            coinTransform.Translate(Vector2.right * translation);
+            containerTransform.Translate(Vector2.right * translation);
             MenuEvents.OldMouseWP = MenuEvents.MouseWP;
         }
         else
@@ -51,20 +51,20 @@ public class CreditScroll : MonoBehaviour
                     translation -= Time.deltaTime;
                 }
 
-                coinTransform.Translate(Vector2.right * translation);
+                containerTransform.Translate(Vector2.right * translation);
             }
 
             // Past either bound, momentum is dropped and the container eases back to that snap
             // point. Each side keeps its own SmoothDamp velocity.
-            if (coinTransform.position.x < LeftSnapPoint.transform.position.x)
+            if (containerTransform.position.x < LeftSnapPoint.transform.position.x)
             {
                 translation = 0.0f;
-                coinTransform.position = Vector3.SmoothDamp(coinTransform.position, LeftSnapPoint.transform.position, ref velocity, 0.2f);
+                containerTransform.position = Vector3.SmoothDamp(containerTransform.position, LeftSnapPoint.transform.position, ref velocity, 0.2f);
             }
-            else if (coinTransform.position.x > RightSnapPoint.transform.position.x)
+            else if (containerTransform.position.x > RightSnapPoint.transform.position.x)
             {
                 translation = 0.0f;
-                coinTransform.position = Vector3.SmoothDamp(coinTransform.position, RightSnapPoint.transform.position, ref velocity2, 0.2f);
+                containerTransform.position = Vector3.SmoothDamp(containerTransform.position, RightSnapPoint.transform.position, ref velocity2, 0.2f);
             }
         }
     }
