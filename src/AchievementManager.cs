@@ -325,21 +325,21 @@ public static class AchievementManager
     /// </summary>
     public static void Init(Stats stats)
     {
-		HillBillyAllStar item = new HillBillyAllStar();
+		HillBillyAllStar hillBillyAllStar = new HillBillyAllStar();
 		
 		foreach (int t in AchievementManager.HillBillyAllStarSpecs.Requirements)
 		{
 			// With a single tier, meeting it means the achievement is done.
 			if (t <= PlayerProgression.Episodes[0].GetStarsUnlocked())
 			{
-				item.LevelsCompleted += 1;
-				item.IsDone = true;
+				hillBillyAllStar.LevelsCompleted += 1;
+				hillBillyAllStar.IsDone = true;
 			}
 		}
 		// Claimed tiers come from saved reclaim data, not from the stats, so they can differ from
 		// LevelsCompleted.
-		item.LevelsReclaimed = BellariaUtils.GetAchievementReclaims(Enums.Achievement.AllStarHillBilly);
-		Achievements.Add(item);
+		hillBillyAllStar.LevelsReclaimed = BellariaUtils.GetAchievementReclaims(Enums.Achievement.AllStarHillBilly);
+		Achievements.Add(hillBillyAllStar);
 		
         GhettoAllStar ghettoAllStar = new GhettoAllStar();
 
