@@ -142,7 +142,7 @@ public class MapScroll : MonoBehaviour
 			leftButton = true;
 			slideDirection = "left";
 			
-			// The button slides in local x from -5 to 0 at z -9. The hide case at 861 reverses
+			// The button slides in local x from -5 to 0 at z -9. The hide case below reverses
 			// this.
 			leftSlideFromPos = new Vector3(-5, 0, -9);
 			leftSlideToPos = new Vector3(0, 0, -9);
