@@ -25,8 +25,8 @@ public class DialogClose : MonoBehaviour
 			Vector2 mousePos2D = (Vector2) Input.mousePosition;
 			// Uses the second entry of Camera.allCameras, so the scene needs at least two enabled
 			// cameras in a stable order.
-			Vector3 mousemWPos = Camera.allCameras[1].ScreenToWorldPoint(mousePos2D);
-			Vector2 point      = new Vector2(mousemWPos.x, mousemWPos.y);
+			Vector3 mouseWorldPos = Camera.allCameras[1].ScreenToWorldPoint(mousePos2D);
+			Vector2 point      = new Vector2(mouseWorldPos.x, mouseWorldPos.y);
 
 			if (collider2D.OverlapPoint(point))
 				transform.parent.gameObject.SetActive(false);
