@@ -32,7 +32,7 @@ public class LevelDialog : MonoBehaviour
 		transform.FindChild("Challenge 1/Challenge OK Icon").GetComponent<SpriteRenderer>().enabled = false;
 		transform.FindChild("Challenge 2/Challenge OK Icon").GetComponent<SpriteRenderer>().enabled = false;
 		transform.FindChild("Challenge 3/Challenge OK Icon").GetComponent<SpriteRenderer>().enabled = false;
-		int notDoneCount = 0;
+		int objectiveCount = 0;
 		// Objective types map to fixed slots: Completed to star and challenge 1, FastTime to 2.
 		// NoDamage and BallSack share slot 3, so a later one in the list overwrites an earlier
 		// one.
@@ -97,7 +97,7 @@ public class LevelDialog : MonoBehaviour
 			{
 				print ("TODO JANE");
 			}
-			notDoneCount ++;
+			objectiveCount ++;
 		}
 		
 		GameObject buyCreditsButton = transform.FindChild("Buy Credits Button").gameObject;
