@@ -241,17 +241,15 @@ public class UIManagerMenu : MonoBehaviour
         GameObject nextIcon = BottomBar.transform.FindChild("Next Button").FindChild("Next Icon Sprite").gameObject;
         GameObject previousIcon = BottomBar.transform.FindChild("Previous Button").FindChild("Previous Icon Sprite").gameObject;
 
-        // The variable names are crossed: nextText is the Previous button's label and previousText
-        // is the Next button's. So "Common.Next" lands on the Next button.
-        TextMesh nextText = BottomBar.transform.FindChild("Previous Button").FindChild("Previous Text").GetComponent<TextMesh>();
-        TextMesh previousText = BottomBar.transform.FindChild("Next Button").FindChild("Next Text").GetComponent<TextMesh>();
+        TextMesh previousText = BottomBar.transform.FindChild("Previous Button").FindChild("Previous Text").GetComponent<TextMesh>();
+        TextMesh nextText = BottomBar.transform.FindChild("Next Button").FindChild("Next Text").GetComponent<TextMesh>();
 
         if (nextIcon != null)
         {
             nextIcon.GetComponent<SpriteRenderer>().sprite = ExtraIcons[3];
             previousIcon.GetComponent<SpriteRenderer>().sprite = ExtraIcons[1];
-            previousText.text = Translatable.GetTranslation("Common.Next");
-            nextText.text = Translatable.GetTranslation("Common.Previous");
+            nextText.text = Translatable.GetTranslation("Common.Next");
+            previousText.text = Translatable.GetTranslation("Common.Previous");
         }
 
         // CarCode First..Fifth maps to Vehicles[0]..[4], so Vehicles needs at least five entries.
@@ -309,15 +307,15 @@ public class UIManagerMenu : MonoBehaviour
         GameObject nextIcon = BottomBar.transform.FindChild("Next Button").FindChild("Next Icon Sprite").gameObject;
         GameObject previousIcon = BottomBar.transform.FindChild("Previous Button").FindChild("Previous Icon Sprite").gameObject;
 
-        TextMesh nextText = BottomBar.transform.FindChild("Previous Button").FindChild("Previous Text").GetComponent<TextMesh>();
-        TextMesh previousText = BottomBar.transform.FindChild("Next Button").FindChild("Next Text").GetComponent<TextMesh>();
+        TextMesh previousText = BottomBar.transform.FindChild("Previous Button").FindChild("Previous Text").GetComponent<TextMesh>();
+        TextMesh nextText = BottomBar.transform.FindChild("Next Button").FindChild("Next Text").GetComponent<TextMesh>();
 
         if (nextIcon != null)
         {
             nextIcon.GetComponent<SpriteRenderer>().sprite = ExtraIcons[1];
             previousIcon.GetComponent<SpriteRenderer>().sprite = ExtraIcons[0];
-            previousText.text = Translatable.GetTranslation("Common.Next");
-            nextText.text = Translatable.GetTranslation("Common.Previous");
+            nextText.text = Translatable.GetTranslation("Common.Next");
+            previousText.text = Translatable.GetTranslation("Common.Previous");
         }
 
         this.TuningPanel.SetActive(true);
@@ -914,14 +912,14 @@ public class UIManagerMenu : MonoBehaviour
     /// </summary>
     private void UpdateTabs()
     {
-        float zDistance = -1;
-        float zNegative = 0.1f;
+        float zFront = -1;
+        float zBack = 0.1f;
         switch (GameInfo.CurrentTab)
         {
             case Enums.Tab.Car:
-                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zDistance);
-                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zNegative);
-                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zNegative);
+                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zFront);
+                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zBack);
+                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zBack);
 
                 carTabContent.SetActive(true);
                 characterTabContent.SetActive(false);
@@ -932,9 +930,9 @@ public class UIManagerMenu : MonoBehaviour
                 freakStuffTab.GetComponent<SpriteRenderer>().sprite = ExtraIcons[4];
                 break;
             case Enums.Tab.Character:
-                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zNegative);
-                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zDistance);
-                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zNegative);
+                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zBack);
+                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zFront);
+                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zBack);
 
                 carTabContent.SetActive(false);
                 characterTabContent.SetActive(true);
@@ -945,9 +943,9 @@ public class UIManagerMenu : MonoBehaviour
                 freakStuffTab.GetComponent<SpriteRenderer>().sprite = ExtraIcons[4];
                 break;
             case Enums.Tab.FreakStuff:
-                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zNegative);
-                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zNegative);
-                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zDistance);
+                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zBack);
+                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zBack);
+                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zFront);
 
                 carTabContent.SetActive(false);
                 characterTabContent.SetActive(false);
@@ -958,9 +956,9 @@ public class UIManagerMenu : MonoBehaviour
                 freakStuffTab.GetComponent<SpriteRenderer>().sprite = ExtraIcons[5];
                 break;
             default:
-                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zDistance);
-                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zNegative);
-                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zNegative);
+                carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, zFront);
+                characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, zBack);
+                freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, zBack);
 
                 carTabContent.SetActive(true);
                 characterTabContent.SetActive(false);
