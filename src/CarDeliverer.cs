@@ -6,7 +6,7 @@ public class CarDeliverer : MonoBehaviour {
 	{
 		// Kept across scene loads, except when created in GameScene, where it goes away with that
 		// scene.
-		if (Application.loadedLevelName != "GameScene")
+		if (Application.loadedLevelName != Constants.GAME_SCENE)
 		{
 			DontDestroyOnLoad(gameObject);
 		}
