@@ -46,10 +46,10 @@ public class ClownJuice : ReusableItem {
 		collected = true;
 
 		// Spawns the carrot and the helper, and the helper is set to follow the carrot.
-		GameObject cTcClone = Instantiate(CarrotToCatchPrefab) as GameObject;
+		GameObject carrot = Instantiate(CarrotToCatchPrefab) as GameObject;
 		Instantiate(GyroCaptainPrefab);
 
-		GyroCaptain.instance.SetObjectToFollow(cTcClone);
+		GyroCaptain.instance.SetObjectToFollow(carrot);
 		Invoke ("LaunchDeliveryCopter", 0.1f);
 	}
 	
