@@ -30,9 +30,9 @@ public class Mine : ReusableItem
 			if(collision.transform.root.tag == "Car Container" && collision.transform.parent.tag != "shipment")
 			{
 				Vector2 contactNormal = collision.contacts[0].normal;
-				Vector2 relativeVelocity = Player.rigidbody2D.velocity;
+				Vector2 playerVelocity = Player.rigidbody2D.velocity;
 
-				print(Vector2.Angle(relativeVelocity,-contactNormal)+" "+contactNormal+" "+relativeVelocity);
+				print(Vector2.Angle(playerVelocity,-contactNormal)+" "+contactNormal+" "+playerVelocity);
 				// Every hit launches the player upward with a fixed impulse.
 				Player.rigidbody2D.AddForce(Vector2.up*200,ForceMode2D.Impulse);
 			}
