@@ -11,8 +11,7 @@ public class Silhouette : MonoBehaviour
       // Parented to the main camera, it starts 40 units above centre, falls 9 units per second and
       // spins 1000 degrees per second.
       transform.parent = Camera.main.transform;
-      Vector3 newSpwanPosition = new Vector3(0, 40, transform.position.z);
-      transform.localPosition = newSpwanPosition;
+      transform.localPosition = new Vector3(0, 40, transform.position.z);
    }
 	
    // Update is called once per frame
