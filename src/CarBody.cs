@@ -40,10 +40,7 @@ public class CarBody : MonoBehaviour
         {
             if (coll.gameObject.CompareTag("terrain") || coll.gameObject.CompareTag("board"))
             {
-                ContactPoint2D[] contacts;
-
-                contacts = coll.contacts;
-                HitParticle.transform.position = contacts[0].point;
+                HitParticle.transform.position = coll.contacts[0].point;
                 HitParticle.GetComponent<ParticleSystem>().Play();
             }
         }

@@ -97,8 +97,7 @@ public class Head : MonoBehaviour															//Head is the collider for the d
 					
 					CarInfo.isAir = false;
 					stillTouching = true;
-					ContactPoint2D[] contacts = coll.contacts;							//Particle burst from where the collider touches the terrain
-					hitParticle.transform.position = contacts [0].point;
+					hitParticle.transform.position = coll.contacts [0].point;			//Particle burst from where the collider touches the terrain
 					hitParticle.GetComponent<ParticleSystem> ().Play ();
 					
 					float currentVelocity = coll.relativeVelocity.magnitude;			//Damage receiver

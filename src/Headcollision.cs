@@ -32,8 +32,7 @@ public class HeadCollision : MonoBehaviour {
 			// One particle burst per contact, rearmed after one second; the string must match
 			// ResetGroudHit.
 			stillTouching = true;
-			ContactPoint2D[] contacts = coll.contacts;
-			hitParticle.transform.position = contacts[0].point;
+			hitParticle.transform.position = coll.contacts[0].point;
 			hitParticle.GetComponent<ParticleSystem>().Play();
 			Invoke ("ResetGroudHit",1.0f);
 		}
