@@ -48,15 +48,15 @@ public class CarBody : MonoBehaviour
 
     private void RayCast()
     {
-        RaycastHit2D[] colliders = Physics2D.RaycastAll(transform.position, Vector2.up * -1);
+        RaycastHit2D[] hits = Physics2D.RaycastAll(transform.position, Vector2.up * -1);
 
-        for (int i = 0; i < colliders.Length; i++)
+        for (int i = 0; i < hits.Length; i++)
         {
-            if (colliders[i].collider != null)
+            if (hits[i].collider != null)
             {
-                if (colliders[i].collider.CompareTag("terrain") || colliders[i].collider.CompareTag("board"))
+                if (hits[i].collider.CompareTag("terrain") || hits[i].collider.CompareTag("board"))
                 {
-                    float fallDistance = Vector2.Distance(colliders[i].point, transform.position);
+                    float fallDistance = Vector2.Distance(hits[i].point, transform.position);
                     // Body air needs ground more than 1.5 below and over 0.05 s since contact;
                     // only a landing clears it.
                     if (fallDistance > 1.5f && bodyAirTime > 0.05f)
