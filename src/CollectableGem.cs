@@ -140,8 +140,7 @@ public class CollectableGem : ReusableItem {
 			// moves.
 			Vector3 toPos = mainCamera.ScreenToWorldPoint(toScreenPos);
 			animTime = 2 * (Time.time - startTime);
-			Vector3 currentTokenPos = Vector3.Slerp(fromPos, toPos, animTime);
-			this.transform.position = currentTokenPos;
+			this.transform.position = Vector3.Slerp(fromPos, toPos, animTime);
 			yield return null;
 		}
 		
