@@ -92,8 +92,8 @@ public class CollectableGem : ReusableItem {
 	{
 		// A milestone or token within the radius pushes the gem 10 units on and re-runs the check,
 		// which repeats until no milestone or token is found.
-		Collider2D[] cs = Physics2D.OverlapCircleAll(transform.position , overlapCheckRadius);
-		foreach(Collider2D c in cs){
+		Collider2D[] nearby = Physics2D.OverlapCircleAll(transform.position , overlapCheckRadius);
+		foreach(Collider2D c in nearby){
 			if(c.CompareTag("milestone") || c.CompareTag("token"))
 			{
 				transform.position = new Vector2(transform.position.x + 10,0);
