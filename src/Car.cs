@@ -161,10 +161,9 @@ public class Car : MonoBehaviour
         
         carSettings = new CarSettings();
 
-        BaseCarSettings car = GameInfo.CurrentVehicle.CarSettings;
         // GetSettings fills the struct through ref; all tuning values below come from the current
         // vehicle.
-        car.GetSettings(ref carSettings, GameInfo.CurrentVehicle);
+        GameInfo.CurrentVehicle.CarSettings.GetSettings(ref carSettings, GameInfo.CurrentVehicle);
         CarInfo.MaxRPM = carSettings.maxTorque;
         CarInfo.MaxSpeed = carSettings.maxSpeed;
 
