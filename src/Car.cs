@@ -283,7 +283,7 @@ public class Car : MonoBehaviour
 
             // Rigidbody2D angular velocity is in degrees per second.
             CarInfo.RPM = tireRigidBody2D.angularVelocity;
-            CarInfo.Speed = myRigidBody2D.velocity.magnitude; ;
+            CarInfo.Speed = myRigidBody2D.velocity.magnitude;
 
             if (!GameManager.IsPaused && !GameManager.IsDead && GameManager.IsRunning)
             {
