@@ -121,11 +121,11 @@ public class Dude : MonoBehaviour {												//The boxguy's logic-space who re
 		if(GameInfo.BoostCount>0)
 		{
 			// Keeps the boost body while boost drinks remain.
-			Body.sprite = Body.sprite = dudeGraphics.bodies[2];
+			Body.sprite = dudeGraphics.bodies[2];
 		}
 		else
 		{
-			Body.sprite = Body.sprite = dudeGraphics.bodies[0];
+			Body.sprite = dudeGraphics.bodies[0];
 		}
 		
 		DefaultFace();
