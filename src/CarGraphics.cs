@@ -13,10 +13,10 @@ public class CarGraphics : MonoBehaviour
 
             // Runs only outside the tutorial and when a "Car Deliverer" exists. Its first child
             // supplies the sprites.
-            GameObject cd = GameObject.Find("Car Deliverer");
-            if (cd != null)
+            GameObject deliverer = GameObject.Find("Car Deliverer");
+            if (deliverer != null)
             {
-                var obj = cd.transform.GetChild(0);
+                var deliveredCar = deliverer.transform.GetChild(0);
 
 
                 if (!GameInfo.BoostEnabled)
@@ -36,19 +36,19 @@ public class CarGraphics : MonoBehaviour
                     {
                         if (sr.gameObject.name == "Front Tire" || sr.gameObject.name == "Rear Tire" || sr.gameObject.name == "Middle Tire")
                         {
-                            sr.sprite = obj.FindChild("Wheel Front").GetComponent<SpriteRenderer>().sprite;
+                            sr.sprite = deliveredCar.FindChild("Wheel Front").GetComponent<SpriteRenderer>().sprite;
                         }
                         else if (sr.gameObject.name == "SuspensionF" || sr.gameObject.name == "SuspensionR")
                         {
-                            sr.sprite = obj.FindChild("Suspension Front").GetComponent<SpriteRenderer>().sprite;
+                            sr.sprite = deliveredCar.FindChild("Suspension Front").GetComponent<SpriteRenderer>().sprite;
                         }
                         else if (sr.gameObject.name == "Motor")
                         {
-                            sr.sprite = obj.FindChild("Motor").GetComponent<SpriteRenderer>().sprite;
+                            sr.sprite = deliveredCar.FindChild("Motor").GetComponent<SpriteRenderer>().sprite;
                         }
                         else if (sr.gameObject.name == "Body")
                         {
-                            sr.sprite = obj.FindChild("Body").GetComponent<SpriteRenderer>().sprite;
+                            sr.sprite = deliveredCar.FindChild("Body").GetComponent<SpriteRenderer>().sprite;
                         }
                     }
                 }
@@ -60,19 +60,19 @@ public class CarGraphics : MonoBehaviour
                     {
                         if (sr.gameObject.name == "Fake Wheel")
                         {
-                            sr.sprite = obj.FindChild("Wheel Front").GetComponent<SpriteRenderer>().sprite;
+                            sr.sprite = deliveredCar.FindChild("Wheel Front").GetComponent<SpriteRenderer>().sprite;
                         }
                         else if (sr.gameObject.name == "SuspensionF" || sr.gameObject.name == "SuspensionR")
                         {
-                            sr.sprite = obj.FindChild("Suspension Front").GetComponent<SpriteRenderer>().sprite;
+                            sr.sprite = deliveredCar.FindChild("Suspension Front").GetComponent<SpriteRenderer>().sprite;
                         }
                         else if (sr.gameObject.name == "Motor")
                         {
-                            sr.sprite = obj.FindChild("Motor").GetComponent<SpriteRenderer>().sprite;
+                            sr.sprite = deliveredCar.FindChild("Motor").GetComponent<SpriteRenderer>().sprite;
                         }
                         else if (sr.gameObject.name == "Body")
                         {
-                            sr.sprite = obj.FindChild("Body").GetComponent<SpriteRenderer>().sprite;
+                            sr.sprite = deliveredCar.FindChild("Body").GetComponent<SpriteRenderer>().sprite;
                         }
                     }
                 }
@@ -82,19 +82,19 @@ public class CarGraphics : MonoBehaviour
                     {
                         if (sr.gameObject.name == "Front Tire" || sr.gameObject.name == "Rear Tire" || sr.gameObject.name == "Middle Tire")
                         {
-                            sr.sprite = obj.FindChild("Wheel Front").GetComponent<SpriteRenderer>().sprite;
+                            sr.sprite = deliveredCar.FindChild("Wheel Front").GetComponent<SpriteRenderer>().sprite;
                         }
                         else if (sr.gameObject.name == "SuspensionF" || sr.gameObject.name == "SuspensionR")
                         {
-                            sr.sprite = obj.FindChild("Suspension Front").GetComponent<SpriteRenderer>().sprite;
+                            sr.sprite = deliveredCar.FindChild("Suspension Front").GetComponent<SpriteRenderer>().sprite;
                         }
                         else if (sr.gameObject.name == "Motor")
                         {
-                            sr.sprite = obj.FindChild("Motor").GetComponent<SpriteRenderer>().sprite;
+                            sr.sprite = deliveredCar.FindChild("Motor").GetComponent<SpriteRenderer>().sprite;
                         }
                         else if (sr.gameObject.name == "Body")
                         {
-                            sr.sprite = obj.FindChild("Body").GetComponent<SpriteRenderer>().sprite;
+                            sr.sprite = deliveredCar.FindChild("Body").GetComponent<SpriteRenderer>().sprite;
                         }
                     }
                 }
