@@ -57,19 +57,19 @@ public class WheelTouchingGround : MonoBehaviour {
         {
             // Fallback casts are world down 1.5, then right and left 1 each. Any terrain hit
             // counts.
-            bool DoFinalCheck = false;
-            DoFinalCheck = DoRayCastCheck(-Vector3.up, ref DoFinalCheck, 1.5f);
-            if (DoFinalCheck)
+            bool terrainFound = false;
+            terrainFound = DoRayCastCheck(-Vector3.up, ref terrainFound, 1.5f);
+            if (terrainFound)
             {
                 return true;
             }
-            DoFinalCheck = DoRayCastCheck(Vector3.right, ref DoFinalCheck, 1f);
-            if (DoFinalCheck)
+            terrainFound = DoRayCastCheck(Vector3.right, ref terrainFound, 1f);
+            if (terrainFound)
             {
                 return true;
             }
-            DoFinalCheck = DoRayCastCheck(-Vector3.right, ref DoFinalCheck, 1f);
-            if (DoFinalCheck)
+            terrainFound = DoRayCastCheck(-Vector3.right, ref terrainFound, 1f);
+            if (terrainFound)
             {
                 return true;
             }
