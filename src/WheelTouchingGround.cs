@@ -39,15 +39,15 @@ public class WheelTouchingGround : MonoBehaviour {
             Debug.DrawRay(transform.position, -carController.frame.transform.up, Color.green); 
         }
         // Casts along the car frame's down, reaching 0.2 past the wheel radius.
-        RaycastHit2D[] rays = Physics2D.RaycastAll(transform.position, -carController.frame.transform.up, wheelSize+0.2f);
+        RaycastHit2D[] hits = Physics2D.RaycastAll(transform.position, -carController.frame.transform.up, wheelSize+0.2f);
 
         // Needs at least three hits, and the first hit is skipped. With three or more hits and
         // none named Terrain, the fallbacks are not tried.
-        if (rays.Length > 2)
+        if (hits.Length > 2)
         {
-            for (int i = 1; i < rays.Length; i++)
+            for (int i = 1; i < hits.Length; i++)
             {
-                if (rays[i].transform.name.Contains("Terrain"))
+                if (hits[i].transform.name.Contains("Terrain"))
                 {
                     return true;
                 }
@@ -89,12 +89,12 @@ public class WheelTouchingGround : MonoBehaviour {
         {
             Debug.DrawRay(transform.position, direction, Color.green);
         }
-        RaycastHit2D[] rays = Physics2D.RaycastAll(transform.position, direction, distance);
-        if (rays.Length > 2)
+        RaycastHit2D[] hits = Physics2D.RaycastAll(transform.position, direction, distance);
+        if (hits.Length > 2)
         {
-            for (int i = 1; i < rays.Length; i++)
+            for (int i = 1; i < hits.Length; i++)
             {
-                if (rays[i].transform.name.Contains("Terrain"))
+                if (hits[i].transform.name.Contains("Terrain"))
                 {
                     return true;
                 }
