@@ -46,12 +46,12 @@ public partial class AiBossBase : MonoBehaviour {
 				warping = true;
 		} else {
 			if (warping) {
-				Vector3 tempVector = transform.position;
-				tempVector.y +=20;
-				if (!DoRayForLand(Vector3.down,1000,ref tempVector)) {
-					DoRayForLand(Vector3.down,1000,ref tempVector);
+				Vector3 dropPosition = transform.position;
+				dropPosition.y +=20;
+				if (!DoRayForLand(Vector3.down,1000,ref dropPosition)) {
+					DoRayForLand(Vector3.down,1000,ref dropPosition);
 				}
-				transform.position = tempVector;
+				transform.position = dropPosition;
 				warping = false;
 			}
 			carController.rigidbody2D.isKinematic = false;
