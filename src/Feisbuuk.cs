@@ -72,9 +72,9 @@ public class Feisbuuk {
 			UIManagerMenu.instance.UpdateStats();
 			BellariaUtils.SavePlayerData();
 			MenuEvents.instance.PlayClickSound(Enums.UISounds.CashRegister);
-			GameObject tempGo = windowToClose.transform.GetComponentInParent<FacebookShare>().gameObject;
-			if (tempGo != null) {
-				UIManagerMenu.instance.HideShareWindow(tempGo);
+			GameObject shareWindow = windowToClose.transform.GetComponentInParent<FacebookShare>().gameObject;
+			if (shareWindow != null) {
+				UIManagerMenu.instance.HideShareWindow(shareWindow);
 			}
 			windowToClose = null;
 		}
@@ -103,9 +103,9 @@ public class Feisbuuk {
 		UIManagerMenu.instance.UpdateStats();
 		BellariaUtils.SavePlayerData();
 		MenuEvents.instance.PlayClickSound(Enums.UISounds.CashRegister);
-		GameObject tempGo = windowToClose.transform.GetComponentInParent<FacebookShare>().gameObject;
-		if (tempGo != null) {
-			UIManagerMenu.instance.HideShareWindow(tempGo);
+		GameObject shareWindow = windowToClose.transform.GetComponentInParent<FacebookShare>().gameObject;
+		if (shareWindow != null) {
+			UIManagerMenu.instance.HideShareWindow(shareWindow);
 		}
 		windowToClose = null;
 	}
