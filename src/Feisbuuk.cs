@@ -11,7 +11,7 @@ public class Feisbuuk {
 		public string UserId;
 	}
 
-	static GameObject windowToClose;
+	static GameObject shareButton;
 	static string _facebookName;
 
 	static string[] shareImages = new string[]
@@ -38,10 +38,10 @@ public class Feisbuuk {
 	
 	public static bool SilentLogin{get;set;}
 
-	public static void BragVehicle(Enums.Vehicle vehicleCode, GameObject go)
+	public static void BragVehicle(Enums.Vehicle vehicleCode, GameObject button)
 	{
 		// Kept so the feed callback can find and close the share window.
-		windowToClose = go;
+		shareButton = button;
 		// Vehicle codes start at 1, so code 1 uses entry 0; codes at or below 1 share the first
 		// image. Codes above 4 fall outside these four-entry arrays.
 		int index = (int)vehicleCode - 1;
@@ -65,23 +65,23 @@ public class Feisbuuk {
 	static void FacebookShareCallBack(FBResult response)
 	{
 		// A reply with an error, or whose text contains "cancelled", grants nothing and leaves
-		// windowToClose set.
+		// shareButton set.
 		if (string.IsNullOrEmpty(response.Error) && !response.Text.Contains("cancelled")) {
 			// Reward of 10000 credits, saved at once so it persists.
 			PlayerProgression.Credits += 10000;
 			UIManagerMenu.instance.UpdateStats();
 			BellariaUtils.SavePlayerData();
 			MenuEvents.instance.PlayClickSound(Enums.UISounds.CashRegister);
-			GameObject shareWindow = windowToClose.transform.GetComponentInParent<FacebookShare>().gameObject;
+			GameObject shareWindow = shareButton.transform.GetComponentInParent<FacebookShare>().gameObject;
 			if (shareWindow != null) {
 				UIManagerMenu.instance.HideShareWindow(shareWindow);
 			}
-			windowToClose = null;
+			shareButton = null;
 		}
 	}
 
-	static public IEnumerator ShareCarToTwitter(Enums.Vehicle vehicleCode, GameObject go) {
-		windowToClose = go;
+	static public IEnumerator ShareCarToTwitter(Enums.Vehicle vehicleCode, GameObject button) {
+		shareButton = button;
 		int index = (int)vehicleCode - 1;
 		if (index < 0) {
 			index = 0;
@@ -103,11 +103,11 @@ public class Feisbuuk {
 		UIManagerMenu.instance.UpdateStats();
 		BellariaUtils.SavePlayerData();
 		MenuEvents.instance.PlayClickSound(Enums.UISounds.CashRegister);
-		GameObject shareWindow = windowToClose.transform.GetComponentInParent<FacebookShare>().gameObject;
+		GameObject shareWindow = shareButton.transform.GetComponentInParent<FacebookShare>().gameObject;
 		if (shareWindow != null) {
 			UIManagerMenu.instance.HideShareWindow(shareWindow);
 		}
-		windowToClose = null;
+		shareButton = null;
 	}
 
 	void PostFeed()
