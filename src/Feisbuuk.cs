@@ -48,8 +48,7 @@ public class Feisbuuk {
 		if (index < 0) {
 			index = 0;
 		}
-		string linkDest = "http://download.game-site.example/";
-		string referralUrl = linkDest;
+		string referralUrl = "http://download.game-site.example/";
 		FB.Feed(
 			linkCaption: "I just unlocked a new vehicle!",
 			linkName: Constants.GAME_TITLE,
