@@ -779,10 +779,10 @@ public class Backend : MonoBehaviour
 			var queryById = ParseObject.GetQuery("UserInfo").WhereMatches("FBId", "^" + player.FBId + "$");
 
 			// Or by Android Id
-			var queryByUserInfo = ParseObject.GetQuery("UserInfo").WhereMatches(key, "^" + value + "$");
+			var queryByAndroidId = ParseObject.GetQuery("UserInfo").WhereMatches(key, "^" + value + "$");
 
 			// Combine into final query
-			var query = ParseObject.GetQuery("UserInfo").Or(new ParseQuery<ParseObject>[] {queryById, queryByUserInfo});
+			var query = ParseObject.GetQuery("UserInfo").Or(new ParseQuery<ParseObject>[] {queryById, queryByAndroidId});
 
 			// The callback reads player fields when it runs, not when the query starts.
 			query.FirstOrDefaultAsync().ContinueWith(t =>
