@@ -374,16 +374,16 @@ public class Backend : MonoBehaviour
 			friendIds[i] = friends[i].FBId;
 		}
 		
-		Task<IEnumerable<ParseObject>> getFriends = ParseObject.GetQuery("GameData").WhereContainedIn("FBId", friendIds).FindAsync();
+		Task<IEnumerable<ParseObject>> friendsDataTask = ParseObject.GetQuery("GameData").WhereContainedIn("FBId", friendIds).FindAsync();
 		
-		while(!getFriends.IsCompleted)
+		while(!friendsDataTask.IsCompleted)
 		{
 			yield return null;
 		}
 		
-		if(!getFriends.IsCanceled && !getFriends.IsFaulted)
+		if(!friendsDataTask.IsCanceled && !friendsDataTask.IsFaulted)
 		{
-			foreach(ParseObject entry in getFriends.Result)
+			foreach(ParseObject entry in friendsDataTask.Result)
 			{
 				var fbId = entry.Get<string>("FBId");
 				var friend = GetUser(fbId);
@@ -402,7 +402,7 @@ public class Backend : MonoBehaviour
 		}
 		else
 		{
-			Debug.LogError("Failed to fetch friends data. Error: " + getFriends.Exception);
+			Debug.LogError("Failed to fetch friends data. Error: " + friendsDataTask.Exception);
 		}
 	}
 
