@@ -275,8 +275,7 @@ public class Backend : MonoBehaviour
 				Debug.Log("Got " + dataList.Count + " friends");
 				for(int i = 0; i < dataList.Count; i++)
 				{
-					JSONNode data = dataList[i];
-					PopulateUser(data);
+					PopulateUser(dataList[i]);
 				}
 				
 				// Runs after the loop because the query needs every friend's FBId.
