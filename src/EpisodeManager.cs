@@ -55,9 +55,9 @@ public class EpisodeManager : MonoBehaviour
 		{
 			if (CurtainPanel.instance != null && !CurtainPanel.instance.LoadingIndicator.activeSelf)
 			{
-				Transform txt = CurtainPanel.instance.LoadingIndicator.transform.Find("Loading Text");
-				txt.GetComponent<Translatable>().enabled = false;
-				txt.GetComponent<TextMesh>().text = SmartLocalization.LanguageManager.Instance.GetTextValue("Common.Loading") + "...";
+				Transform loadingText = CurtainPanel.instance.LoadingIndicator.transform.Find("Loading Text");
+				loadingText.GetComponent<Translatable>().enabled = false;
+				loadingText.GetComponent<TextMesh>().text = SmartLocalization.LanguageManager.Instance.GetTextValue("Common.Loading") + "...";
 				CurtainPanel.instance.LoadingIndicator.SetActive(true);
 			}
 			
