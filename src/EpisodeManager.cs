@@ -21,7 +21,7 @@ public class EpisodeManager : MonoBehaviour
         set { currentEpisode = value; }
     }
 
-	public EditorEpisode GetEpisodePrefab(Enums.Episode name)
+	public EditorEpisode GetEpisodePrefab(Enums.Episode episode)
 	{
 		EditorEpisode episodePrefab = null;
 
@@ -31,7 +31,7 @@ public class EpisodeManager : MonoBehaviour
 
 		foreach (EditorEpisode e in allEpisodes)
 		{
-			if (name == e.episodeName)
+			if (episode == e.episodeName)
 			{
 				episodePrefab = e;
 				break;
