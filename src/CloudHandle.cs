@@ -4,9 +4,9 @@ public class CloudHandle : MonoBehaviour {
 
 	void Awake () 
 	{
-	  int connectedLastTime = PlayerPrefs.GetInt("Google_play_connect");
+	  int lastGooglePlayState = PlayerPrefs.GetInt("Google_play_connect");
 		
-		if (connectedLastTime == 2 || connectedLastTime == 0)
+		if (lastGooglePlayState == 2 || lastGooglePlayState == 0)
 		{
 			CurtainPanel.instance.ToggleLoadingIndicator(true);
 		}
