@@ -275,8 +275,7 @@ public class Backend : MonoBehaviour
 				Debug.Log("Got " + dataList.Count + " friends");
 				for(int i = 0; i < dataList.Count; i++)
 				{
-					JSONNode data = dataList[i];
-					PopulateUser(data);
+					PopulateUser(dataList[i]);
 				}
 				
 				// Runs after the loop because the query needs every friend's FBId.
@@ -374,16 +373,16 @@ public class Backend : MonoBehaviour
 			friendIds[i] = friends[i].FBId;
 		}
 		
-		Task<IEnumerable<ParseObject>> getFriends = ParseObject.GetQuery("GameData").WhereContainedIn("FBId", friendIds).FindAsync();
+		Task<IEnumerable<ParseObject>> friendsDataTask = ParseObject.GetQuery("GameData").WhereContainedIn("FBId", friendIds).FindAsync();
 		
-		while(!getFriends.IsCompleted)
+		while(!friendsDataTask.IsCompleted)
 		{
 			yield return null;
 		}
 		
-		if(!getFriends.IsCanceled && !getFriends.IsFaulted)
+		if(!friendsDataTask.IsCanceled && !friendsDataTask.IsFaulted)
 		{
-			foreach(ParseObject entry in getFriends.Result)
+			foreach(ParseObject entry in friendsDataTask.Result)
 			{
 				var fbId = entry.Get<string>("FBId");
 				var friend = GetUser(fbId);
@@ -402,7 +401,7 @@ public class Backend : MonoBehaviour
 		}
 		else
 		{
-			Debug.LogError("Failed to fetch friends data. Error: " + getFriends.Exception);
+			Debug.LogError("Failed to fetch friends data. Error: " + friendsDataTask.Exception);
 		}
 	}
 
@@ -760,8 +759,8 @@ public class Backend : MonoBehaviour
 		
 		try
 		{   
-		    AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");          
-		    AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");                  
+		    AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");          
+		    AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");                  
 		    AndroidJavaObject contentResolver = currentActivity.Call<AndroidJavaObject>("getContentResolver");                  
 		    AndroidJavaClass secure = new AndroidJavaClass ("android.provider.Settings$Secure");                  
 		    value = secure.CallStatic<string>("getString", contentResolver, "android_id");
@@ -779,10 +778,10 @@ public class Backend : MonoBehaviour
 			var queryById = ParseObject.GetQuery("UserInfo").WhereMatches("FBId", "^" + player.FBId + "$");
 
 			// Or by Android Id
-			var queryByUserInfo = ParseObject.GetQuery("UserInfo").WhereMatches(key, "^" + value + "$");
+			var queryByAndroidId = ParseObject.GetQuery("UserInfo").WhereMatches(key, "^" + value + "$");
 
 			// Combine into final query
-			var query = ParseObject.GetQuery("UserInfo").Or(new ParseQuery<ParseObject>[] {queryById, queryByUserInfo});
+			var query = ParseObject.GetQuery("UserInfo").Or(new ParseQuery<ParseObject>[] {queryById, queryByAndroidId});
 
 			// The callback reads player fields when it runs, not when the query starts.
 			query.FirstOrDefaultAsync().ContinueWith(t =>
