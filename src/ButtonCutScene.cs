@@ -59,7 +59,7 @@ public class ButtonCutScene : MonoBehaviour {
 			AskForRate();
 		}
 		
-		Application.LoadLevel("PreloaderScene");	
+		Application.LoadLevel(Constants.PRELOADER_SCENE);	
 	}
 	
 	void EnableButton()

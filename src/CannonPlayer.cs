@@ -314,7 +314,7 @@ public class CannonPlayer : MonoBehaviour {
 	{
 		GameInfo.PreviousWindow = Enums.Window.Daily;
 		// Loads the preloader with PreviousWindow set to Daily, not the menu scene directly.
-		Application.LoadLevel("PreloaderScene");
+		Application.LoadLevel(Constants.PRELOADER_SCENE);
 	}
 	
 	public void PlayHeadHitSound(float force)

@@ -46,6 +46,6 @@ public class EndDailyBonus : MonoBehaviour
 		GameInfo.CurrentWindow = Enums.Window.EpisodeSelector;
 		// Player data is saved before the scene changes.
 		BellariaUtils.SavePlayerData ();
-		Application.LoadLevel("PreloaderScene");
+		Application.LoadLevel(Constants.PRELOADER_SCENE);
 	}
 }

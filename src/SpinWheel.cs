@@ -182,7 +182,7 @@ public class SpinWheel : MonoBehaviour
 
         GameInfo.PreviousWindow = Enums.Window.SpinWheel;
         GameInfo.CurrentWindow = Enums.Window.EpisodeSelector;
-        Application.LoadLevel("PreloaderScene");
+        Application.LoadLevel(Constants.PRELOADER_SCENE);
     }
 
     #endregion
