@@ -196,11 +196,11 @@ public class GameSoundManager : MonoBehaviour {
         {
             // Only these two paths map to a screech asset; any other path leaves
             // tireScreechInstance null.
-            if (GameInfo.CurrentEpisodeData.TireEffectPath == "Sounds/FX/tyres_screeching")
+            if (GameInfo.CurrentEpisodeData.TireEffectPath == Constants.ASPHALT_EFFECT)
             {
                 tireScreechInstance = AsphaltScreech;
             }
-            else if (GameInfo.CurrentEpisodeData.TireEffectPath == "Sounds/FX/suti_gravel")
+            else if (GameInfo.CurrentEpisodeData.TireEffectPath == Constants.GRAVEL_EFFECT)
             {
                 tireScreechInstance = GravelScreech;
             }
@@ -210,11 +210,11 @@ public class GameSoundManager : MonoBehaviour {
         {
             // Only these two paths map to a brake asset; any other path leaves brakeEffectInstance
             // null.
-            if (GameInfo.CurrentEpisodeData.BrakeEffectPath == "Sounds/FX/jarrutus_asfaltti")
+            if (GameInfo.CurrentEpisodeData.BrakeEffectPath == Constants.ASPHALT_BRAKE_EFFECT)
             {
                 brakeEffectInstance = AsphaltBrake;
             }
-            else if (GameInfo.CurrentEpisodeData.BrakeEffectPath == "Sounds/FX/jarrutus_gravel")
+            else if (GameInfo.CurrentEpisodeData.BrakeEffectPath == Constants.GRAVEL_BRAKE_EFFECT)
             {
                 brakeEffectInstance = GravelBrake;
             }
