@@ -670,14 +670,14 @@ public class GameSoundManager : MonoBehaviour {
 	}
 
 	public void PlayCoinPickupEffect(int value){
-		FMOD.Studio.PLAYBACK_STATE state;
-		FMOD.Studio.PLAYBACK_STATE state2;
+		FMOD.Studio.PLAYBACK_STATE smallState;
+		FMOD.Studio.PLAYBACK_STATE largeState;
 		if (GameInfo.SFXEnabled){
 			// Only 5 and 25 map to the small sound and 100 and 500 to the large one; any other
 			// value plays nothing. An active pickup is cut and restarted from the beginning.
 			if (value == 5 || value == 25){
-				coinPickupSmall.getPlaybackState(out state);
-				if (state == PLAYBACK_STATE.PLAYING || state == PLAYBACK_STATE.SUSTAINING || state == PLAYBACK_STATE.STOPPING) {
+				coinPickupSmall.getPlaybackState(out smallState);
+				if (smallState == PLAYBACK_STATE.PLAYING || smallState == PLAYBACK_STATE.SUSTAINING || smallState == PLAYBACK_STATE.STOPPING) {
                     coinPickupSmall.stop(STOP_MODE.IMMEDIATE);
                     coinPickupSmall.start();
 				} else {
@@ -685,8 +685,8 @@ public class GameSoundManager : MonoBehaviour {
 				}
 			}
 			else if (value == 100 || value == 500) {
-				coinPickupLarge.getPlaybackState(out state2);
-				if (state2 == PLAYBACK_STATE.PLAYING || state2 == PLAYBACK_STATE.SUSTAINING || state2 == PLAYBACK_STATE.STOPPING) {
+				coinPickupLarge.getPlaybackState(out largeState);
+				if (largeState == PLAYBACK_STATE.PLAYING || largeState == PLAYBACK_STATE.SUSTAINING || largeState == PLAYBACK_STATE.STOPPING) {
 					coinPickupLarge.stop(STOP_MODE.IMMEDIATE);
                     coinPickupLarge.start();
 				} else {
