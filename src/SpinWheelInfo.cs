@@ -73,7 +73,7 @@ public class SpinWheelInfo
 		nextDailyTime = SetTime(TimeSpan.FromDays(1f));
 		
 		//schedule notification
-		LocalNotificationService.Instance.ScheculeLocalNotification(500, "NorvaVel Racing", "Spin the Crazy Wheel", (int)TimeSpan.FromDays(1).TotalSeconds);
+		LocalNotificationService.Instance.ScheculeLocalNotification((int)Enums.NotificationType.SpinWheel, Constants.GAME_TITLE, "Spin the Crazy Wheel", (int)TimeSpan.FromDays(1).TotalSeconds);
 		
 		// Round-trip "o" format, so DateTime.Parse in Read restores the exact value.
 		PlayerPrefs.SetString("nextDailyTime", nextDailyTime.ToString("o"));
