@@ -35,8 +35,7 @@ public class SpinWheelInfo
 
 	public void Write() {
 		PlayerPrefs.SetInt("freeSpins", FreeSpins);
-		var i = AdWatchable ? 1 : 0;
-		PlayerPrefs.SetInt("adWatchable", i);
+		PlayerPrefs.SetInt("adWatchable", AdWatchable ? 1 : 0);
 		PlayerPrefs.Save();
 	}
 
@@ -44,7 +43,6 @@ public class SpinWheelInfo
 		// With nothing saved, a player starts with one free spin and ad watching allowed.
 		freeSpins = PlayerPrefs.GetInt("freeSpins", 1);
 		adWatchable = PlayerPrefs.GetInt("adWatchable", 1) == 1 ? true : false;
-		DateTime time = SpinTimeManager.Instance.GetNowDate();
 		// A missing daily time falls back to DateTime.MinValue, earlier than any real time.
 		if (PlayerPrefs.GetString("nextDailyTime") != null && PlayerPrefs.GetString("nextDailyTime") != string.Empty) {
 			nextDailyTime = DateTime.Parse(PlayerPrefs.GetString("nextDailyTime"));
@@ -65,8 +63,7 @@ public class SpinWheelInfo
 	DateTime SetTime(TimeSpan timeToAdd) {
 		DateTime time = SpinTimeManager.Instance.GetNowDate();
 		TimeSpan timeFromNow = TimeSpan.FromTicks(time.Ticks);
-		DateTime t = new DateTime();
-		return t.Add(timeFromNow + timeToAdd);
+		return new DateTime().Add(timeFromNow + timeToAdd);
 	}
 	
 	public void DailyTimeElapsed() {
