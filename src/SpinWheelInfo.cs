@@ -60,14 +60,14 @@ public class SpinWheelInfo
 	/// Rebuilds the current time tick by tick on a default DateTime and adds the offset. The result
 	/// keeps the ticks but not the Kind of the source.
 	/// </summary>
-	DateTime SetTime(TimeSpan timeToAdd) {
+	DateTime TimeFromNow(TimeSpan timeToAdd) {
 		DateTime time = SpinTimeManager.Instance.GetNowDate();
-		TimeSpan timeFromNow = TimeSpan.FromTicks(time.Ticks);
-		return new DateTime().Add(timeFromNow + timeToAdd);
+		TimeSpan now = TimeSpan.FromTicks(time.Ticks);
+		return new DateTime().Add(now + timeToAdd);
 	}
 	
 	public void DailyTimeElapsed() {
-		nextDailyTime = SetTime(TimeSpan.FromDays(1f));
+		nextDailyTime = TimeFromNow(TimeSpan.FromDays(1f));
 		
 		//schedule notification
 		LocalNotificationService.Instance.ScheculeLocalNotification((int)Enums.NotificationType.SpinWheel, Constants.GAME_TITLE, "Spin the Crazy Wheel", (int)TimeSpan.FromDays(1).TotalSeconds);
@@ -80,7 +80,7 @@ public class SpinWheelInfo
 	public void AdTimeElapsed(bool watchable) {
 		AdWatchable = watchable;
 		// The ad cooldown is ten minutes from now.
-		nextAdTime = SetTime(TimeSpan.FromMinutes(10f));
+		nextAdTime = TimeFromNow(TimeSpan.FromMinutes(10f));
 
 		PlayerPrefs.SetString("nextAdTime", nextAdTime.ToString("o"));
 
