@@ -122,14 +122,12 @@ public class SpinWheelSectorManager : MonoBehaviour {
 		case SpinPrizeType.Grip:
 			GameInfo.PowerGripEnabled = true;
 			BellariaUtils.GetFreakItem<FreakData.PowerGrip>().Bought = true;
-			var powerGrip = BellariaUtils.GetFreakItem<FreakData.PowerGrip>();
-			powerGrip.Count += winSector.prize;
+			BellariaUtils.GetFreakItem<FreakData.PowerGrip>().Count += winSector.prize;
 			break;
 		case SpinPrizeType.Boost:
 			BellariaUtils.GetFreakItem<FreakData.Boost>().Bought = true;
 			GameInfo.BoostEnabled = true;
-			var boost = BellariaUtils.GetFreakItem<FreakData.Boost>();
-			boost.Count += winSector.prize;
+			BellariaUtils.GetFreakItem<FreakData.Boost>().Count += winSector.prize;
 			break;
 		}
 		
