@@ -144,8 +144,6 @@ public class PegPositioner : MonoBehaviour
     {
         positionPegs = false;
 
-        Vector3 center = transform.position;
-
         for (int i = 0; i < pegCount; i++)
         {
             // Each peg is replaced by a clone that keeps its position and rotation but takes the
@@ -157,7 +155,6 @@ public class PegPositioner : MonoBehaviour
             image.localScale = this.pegTemplate.transform.Find("Image").localScale;
             image.gameObject.SetActive(false);
             newPeg.transform.localEulerAngles = pegs[i].transform.localEulerAngles;
-            float position = (float) i / (float) pegCount;
             newPeg.transform.localPosition = pegs[i].transform.localPosition;
             newPeg.SetActive(true);
             // Removed at once rather than at frame end, before the list slot is reused.
