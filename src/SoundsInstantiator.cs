@@ -57,9 +57,9 @@ public class SoundsInstantiator : MonoBehaviour
     private string GetSoundName(string soundPath)
 	{
         string[] folders = soundPath.Split('/');
-        string soundFolder = folders[folders.Length - 1];
-        Debug.Log("Loading sound from instantiator name: " + soundFolder);
-        return soundFolder;
+        string soundName = folders[folders.Length - 1];
+        Debug.Log("Loading sound from instantiator name: " + soundName);
+        return soundName;
 	}
 
 }
