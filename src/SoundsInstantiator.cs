@@ -22,11 +22,11 @@ public class SoundsInstantiator : MonoBehaviour
 
         if (soundPrefabs != null)
         {
-            foreach (FMODAsset o in soundPrefabs)
+            foreach (FMODAsset asset in soundPrefabs)
             {
-                if (o.name == soundName)
+                if (asset.name == soundName)
                 {
-                    soundPrefab = o; 
+                    soundPrefab = asset; 
                     break;
                 }
             }
