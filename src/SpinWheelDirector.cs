@@ -25,7 +25,7 @@ public class SpinWheelDirector : MonoBehaviour
         // bubbles are left as they are.
         if(endDialog.root.activeSelf)
         {
-            DisableAllBubbles();
+            HideWatchAndWaitBubbles();
             return;
         }
 
@@ -117,7 +117,7 @@ public class SpinWheelDirector : MonoBehaviour
         }
 	}
 
-    private void DisableAllBubbles()
+    private void HideWatchAndWaitBubbles()
     {
         if(watchBubble.activeSelf)
         {
