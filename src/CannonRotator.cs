@@ -50,15 +50,13 @@ public class CannonRotator : MonoBehaviour {
 						{
 							if(MyTransform.eulerAngles.z < 270)
 							{
-								Vector3 temp_v = new Vector3 ( MyTransform.eulerAngles.x, MyTransform.eulerAngles.y, 89.9f);
-								MyTransform.eulerAngles = temp_v;
+								MyTransform.eulerAngles = new Vector3 ( MyTransform.eulerAngles.x, MyTransform.eulerAngles.y, 89.9f);
 							}
 						}
 		
 						if(MyTransform.eulerAngles.z > 270)
 						{					
-							Vector3 temp_v = new Vector3 ( MyTransform.eulerAngles.x, MyTransform.eulerAngles.y, 0.01f);
-							MyTransform.eulerAngles = temp_v;
+							MyTransform.eulerAngles = new Vector3 ( MyTransform.eulerAngles.x, MyTransform.eulerAngles.y, 0.01f);
 						}
 				}
 			// Angle keeps the last aim angle read while aiming.
