@@ -62,14 +62,14 @@ public class CannonBall_Control : MonoBehaviour {
 			Plr_control.PlayRopeBreakSound();
 			
 			DistanceJoint2D[] Joints = collision.gameObject.GetComponents<DistanceJoint2D>();
-			foreach (DistanceJoint2D jo in Joints)
+			foreach (DistanceJoint2D joint in Joints)
 			{
-				// Setting jo.name renames the net part's GameObject, so each joint is checked by
+				// Setting joint.name renames the net part's GameObject, so each joint is checked by
 				// itself: every joint still holding is broken.
-				if(jo.enabled)
+				if(joint.enabled)
 				{
-					jo.enabled = false;
-					jo.name = "brokenNetPart";
+					joint.enabled = false;
+					joint.name = "brokenNetPart";
 				}
 			}
 			// Disabling the collider keeps the same net part from firing again.
