@@ -50,8 +50,8 @@ public class SpinWheelSectorManager : MonoBehaviour {
 		if (sector.prizeType == SpinPrizeType.Helmet || sector.prizeType == SpinPrizeType.Gas) {
 			sector.gameObject.SetActive(false);
 			int count = 0;
-			foreach (SpinWheelSector o in sectors) {
-				if (o == sector) {
+			foreach (SpinWheelSector wheelSector in sectors) {
+				if (wheelSector == sector) {
 					SpinWheelSector sectorNext = backupSectors[backupIndex];
 					sectorNext.transform.localEulerAngles = sector.transform.localEulerAngles;
 					sectorNext.gameObject.SetActive(true);
