@@ -35,8 +35,7 @@ public class SpinWheelInfo
 
 	public void Write() {
 		PlayerPrefs.SetInt("freeSpins", FreeSpins);
-		var i = AdWatchable ? 1 : 0;
-		PlayerPrefs.SetInt("adWatchable", i);
+		PlayerPrefs.SetInt("adWatchable", AdWatchable ? 1 : 0);
 		PlayerPrefs.Save();
 	}
 
@@ -44,7 +43,6 @@ public class SpinWheelInfo
 		// With nothing saved, a player starts with one free spin and ad watching allowed.
 		freeSpins = PlayerPrefs.GetInt("freeSpins", 1);
 		adWatchable = PlayerPrefs.GetInt("adWatchable", 1) == 1 ? true : false;
-		DateTime time = SpinTimeManager.Instance.GetNowDate();
 		// A missing daily time falls back to DateTime.MinValue, earlier than any real time.
 		if (PlayerPrefs.GetString("nextDailyTime") != null && PlayerPrefs.GetString("nextDailyTime") != string.Empty) {
 			nextDailyTime = DateTime.Parse(PlayerPrefs.GetString("nextDailyTime"));
@@ -62,18 +60,17 @@ public class SpinWheelInfo
 	/// Rebuilds the current time tick by tick on a default DateTime and adds the offset. The result
 	/// keeps the ticks but not the Kind of the source.
 	/// </summary>
-	DateTime SetTime(TimeSpan timeToAdd) {
+	DateTime TimeFromNow(TimeSpan timeToAdd) {
 		DateTime time = SpinTimeManager.Instance.GetNowDate();
-		TimeSpan timeFromNow = TimeSpan.FromTicks(time.Ticks);
-		DateTime t = new DateTime();
-		return t.Add(timeFromNow + timeToAdd);
+		TimeSpan now = TimeSpan.FromTicks(time.Ticks);
+		return new DateTime().Add(now + timeToAdd);
 	}
 	
 	public void DailyTimeElapsed() {
-		nextDailyTime = SetTime(TimeSpan.FromDays(1f));
+		nextDailyTime = TimeFromNow(TimeSpan.FromDays(1f));
 		
 		//schedule notification
-		LocalNotificationService.Instance.ScheculeLocalNotification(500, "NorvaVel Racing", "Spin the Crazy Wheel", (int)TimeSpan.FromDays(1).TotalSeconds);
+		LocalNotificationService.Instance.ScheculeLocalNotification((int)Enums.NotificationType.SpinWheel, Constants.GAME_TITLE, "Spin the Crazy Wheel", (int)TimeSpan.FromDays(1).TotalSeconds);
 		
 		// Round-trip "o" format, so DateTime.Parse in Read restores the exact value.
 		PlayerPrefs.SetString("nextDailyTime", nextDailyTime.ToString("o"));
@@ -83,7 +80,7 @@ public class SpinWheelInfo
 	public void AdTimeElapsed(bool watchable) {
 		AdWatchable = watchable;
 		// The ad cooldown is ten minutes from now.
-		nextAdTime = SetTime(TimeSpan.FromMinutes(10f));
+		nextAdTime = TimeFromNow(TimeSpan.FromMinutes(10f));
 
 		PlayerPrefs.SetString("nextAdTime", nextAdTime.ToString("o"));
 
