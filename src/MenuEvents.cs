@@ -344,7 +344,7 @@ public class MenuEvents : MonoBehaviour
 		UIManagerMenu.instance.MapHolder.transform.FindChild("Map Bunny Container/Map Bunny").gameObject.GetComponent<BoxCollider2D>().enabled =false;
         // Options are stored as upper-case text, so true is written as "TRUE" and false as
         // "FALSE".
-        BellariaUtils.SetOption("GORE_ENABLED", GameInfo.GoreEnabled.ToString().ToUpper());
+        BellariaUtils.SetOption(Constants.GORE_ENABLED, GameInfo.GoreEnabled.ToString().ToUpper());
         Debug.Log("GoreMode: " + GameInfo.GoreEnabled);
 
         UIManagerMenu.instance.HideGoreNotificationDialog();
@@ -717,7 +717,7 @@ public class MenuEvents : MonoBehaviour
     {
         GameInfo.SFXEnabled = !GameInfo.SFXEnabled;
         MenuSoundManager.instance.ToggleSFX(GameInfo.PreviousWindow);
-        BellariaUtils.SetOption("SFX_ENABLED", GameInfo.SFXEnabled.ToString().ToUpper());
+        BellariaUtils.SetOption(Constants.SFX_ENABLED, GameInfo.SFXEnabled.ToString().ToUpper());
 
         // The "Disabled" overlay sprite is visible exactly when the setting is off.
         GameObject.Find("SFX Button/SFX Sprite/Disabled").GetComponent<SpriteRenderer>().enabled = !GameInfo.SFXEnabled;
@@ -727,7 +727,7 @@ public class MenuEvents : MonoBehaviour
     {
         GameInfo.MusicEnabled = !GameInfo.MusicEnabled;
         MenuSoundManager.instance.ToggleMusic(GameInfo.PreviousWindow);
-        BellariaUtils.SetOption("MUSIC_ENABLED", GameInfo.MusicEnabled.ToString().ToUpper());
+        BellariaUtils.SetOption(Constants.MUSIC_ENABLED, GameInfo.MusicEnabled.ToString().ToUpper());
 
         GameObject.Find("Music Button/Music Sprite/Disabled").GetComponent<SpriteRenderer>().enabled = !GameInfo.MusicEnabled;
     }
@@ -747,7 +747,7 @@ public class MenuEvents : MonoBehaviour
             UIManagerMenu.instance.MapHolder.transform.FindChild("Map Bunny Container/Map Bunny").gameObject.GetComponent<BoxCollider2D>().enabled = false;
 		}
 		 
-		BellariaUtils.SetOption("GORE_ENABLED", GameInfo.GoreEnabled.ToString().ToUpper());
+		BellariaUtils.SetOption(Constants.GORE_ENABLED, GameInfo.GoreEnabled.ToString().ToUpper());
 
         GameObject.Find("Gore Button/Gore Sprite/Disabled").GetComponent<SpriteRenderer>().enabled = !GameInfo.GoreEnabled;
 
