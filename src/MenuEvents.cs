@@ -661,7 +661,7 @@ public class MenuEvents : MonoBehaviour
     void LoadGame()
     {
         BellariaUtils.SavePlayerData();
-        Application.LoadLevel("PreloaderScene");
+        Application.LoadLevel(Constants.PRELOADER_SCENE);
     }
     public void OnDailyChallengeButtonClicked()
     {
@@ -1209,7 +1209,7 @@ public class MenuEvents : MonoBehaviour
     {
         GameInfo.CurrentGameMode = Enums.GameMode.Challenge;
         GameInfo.NextScene = Enums.Scene.Game;
-        Application.LoadLevel("PreloaderScene");
+        Application.LoadLevel(Constants.PRELOADER_SCENE);
     }
 
     public void OnDailyDropDownClicked(GameObject go)

@@ -181,7 +181,7 @@ public class UIManagerMenu : MonoBehaviour
         else
         {
             GameInfo.NextScene = Enums.Scene.Menu;
-            Application.LoadLevel("PreloaderScene");
+            Application.LoadLevel(Constants.PRELOADER_SCENE);
         }
     }
 
