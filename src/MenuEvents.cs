@@ -1255,7 +1255,7 @@ public class MenuEvents : MonoBehaviour
 		PlayerProgression.PremiumCredits = PlayerProgression.PremiumCredits + (achievementItem.Achievement.PrizeLevels)[achievementItem.Achievement.LevelsReclaimed];
         // The code ends in the zero-based level being reclaimed now, before the increment. For an
         // achievement named X at LevelsReclaimed 0 it ends in "X.0".
-        string achievementCode = "com.talvino.ach."+ Enum.GetName(typeof(Enums.Achievement), (int)achievementItem.AchievementType) + "." + achievementItem.Achievement.LevelsReclaimed.ToString();
+        string achievementCode = Constants.ACHIEVEMENT_ID_START+ Enum.GetName(typeof(Enums.Achievement), (int)achievementItem.AchievementType) + "." + achievementItem.Achievement.LevelsReclaimed.ToString();
         CloudPlayServices.instance.ReportAchievement(achievementCode);
 		int Encounter = 0;
 		// Every Reclaim entry of this achievement type is bumped, so Reclaim.Level counts the
@@ -1290,7 +1290,7 @@ public class MenuEvents : MonoBehaviour
             // second reclaim.
             int index = reclaim.Level - 1;
 
-            string achievementCode = "com.talvino.ach." + Enum.GetName(typeof(Enums.Achievement), (int)reclaim.AchievementType)+ "."+ index.ToString();
+            string achievementCode = Constants.ACHIEVEMENT_ID_START + Enum.GetName(typeof(Enums.Achievement), (int)reclaim.AchievementType)+ "."+ index.ToString();
          CloudPlayServices.instance.ReportAchievement(achievementCode);
         }
     }
