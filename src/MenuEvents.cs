@@ -1257,21 +1257,21 @@ public class MenuEvents : MonoBehaviour
         // achievement named X at LevelsReclaimed 0 it ends in "X.0".
         string achievementCode = Constants.ACHIEVEMENT_ID_START+ Enum.GetName(typeof(Enums.Achievement), (int)achievementItem.AchievementType) + "." + achievementItem.Achievement.LevelsReclaimed.ToString();
         CloudPlayServices.instance.ReportAchievement(achievementCode);
-		int Encounter = 0;
+		int matchCount = 0;
 		// Every Reclaim entry of this achievement type is bumped, so Reclaim.Level counts the
 		// levels reclaimed for that type.
 		foreach (Reclaim reclaim in PlayerProgression.Reclaims)
 		{
 			if(reclaim.AchievementType == achievement.AchievementType)
 			{
-				Encounter = Encounter + 1;
+				matchCount = matchCount + 1;
 				reclaim.Level = reclaim.Level + 1;
 			}
 		}
 		
 		// The first reclaim of a type adds an entry with Level 1. That matches the count a later
 		// reclaim would reach by incrementing.
-		if (Encounter == 0)
+		if (matchCount == 0)
 		{
 			PlayerProgression.Reclaims.Add(new Reclaim(){AchievementType = achievement.AchievementType,Level = 1});
 		}
