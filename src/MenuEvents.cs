@@ -1060,10 +1060,6 @@ public class MenuEvents : MonoBehaviour
     {
         if(DateTime.Now.CompareTo(GameInfo.TimeForNextStoreRewardAd) < 0)
         {
-            DateTime nextAd;
-            string dateToString = String.Empty;
-            TimeSpan currentTimer = GameInfo.TimeForNextStoreRewardAd - DateTime.Now;
-            dateToString = String.Format("{0:D1}:{1:D2}", currentTimer.Minutes, currentTimer.Seconds);
             Debug.Log("Tick");
         }
         else
