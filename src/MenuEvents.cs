@@ -310,8 +310,8 @@ public class MenuEvents : MonoBehaviour
 
     public void OnCheckpointButtonClick(GameObject go)
     {
-        int parameter = go.GetComponent<Button>().Parameter;
-        GameInfo.CurrentCheckpoint = parameter;
+        int checkpoint = go.GetComponent<Button>().Parameter;
+        GameInfo.CurrentCheckpoint = checkpoint;
         // The episode number is parsed from the button's EpisodeName. CheckCheckpointButtonClick
         // fills it from the parent's name before calling here.
         GameInfo.CurrentEpisode =  BellariaUtils.ParseNumber(go.GetComponent<Button>().EpisodeName);
@@ -319,7 +319,7 @@ public class MenuEvents : MonoBehaviour
         // Episode and checkpoint numbers are 1-based, so episode 2, checkpoint 3 reads
         // Episodes[1].Checkpoints[2].
         GameInfo.CurrentEpisodeData = PlayerProgression.Episodes[GameInfo.CurrentEpisode - 1];
-        GameInfo.CurrentCheckpointData = PlayerProgression.Episodes[GameInfo.CurrentEpisode - 1].Checkpoints[parameter - 1];
+        GameInfo.CurrentCheckpointData = PlayerProgression.Episodes[GameInfo.CurrentEpisode - 1].Checkpoints[checkpoint - 1];
 
         if (GameInfo.CurrentCheckpointData.Boss)
         {
