@@ -1459,7 +1459,7 @@ public class MenuEvents : MonoBehaviour
     {
         Application.OpenURL("https://social.example/pages/game-page");
 
-        PlayerPrefs.SetString("Liked", "TRUE");
+        PlayerPrefs.SetString("Liked", Constants.TRUE);
 
         go.SetActive(false);
     }
