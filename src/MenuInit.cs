@@ -33,7 +33,7 @@ public class MenuInit : MonoBehaviour
         {
             // InitScene is added alongside the menu rather than replacing it, so the menu stays
             // loaded.
-            if (Application.loadedLevelName == "MenuScene") Application.LoadLevelAdditive("InitScene");
+            if (Application.loadedLevelName == Constants.MENU_SCENE) Application.LoadLevelAdditive(Constants.INIT_SCENE);
 
             BillingService.Instance.CheckIfReady();
 
