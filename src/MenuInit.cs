@@ -60,8 +60,7 @@ public class MenuInit : MonoBehaviour
 
                 UnityEngine.Advertisements.Advertisement.debugLevel = UnityEngine.Advertisements.Advertisement.DebugLevel.NONE;
                 UnityEngine.Advertisements.Advertisement.allowPrecache = true;
-                string forcetabletgameid = "YOUR_UNITY_ADS_GAME_ID";
-                UnityEngine.Advertisements.Advertisement.Initialize(forcetabletgameid, false);
+                UnityEngine.Advertisements.Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID", false);
             }
             else
             {
