@@ -12,7 +12,7 @@ public class NotificationBox : MonoBehaviour
     /// <summary>
     /// Depth forced in every LateUpdate, so the box keeps this z however it is moved.
     /// </summary>
-    private float value = -13f; // The Unity Camera 2D seems to be off :P
+    private float depth = -13f; // The Unity Camera 2D seems to be off :P
 
     #endregion
 
@@ -41,7 +41,7 @@ public class NotificationBox : MonoBehaviour
 
     private void LateUpdate() // Update the position because the Unity 2D camera system is a piece of fail.
     {
-        Vector3 newPosition = new Vector3(myTransform.position.x, myTransform.position.y, value);
+        Vector3 newPosition = new Vector3(myTransform.position.x, myTransform.position.y, depth);
         myTransform.position = newPosition;
     }
 }
