@@ -41,7 +41,6 @@ public class NotificationBox : MonoBehaviour
 
     private void LateUpdate() // Update the position because the Unity 2D camera system is a piece of fail.
     {
-        Vector3 newPosition = new Vector3(myTransform.position.x, myTransform.position.y, depth);
-        myTransform.position = newPosition;
+        myTransform.position = new Vector3(myTransform.position.x, myTransform.position.y, depth);
     }
 }
