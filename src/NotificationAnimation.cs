@@ -11,9 +11,9 @@ public class NotificationAnimation : MonoBehaviour
 	
 	private Transform myTransform;
 	private Vector3 startPosition;
-	private Vector3 tempPosition;
+	private Vector3 overshootPosition;
 	private Vector3 velocity;
-	private Vector3 velocity2;
+	private Vector3 returnVelocity;
 
 	private float distance = 15f;
 	[Range(0, 1)]
@@ -37,19 +37,19 @@ public class NotificationAnimation : MonoBehaviour
 		{
 		case Enums.Direction.Left:
 			myTransform.Translate(Vector3.right * -distance);
-			tempPosition = new Vector3(startPosition.x + OffLap, startPosition.y, startPosition.z);
+			overshootPosition = new Vector3(startPosition.x + OffLap, startPosition.y, startPosition.z);
 			break;
 		case Enums.Direction.Right:
 			myTransform.Translate(Vector3.right * distance);
-			tempPosition = new Vector3(startPosition.x - OffLap, startPosition.y, startPosition.z);
+			overshootPosition = new Vector3(startPosition.x - OffLap, startPosition.y, startPosition.z);
 			break;
 		case Enums.Direction.Up:
 			myTransform.Translate(Vector3.up * distance);
-			tempPosition = new Vector3(startPosition.x, startPosition.y - OffLap, startPosition.z);
+			overshootPosition = new Vector3(startPosition.x, startPosition.y - OffLap, startPosition.z);
 			break;
 		case Enums.Direction.Down:
 			myTransform.Translate(Vector3.up * -distance);
-			tempPosition = new Vector3(startPosition.x, startPosition.y + OffLap, startPosition.z);
+			overshootPosition = new Vector3(startPosition.x, startPosition.y + OffLap, startPosition.z);
 			break;
 		default:
 			myTransform.Translate(Vector3.up * distance);
@@ -63,16 +63,16 @@ public class NotificationAnimation : MonoBehaviour
 		{
 			if(!throwBack)
 			{
-				myTransform.position = Vector3.SmoothDamp(myTransform.position, tempPosition, ref velocity, Slow);
+				myTransform.position = Vector3.SmoothDamp(myTransform.position, overshootPosition, ref velocity, Slow);
 
 				// Within 0.1 units of the overshoot point it turns back. A second velocity lets
 				// the return start from rest.
-				if(Vector3.Distance(myTransform.position, tempPosition) < 0.1f)
+				if(Vector3.Distance(myTransform.position, overshootPosition) < 0.1f)
 					throwBack = true;
 			}
 			else
 			{
-				myTransform.position = Vector3.SmoothDamp(myTransform.position, startPosition, ref velocity2, Slow);
+				myTransform.position = Vector3.SmoothDamp(myTransform.position, startPosition, ref returnVelocity, Slow);
 			}
 		}
 	}

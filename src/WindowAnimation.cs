@@ -19,9 +19,9 @@ public class WindowAnimation : MonoBehaviour
    Transform myTransform;
    Vector3 startPosition = Vector3.zero;
    bool startCaptured;
-   Vector3 tempPosition;
+   Vector3 overshootPosition;
    Vector3 velocity;
-   Vector3 velocity2;
+   Vector3 returnVelocity;
 
    void OnEnable()
    {
@@ -31,7 +31,7 @@ public class WindowAnimation : MonoBehaviour
 
       // Each slide starts at rest, without the last slide's speed.
       velocity = Vector3.zero;
-      velocity2 = Vector3.zero;
+      returnVelocity = Vector3.zero;
 
       // The rest position is captured on the first enable only, so an offset position is not taken
       // as home, also for a rest position of exactly zero.
@@ -47,21 +47,21 @@ public class WindowAnimation : MonoBehaviour
             // Starts 15 units away along the local axis of the chosen edge.
             myTransform.Translate(Vector3.right * -distance);
             // Example: a rest x of 0 with OffLap 1 overshoots to x 1, then returns to 0.
-            tempPosition = new Vector3(startPosition.x + OffLap, startPosition.y, startPosition.z);
+            overshootPosition = new Vector3(startPosition.x + OffLap, startPosition.y, startPosition.z);
             break;
          case Enums.Direction.Right:
             myTransform.Translate(Vector3.right * distance);
-            tempPosition = new Vector3(startPosition.x - OffLap, startPosition.y, startPosition.z);
+            overshootPosition = new Vector3(startPosition.x - OffLap, startPosition.y, startPosition.z);
             break;
          case Enums.Direction.Up:
             myTransform.Translate(Vector3.up * distance);
-            tempPosition = new Vector3(startPosition.x, startPosition.y - OffLap, startPosition.z);
+            overshootPosition = new Vector3(startPosition.x, startPosition.y - OffLap, startPosition.z);
             break;
          case Enums.Direction.Down:
             myTransform.Translate(Vector3.up * -distance);
-            tempPosition = new Vector3(startPosition.x, startPosition.y + OffLap, startPosition.z);
+            overshootPosition = new Vector3(startPosition.x, startPosition.y + OffLap, startPosition.z);
             break;
-         // Other directions have no overshoot target and keep the last tempPosition.
+         // Other directions have no overshoot target and keep the last overshootPosition.
          default:
             myTransform.Translate(Vector3.up * distance); 
             break;
@@ -74,17 +74,17 @@ public class WindowAnimation : MonoBehaviour
       {
          if(!throwBack)
          {
-            myTransform.localPosition = Vector3.SmoothDamp(myTransform.localPosition, tempPosition, ref velocity, Slow );
+            myTransform.localPosition = Vector3.SmoothDamp(myTransform.localPosition, overshootPosition, ref velocity, Slow );
             // Turns back within 0.1 units. isAnimating is never cleared, so the settling step runs
             // every frame.
-            if(Vector3.Distance(myTransform.localPosition, tempPosition) < 0.1f)
+            if(Vector3.Distance(myTransform.localPosition, overshootPosition) < 0.1f)
             {
                throwBack = true;   
             }
          }
          else
          {
-            myTransform.localPosition = Vector3.SmoothDamp(myTransform.localPosition, startPosition, ref velocity2, Slow );
+            myTransform.localPosition = Vector3.SmoothDamp(myTransform.localPosition, startPosition, ref returnVelocity, Slow );
          }
          
       }
