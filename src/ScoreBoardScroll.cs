@@ -8,8 +8,8 @@ public class ScoreBoardScroll : MonoBehaviour
 	public GameObject BottomSnapPoint;
 
 	private float translation;
-	private Vector3 velocity;
-	private Vector3 velocity2;
+	private Vector3 topSnapVelocity;
+	private Vector3 bottomSnapVelocity;
 	private Transform scoreBoardTransform;
 	private GameObject[] achievementButtons;
 
@@ -55,12 +55,12 @@ public class ScoreBoardScroll : MonoBehaviour
 			if(scoreBoardTransform.position.y > TopSnapPoint.transform.position.y)
 			{
 				translation=0;
-				scoreBoardTransform.position=Vector3.SmoothDamp(scoreBoardTransform.position,TopSnapPoint.transform.position,ref velocity,0.2f);
+				scoreBoardTransform.position=Vector3.SmoothDamp(scoreBoardTransform.position,TopSnapPoint.transform.position,ref topSnapVelocity,0.2f);
 			}
 			else if(scoreBoardTransform.position.y < BottomSnapPoint.transform.position.y)
 			{
 				translation=0;
-				scoreBoardTransform.position=Vector3.SmoothDamp(scoreBoardTransform.position,BottomSnapPoint.transform.position,ref velocity2,0.2f);
+				scoreBoardTransform.position=Vector3.SmoothDamp(scoreBoardTransform.position,BottomSnapPoint.transform.position,ref bottomSnapVelocity,0.2f);
 			}
 		}
 	}
