@@ -14,7 +14,7 @@ public class VerticalScroll : MonoBehaviour
    public float offSet;
 
    float translation;
-   Vector3 useless;         //SmoothDamp reference position update/used internally
+   Vector3 velocity;         //SmoothDamp reference position update/used internally
    BoxCollider2D DragArea;
    public Vector3 scrollCamOffset;//camera's position
    
@@ -100,12 +100,12 @@ public class VerticalScroll : MonoBehaviour
          if (Target.position.y > TopSnap.position.y)
          {
             translation = 0;
-            Target.position = Vector3.SmoothDamp(Target.position, TopSnap.position, ref useless, .2F);
+            Target.position = Vector3.SmoothDamp(Target.position, TopSnap.position, ref velocity, .2F);
          }
          else if (Target.position.y < BottomSnap.position.y)
          {
             translation = 0;
-            Target.position = Vector3.SmoothDamp(Target.position, BottomSnap.position, ref useless, .2F);
+            Target.position = Vector3.SmoothDamp(Target.position, BottomSnap.position, ref velocity, .2F);
          }
       }
 	}
