@@ -23,7 +23,6 @@ public class SinScale : MonoBehaviour
 	
 	void FixedUpdate()
 	{
-		Vector3 lastScaleFactor = transform.localScale;
 		// Scale swings between 1 − amplitude and 1 + amplitude, frequency times per second. 6.28
 		// is used for 2π.
 		float sinFactor = amplitude * (( Mathf.Sin( 6.28f * frequency * Time.time ) ));
