@@ -28,20 +28,20 @@ public class UpgradeItem : ShopItem
         {
             case Enums.CarUpgrade.TopSpeed:
                 Level = Vehicle.TopSpeedUpgrades;
-                LanguageKey = "Upgrade.TopSpeed";
+                LanguageKey = Constants.UPGRADE_TOPSPEED_LANGUAGE_KEY;
                 break;
             case Enums.CarUpgrade.Spin:
                 Level = Vehicle.SpinUpgrades;
-                LanguageKey = "Upgrade.Spin";
+                LanguageKey = Constants.UPGRADE_SPIN_LANGUAGE_KEY;
                 break;
             case Enums.CarUpgrade.Suspension:
                 Level = Vehicle.SuspensionUpgrades;
-                LanguageKey = "Upgrade.Suspension";
+                LanguageKey = Constants.UPGRADE_SUSPENSION_LANGUAGE_KEY;
 
                 break;
             case Enums.CarUpgrade.Tires:
                 Level = Vehicle.TireUpgrades;
-                LanguageKey = "Upgrade.Tires";
+                LanguageKey = Constants.UPGRADE_TIRES_LANGUAGE_KEY;
                 break;
         }
 
