@@ -310,8 +310,8 @@ public class MenuEvents : MonoBehaviour
 
     public void OnCheckpointButtonClick(GameObject go)
     {
-        int parameter = go.GetComponent<Button>().Parameter;
-        GameInfo.CurrentCheckpoint = parameter;
+        int checkpoint = go.GetComponent<Button>().Parameter;
+        GameInfo.CurrentCheckpoint = checkpoint;
         // The episode number is parsed from the button's EpisodeName. CheckCheckpointButtonClick
         // fills it from the parent's name before calling here.
         GameInfo.CurrentEpisode =  BellariaUtils.ParseNumber(go.GetComponent<Button>().EpisodeName);
@@ -319,7 +319,7 @@ public class MenuEvents : MonoBehaviour
         // Episode and checkpoint numbers are 1-based, so episode 2, checkpoint 3 reads
         // Episodes[1].Checkpoints[2].
         GameInfo.CurrentEpisodeData = PlayerProgression.Episodes[GameInfo.CurrentEpisode - 1];
-        GameInfo.CurrentCheckpointData = PlayerProgression.Episodes[GameInfo.CurrentEpisode - 1].Checkpoints[parameter - 1];
+        GameInfo.CurrentCheckpointData = PlayerProgression.Episodes[GameInfo.CurrentEpisode - 1].Checkpoints[checkpoint - 1];
 
         if (GameInfo.CurrentCheckpointData.Boss)
         {
@@ -344,7 +344,7 @@ public class MenuEvents : MonoBehaviour
 		UIManagerMenu.instance.MapHolder.transform.FindChild("Map Bunny Container/Map Bunny").gameObject.GetComponent<BoxCollider2D>().enabled =false;
         // Options are stored as upper-case text, so true is written as "TRUE" and false as
         // "FALSE".
-        BellariaUtils.SetOption("GORE_ENABLED", GameInfo.GoreEnabled.ToString().ToUpper());
+        BellariaUtils.SetOption(Constants.GORE_ENABLED, GameInfo.GoreEnabled.ToString().ToUpper());
         Debug.Log("GoreMode: " + GameInfo.GoreEnabled);
 
         UIManagerMenu.instance.HideGoreNotificationDialog();
@@ -661,7 +661,7 @@ public class MenuEvents : MonoBehaviour
     void LoadGame()
     {
         BellariaUtils.SavePlayerData();
-        Application.LoadLevel("PreloaderScene");
+        Application.LoadLevel(Constants.PRELOADER_SCENE);
     }
     public void OnDailyChallengeButtonClicked()
     {
@@ -717,7 +717,7 @@ public class MenuEvents : MonoBehaviour
     {
         GameInfo.SFXEnabled = !GameInfo.SFXEnabled;
         MenuSoundManager.instance.ToggleSFX(GameInfo.PreviousWindow);
-        BellariaUtils.SetOption("SFX_ENABLED", GameInfo.SFXEnabled.ToString().ToUpper());
+        BellariaUtils.SetOption(Constants.SFX_ENABLED, GameInfo.SFXEnabled.ToString().ToUpper());
 
         // The "Disabled" overlay sprite is visible exactly when the setting is off.
         GameObject.Find("SFX Button/SFX Sprite/Disabled").GetComponent<SpriteRenderer>().enabled = !GameInfo.SFXEnabled;
@@ -727,7 +727,7 @@ public class MenuEvents : MonoBehaviour
     {
         GameInfo.MusicEnabled = !GameInfo.MusicEnabled;
         MenuSoundManager.instance.ToggleMusic(GameInfo.PreviousWindow);
-        BellariaUtils.SetOption("MUSIC_ENABLED", GameInfo.MusicEnabled.ToString().ToUpper());
+        BellariaUtils.SetOption(Constants.MUSIC_ENABLED, GameInfo.MusicEnabled.ToString().ToUpper());
 
         GameObject.Find("Music Button/Music Sprite/Disabled").GetComponent<SpriteRenderer>().enabled = !GameInfo.MusicEnabled;
     }
@@ -747,7 +747,7 @@ public class MenuEvents : MonoBehaviour
             UIManagerMenu.instance.MapHolder.transform.FindChild("Map Bunny Container/Map Bunny").gameObject.GetComponent<BoxCollider2D>().enabled = false;
 		}
 		 
-		BellariaUtils.SetOption("GORE_ENABLED", GameInfo.GoreEnabled.ToString().ToUpper());
+		BellariaUtils.SetOption(Constants.GORE_ENABLED, GameInfo.GoreEnabled.ToString().ToUpper());
 
         GameObject.Find("Gore Button/Gore Sprite/Disabled").GetComponent<SpriteRenderer>().enabled = !GameInfo.GoreEnabled;
 
@@ -1060,10 +1060,6 @@ public class MenuEvents : MonoBehaviour
     {
         if(DateTime.Now.CompareTo(GameInfo.TimeForNextStoreRewardAd) < 0)
         {
-            DateTime nextAd;
-            string dateToString = String.Empty;
-            TimeSpan currentTimer = GameInfo.TimeForNextStoreRewardAd - DateTime.Now;
-            dateToString = String.Format("{0:D1}:{1:D2}", currentTimer.Minutes, currentTimer.Seconds);
             Debug.Log("Tick");
         }
         else
@@ -1209,7 +1205,7 @@ public class MenuEvents : MonoBehaviour
     {
         GameInfo.CurrentGameMode = Enums.GameMode.Challenge;
         GameInfo.NextScene = Enums.Scene.Game;
-        Application.LoadLevel("PreloaderScene");
+        Application.LoadLevel(Constants.PRELOADER_SCENE);
     }
 
     public void OnDailyDropDownClicked(GameObject go)
@@ -1255,23 +1251,23 @@ public class MenuEvents : MonoBehaviour
 		PlayerProgression.PremiumCredits = PlayerProgression.PremiumCredits + (achievementItem.Achievement.PrizeLevels)[achievementItem.Achievement.LevelsReclaimed];
         // The code ends in the zero-based level being reclaimed now, before the increment. For an
         // achievement named X at LevelsReclaimed 0 it ends in "X.0".
-        string achievementCode = "com.talvino.ach."+ Enum.GetName(typeof(Enums.Achievement), (int)achievementItem.AchievementType) + "." + achievementItem.Achievement.LevelsReclaimed.ToString();
+        string achievementCode = Constants.ACHIEVEMENT_ID_START+ Enum.GetName(typeof(Enums.Achievement), (int)achievementItem.AchievementType) + "." + achievementItem.Achievement.LevelsReclaimed.ToString();
         CloudPlayServices.instance.ReportAchievement(achievementCode);
-		int Encounter = 0;
+		int matchCount = 0;
 		// Every Reclaim entry of this achievement type is bumped, so Reclaim.Level counts the
 		// levels reclaimed for that type.
 		foreach (Reclaim reclaim in PlayerProgression.Reclaims)
 		{
 			if(reclaim.AchievementType == achievement.AchievementType)
 			{
-				Encounter = Encounter + 1;
+				matchCount = matchCount + 1;
 				reclaim.Level = reclaim.Level + 1;
 			}
 		}
 		
 		// The first reclaim of a type adds an entry with Level 1. That matches the count a later
 		// reclaim would reach by incrementing.
-		if (Encounter == 0)
+		if (matchCount == 0)
 		{
 			PlayerProgression.Reclaims.Add(new Reclaim(){AchievementType = achievement.AchievementType,Level = 1});
 		}
@@ -1290,7 +1286,7 @@ public class MenuEvents : MonoBehaviour
             // second reclaim.
             int index = reclaim.Level - 1;
 
-            string achievementCode = "com.talvino.ach." + Enum.GetName(typeof(Enums.Achievement), (int)reclaim.AchievementType)+ "."+ index.ToString();
+            string achievementCode = Constants.ACHIEVEMENT_ID_START + Enum.GetName(typeof(Enums.Achievement), (int)reclaim.AchievementType)+ "."+ index.ToString();
          CloudPlayServices.instance.ReportAchievement(achievementCode);
         }
     }
@@ -1463,7 +1459,7 @@ public class MenuEvents : MonoBehaviour
     {
         Application.OpenURL("https://social.example/pages/game-page");
 
-        PlayerPrefs.SetString("Liked", "TRUE");
+        PlayerPrefs.SetString("Liked", Constants.TRUE);
 
         go.SetActive(false);
     }

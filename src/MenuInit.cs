@@ -33,7 +33,7 @@ public class MenuInit : MonoBehaviour
         {
             // InitScene is added alongside the menu rather than replacing it, so the menu stays
             // loaded.
-            if (Application.loadedLevelName == "MenuScene") Application.LoadLevelAdditive("InitScene");
+            if (Application.loadedLevelName == Constants.MENU_SCENE) Application.LoadLevelAdditive(Constants.INIT_SCENE);
 
             BillingService.Instance.CheckIfReady();
 
@@ -60,8 +60,7 @@ public class MenuInit : MonoBehaviour
 
                 UnityEngine.Advertisements.Advertisement.debugLevel = UnityEngine.Advertisements.Advertisement.DebugLevel.NONE;
                 UnityEngine.Advertisements.Advertisement.allowPrecache = true;
-                string forcetabletgameid = "YOUR_UNITY_ADS_GAME_ID";
-                UnityEngine.Advertisements.Advertisement.Initialize(forcetabletgameid, false);
+                UnityEngine.Advertisements.Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID", false);
             }
             else
             {
