@@ -6,7 +6,7 @@ public class FadeIn : MonoBehaviour
 	public float Delay;
 	public float Speed = 1;
 	
-	private float i = 0;
+	private float brightness = 0;
 
 	// Use this for initialization
 	void Awake() 
@@ -24,10 +24,10 @@ public class FadeIn : MonoBehaviour
 			
 			if (Delay < 0) 
 			{
-				if (i < 1) 
+				if (brightness < 1) 
 				{
-					renderer.material.SetColor("_Color", new Color(i, i, i));
-					i += Speed * Time.deltaTime;
+					renderer.material.SetColor("_Color", new Color(brightness, brightness, brightness));
+					brightness += Speed * Time.deltaTime;
 				}
 				else
 				{

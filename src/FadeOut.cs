@@ -4,7 +4,7 @@ public class FadeOut : MonoBehaviour
 {
 	public bool  IsFading;
 	
-	private float i = 1;
+	private float brightness = 1;
 
 	// Use this for initialization
 	void Start() 
@@ -18,10 +18,10 @@ public class FadeOut : MonoBehaviour
 		// GameObject is destroyed.
 		if (IsFading) 
 		{
-			if (i > 0) 
+			if (brightness > 0) 
 			{
-				renderer.material.SetColor("_Color", new Color(i, i, i));
-				i -= Time.deltaTime;
+				renderer.material.SetColor("_Color", new Color(brightness, brightness, brightness));
+				brightness -= Time.deltaTime;
 			} 
 			else
 			{
