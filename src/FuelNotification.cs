@@ -7,7 +7,7 @@ public class FuelNotification : MonoBehaviour
 	private Vector2 velocity;
 	private Vector2 velocity2;
 	
-	private bool shrinking = true;
+	private bool growing = true;
 	
 	private TextMesh textItem;
 	
@@ -31,21 +31,21 @@ public class FuelNotification : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		if (shrinking) 
+		if (growing) 
 		{
 			transform.localScale = Vector2.SmoothDamp(transform.localScale, endSize, ref velocity, 0.15f);
 			
 			// The turn points are absolute x scales: it turns at 1.095 and grows again below 0.95.
 			// This assumes a start scale near 0.9.
 			if (transform.localScale.x > 1.095f)
-				shrinking = false;
+				growing = false;
 		}
 		else 
 		{
 			transform.localScale = Vector2.SmoothDamp(transform.localScale, startSize, ref velocity2, 0.15f);
 
 			if (transform.localScale.x < 0.95f)
-				shrinking = true;
+				growing = true;
 		}
 	}
 	

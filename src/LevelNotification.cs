@@ -10,7 +10,7 @@ public class LevelNotification : MonoBehaviour
 	private Vector2 endSize;
 	private Vector2 velocity;
 	private Vector2 velocity2;
-	private bool shrinking = true;
+	private bool growing = true;
 
 	// Use this for initialization
 	void Start ()
@@ -22,7 +22,7 @@ public class LevelNotification : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 		
-		if(shrinking)
+		if(growing)
 		{
 			transform.localScale = Vector2.SmoothDamp(transform.localScale,endSize,ref velocity,0.15f);
 			
@@ -30,7 +30,7 @@ public class LevelNotification : MonoBehaviour
 			// 0.75 to 0.95 flips at 0.94 and 0.8.
 			if(transform.localScale.x>0.94f)
 			{
-				shrinking=false;
+				growing=false;
 			}
 		}
 		else
@@ -39,7 +39,7 @@ public class LevelNotification : MonoBehaviour
 			
 			if(transform.localScale.x<0.8f)
 			{
-				shrinking=true;
+				growing=true;
 			}
 		}
 	}
