@@ -15,7 +15,7 @@ public class LevelNotification : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		startSize=(Vector2)transform.localScale;
+		startSize=transform.localScale;
 		endSize=startSize+new Vector2(0.2f,0.2f);
 	}
 	
