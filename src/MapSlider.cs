@@ -6,7 +6,7 @@ public class MapSlider : MonoBehaviour
 	private float xVelocity;
 	private Vector2 velocity; //not being used
 	
-	private bool gogogo;
+	private bool sliding;
 	
 	void Start()
 	{
@@ -22,16 +22,16 @@ public class MapSlider : MonoBehaviour
 	{
 		// Damps toward x 0 with a one-second smoothing time. Once within 1 unit, the component
 		// disables itself and leaves the map there.
-		if (myTransform.localPosition.x < -1 && gogogo) 
+		if (myTransform.localPosition.x < -1 && sliding) 
 		{
 			float x = Mathf.SmoothDamp(myTransform.localPosition.x, 0, ref xVelocity, 1.0f);
 			myTransform.localPosition = new Vector3(x, myTransform.localPosition.y, myTransform.localPosition.z);
 		}
-		else if (gogogo)
+		else if (sliding)
 		{
 			enabled = false;
 		}
 	}
 	
-	private void ShortPause() { gogogo = true; }
+	private void ShortPause() { sliding = true; }
 }
