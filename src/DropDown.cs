@@ -16,7 +16,7 @@ public class DropDown : MonoBehaviour
 	private Transform myTransform;
 	
 	private Vector3 startPoint;
-	private Vector3 tempPosition;
+	private Vector3 targetPosition;
 	private Vector3 velocity = Vector3.zero;
 	
 	// Use this for initialization
@@ -34,7 +34,7 @@ public class DropDown : MonoBehaviour
 		{
 			// isSliding is never cleared, so once started the damping keeps running every frame.
 			// Slow is the smoothing time in seconds.
-			myTransform.localPosition = Vector3.SmoothDamp(myTransform.localPosition, tempPosition, ref velocity, Slow);
+			myTransform.localPosition = Vector3.SmoothDamp(myTransform.localPosition, targetPosition, ref velocity, Slow);
 		}
 	}
 	
@@ -47,11 +47,11 @@ public class DropDown : MonoBehaviour
 		{
 			// The offset is added to the current position, not to startPoint, so opening mid-slide
 			// ends away from startPoint + OffSet.
-			tempPosition = new Vector3(myTransform.localPosition.x, myTransform.localPosition.y + OffSet, myTransform.localPosition.z);
+			targetPosition = new Vector3(myTransform.localPosition.x, myTransform.localPosition.y + OffSet, myTransform.localPosition.z);
 		} 
 		else 
 		{
-			tempPosition = startPoint;
+			targetPosition = startPoint;
 		}
 	}
 }
