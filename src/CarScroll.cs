@@ -29,16 +29,16 @@ public class CarScroll : MonoBehaviour
 
     private float translation;
 
-    private Transform carTransform;
+    private Transform containerTransform;
     private Vector3 velocity;
 
     private Vector3 startPosition;
 
     // Use this for initialization
     void Start () {
-        carTransform = ScrollContainer.transform;
+        containerTransform = ScrollContainer.transform;
 
-        startPosition = carTransform.transform.position;
+        startPosition = containerTransform.transform.position;
         snapPoints = GameObject.FindGameObjectsWithTag("snap_point");
         // The vehicle ID indexes snapPoints in the order FindGameObjectsWithTag returns them. An
         // ID past the end selects the last snap point and leaves CarPrefab unchanged.
@@ -65,7 +65,7 @@ public class CarScroll : MonoBehaviour
             // Cleared so that the release picks the nearest snap point afresh.
             closestSnapPoint = null;
             
-            carTransform.Translate(Vector2.right * translation);
+            containerTransform.Translate(Vector2.right * translation);
             MenuEvents.OldMouseWP = MenuEvents.MouseWP;
         }
         else
@@ -82,10 +82,10 @@ public class CarScroll : MonoBehaviour
                 // The target is container position minus snap point position. With the container
                 // at x 3 and the snap point at x 1, the target is 2, bringing the snap point to 0.
                 // y and z stay pinned to the start position.
-                Vector3 smoothDampPosition = Vector3.SmoothDamp(carTransform.position, carTransform.position - closestSnapPoint.transform.position, ref velocity, 0.2f);
+                Vector3 smoothDampPosition = Vector3.SmoothDamp(containerTransform.position, containerTransform.position - closestSnapPoint.transform.position, ref velocity, 0.2f);
                 smoothDampPosition.y = startPosition.y;
                 smoothDampPosition.z = startPosition.z;
-                carTransform.transform.position = smoothDampPosition;
+                containerTransform.transform.position = smoothDampPosition;
 
             }
             else
@@ -106,7 +106,7 @@ public class CarScroll : MonoBehaviour
                 {
                     translation = 0.0f;
                 }
-                carTransform.Translate(Vector2.right * translation);
+                containerTransform.Translate(Vector2.right * translation);
             }
         }
 	}
