@@ -140,7 +140,7 @@ public class CarScroll : MonoBehaviour
     /// </summary>
     private GameObject GetClosestSnapPoint()
     {
-        GameObject lockedCar = null;
+        GameObject closestPoint = null;
 
         Dictionary<float, GameObject> lookup = new Dictionary<float, GameObject>();
         foreach (GameObject item in snapPoints)
@@ -148,13 +148,13 @@ public class CarScroll : MonoBehaviour
             lookup.Add(Vector2.Distance(item.transform.position,Vector2.zero), item);
         }
 
-        lockedCar = lookup[lookup.Keys.Min()];
+        closestPoint = lookup[lookup.Keys.Min()];
 
-        int id = BellariaUtils.ParseNumber(lockedCar.transform.parent.gameObject.name) - 1;
+        int id = BellariaUtils.ParseNumber(closestPoint.transform.parent.gameObject.name) - 1;
 
         GameInfo.CurrentVehicle = PlayerProgression.Vehicles[id];
 
-        UpgradeGraphics model = lockedCar.transform.parent.GetComponentInChildren<UpgradeGraphics>();
+        UpgradeGraphics model = closestPoint.transform.parent.GetComponentInChildren<UpgradeGraphics>();
 
         if (model != null)
         {
@@ -162,7 +162,7 @@ public class CarScroll : MonoBehaviour
         }
 
         
-        return lockedCar;
+        return closestPoint;
 
     }
 }
