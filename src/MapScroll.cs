@@ -127,10 +127,10 @@ public class MapScroll : MonoBehaviour
 			}
 		}
 		
-		// Needs at least one unlocked checkpoint in an active episode, because NextEpisode returns
-		// null otherwise.
-		currentEpisodex = NextEpisode().transform.parent.localPosition.x;
-		currentCheckpointx = NextEpisode().transform.localPosition.x;
+		// Needs at least one unlocked checkpoint in an active episode, because
+		// LastUnlockedCheckpoint returns null otherwise.
+		currentEpisodex = LastUnlockedCheckpoint().transform.parent.localPosition.x;
+		currentCheckpointx = LastUnlockedCheckpoint().transform.localPosition.x;
 		
 		// The threshold puts the checkpoint 10 units off x 0. E.g. episode x 20 and checkpoint x 5
 		// give -35, so the left button slides in below -35.
@@ -304,7 +304,7 @@ public class MapScroll : MonoBehaviour
 	/// Returns the last unlocked checkpoint across active episodes, in PlayerProgression.Episodes
 	/// order, or null if none is unlocked.
 	/// </summary>
-	GameObject NextEpisode()
+	GameObject LastUnlockedCheckpoint()
 	{
 		GameObject episode;
 
