@@ -215,8 +215,7 @@ public class MapScroll : MonoBehaviour
 		
 		if (frac < 1) 
 		{
-			Vector3 temp = new Vector3(Mathf.SmoothStep(mapHolderx, -checkPointx, frac), ScrollContainer.transform.localPosition.y, ScrollContainer.transform.localPosition.z);
-			ScrollContainer.transform.localPosition = temp;
+			ScrollContainer.transform.localPosition = new Vector3(Mathf.SmoothStep(mapHolderx, -checkPointx, frac), ScrollContainer.transform.localPosition.y, ScrollContainer.transform.localPosition.z);
 		}
 		
 		// Gore elements follow GameInfo.GoreEnabled every frame.
