@@ -90,10 +90,8 @@ public class Mask : MonoBehaviour
 		
 		// Scales the sprite so its world size matches the camera view. Example: orthographic size
 		// 5 gives a height of 10; at 1920x1080 the width is 17.78.
-		Vector2 sizeX = new Vector2(worldScreenWidth / width / 1f, sr.transform.localScale.y);
-		sr.transform.localScale = sizeX;
+		sr.transform.localScale = new Vector2(worldScreenWidth / width / 1f, sr.transform.localScale.y);
 		
-		Vector2 sizeY = new Vector2(sr.transform.localScale.x, worldScreenHeight / height / 1f);
-		sr.transform.localScale = sizeY;
+		sr.transform.localScale = new Vector2(sr.transform.localScale.x, worldScreenHeight / height / 1f);
 	}
 }
