@@ -36,8 +36,8 @@ public class GaragePanel : MonoBehaviour
 		Transform carHolder = transform.FindChild("Car Holder/Car " + index);
 		
 		// Placed at the car's x with y 0 and z -3, then parented so it follows the car.
-		GameObject instance = Instantiate(FacebookShare, new Vector3(carHolder.position.x, 0, -3), carHolder.rotation) as GameObject;
-		instance.transform.parent = carHolder;
-        instance.name = "FacebookShare " + index;
+		GameObject share = Instantiate(FacebookShare, new Vector3(carHolder.position.x, 0, -3), carHolder.rotation) as GameObject;
+		share.transform.parent = carHolder;
+        share.name = "FacebookShare " + index;
 	}
 }
