@@ -76,15 +76,15 @@ public class FuelDialog : MonoBehaviour
 	{
 		if (PlayerProgression.Fuel < PlayerProgression.MaxFuel) 
 		{
-			string min = string.Empty;
+			string timeText = string.Empty;
 			TimeSpan time = GameInfo.TimeForFullTank - DateTime.Now;
 			// Shows minutes and zero-padded seconds of the time left, e.g. 3 min 7 s shows as
 			// "3:07".
-			min = string.Format("{0:D1}:{1:D2}", time.Minutes, time.Seconds);
+			timeText = string.Format("{0:D1}:{1:D2}", time.Minutes, time.Seconds);
 			
 			NormalFuelContent.transform.FindChild("ReFuel Time").gameObject.SetActive(true);
 			NormalFuelContent.transform.FindChild("ReFuel Time Description").GetComponent<TextMesh>().text = Translatable.GetTranslation("UI.FuelDescription");
-			NormalFuelContent.transform.FindChild("ReFuel Time").GetComponent<TextMesh>().text = min;
+			NormalFuelContent.transform.FindChild("ReFuel Time").GetComponent<TextMesh>().text = timeText;
 		} 
 		else 
 		{
