@@ -339,10 +339,7 @@ public class Button : MonoBehaviour {
 				
 				AnalyticsUI.Instance.ButtonPress("more_games_button");
 				
-				string url = string.Empty;
-				url = "market://search?q=pub:Bellaria Games";
-				
-				Application.OpenURL (url);
+				Application.OpenURL ("market://search?q=pub:Bellaria Games");
 				
 			} else if (collider2D.CompareTag ("privacy_button")) {
 				
