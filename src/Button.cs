@@ -543,7 +543,7 @@ public class Button : MonoBehaviour {
 						PlayerPrefs.SetString("NextDailyChallenge", nextChallengeTime.ToString());
 						PlayerPrefs.Save();
 						MenuEvents.instance.OnDailyChallengeButtonClicked();
-						LocalNotificationService.Instance.ScheculeLocalNotification(100, "NorvaVel Racing", "Daily Challenge is ready to launch!", (int)nextChallengeTime.Subtract(DateTime.Now).TotalSeconds);
+						LocalNotificationService.Instance.ScheculeLocalNotification((int)Enums.NotificationType.DailyChallenge, Constants.GAME_TITLE, "Daily Challenge is ready to launch!", (int)nextChallengeTime.Subtract(DateTime.Now).TotalSeconds);
 						Debug.Log(nextChallengeTime.Subtract(DateTime.Now).TotalSeconds + " To next daily open");
 						// Hides the container this button sits in.
 						transform.parent.gameObject.SetActive(false);		
@@ -629,7 +629,7 @@ public class Button : MonoBehaviour {
 							PlayerPrefs.SetString("NextAdWatch", timeToWatchAgain.ToString());
 							PlayerPrefs.Save();
 							// Notification 200 is cancelled because fuel is now full.
-							LocalNotificationService.Instance.CancelScheculedLocalNotification(200);
+							LocalNotificationService.Instance.CancelScheculedLocalNotification((int)Enums.NotificationType.Refilled);
 						}};
 						Advertisement.Show("noSkipAd", options);
 						
