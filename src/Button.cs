@@ -528,7 +528,7 @@ public class Button : MonoBehaviour {
 					
 				}else{
 				
-					DateTime nextChallengeTime = DateTime.Now;
+					DateTime nextChallengeTime;
 					// If the stored string is missing or fails to parse, TryParse gives
 					// DateTime.MinValue, so the challenge opens.
 					DateTime.TryParse(PlayerPrefs.GetString("NextDailyChallenge"), out nextChallengeTime);
@@ -561,7 +561,7 @@ public class Button : MonoBehaviour {
 				currentSound = MenuEvents.instance.OnUseGemsButtonClicked(ComponentParameter);
 				
 			}else if(collider2D.CompareTag("watch_store_reward_ad")){
-				DateTime timeToWatchAgain = DateTime.Now;
+				DateTime timeToWatchAgain;
 				// A missing or unparseable time gives DateTime.MinValue, so the ad is allowed.
 				DateTime.TryParse(PlayerPrefs.GetString("NextStoreRewardAd"), out timeToWatchAgain);
 				// The ad shows only when the placement is ready and the 5-minute cooldown has
@@ -607,7 +607,7 @@ public class Button : MonoBehaviour {
 				
 				AnalyticsUI.Instance.ButtonPress("watch_ad_button");
 
-				DateTime timeToWatchAgain = DateTime.Now;
+				DateTime timeToWatchAgain;
 				// A missing or unparseable time gives DateTime.MinValue, so the first watch is
 				// allowed.
 				DateTime.TryParse(PlayerPrefs.GetString("NextAdWatch"), out timeToWatchAgain);
