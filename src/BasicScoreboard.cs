@@ -34,17 +34,17 @@ public class BasicScoreboard : MonoBehaviour
 			}
 		
 			for(int i = 0; i < hsCount; i++) {
-				GameObject go = (GameObject)GameObject.Instantiate(HighscorePrefab, transform.FindChild("Score Holder").transform.position, Quaternion.identity);
+				GameObject row = (GameObject)GameObject.Instantiate(HighscorePrefab, transform.FindChild("Score Holder").transform.position, Quaternion.identity);
 				ScoreBoardScroll scroll = GetComponent<ScoreBoardScroll>();
 				// Rows are numbered from 1 and each sits 0.95 units below the one before, so row 3
 				// is at y = -1.9.
-				go.name = "HighscoreItem" + (i+1).ToString();
+				row.name = "HighscoreItem" + (i+1).ToString();
 				// Set the parent of this object
-				go.transform.parent = scroll.ScrollContainer.transform;
+				row.transform.parent = scroll.ScrollContainer.transform;
 			    // Move it ON TOP of the frame
-				go.transform.localPosition = new Vector3(go.transform.parent.localPosition.x, -i * 0.95f, -0.1f);
+				row.transform.localPosition = new Vector3(row.transform.parent.localPosition.x, -i * 0.95f, -0.1f);
 				
-				HighscoreItem item = go.GetComponent<HighscoreItem>();
+				HighscoreItem item = row.GetComponent<HighscoreItem>();
 			
 				item.Name.text = topTimes[i].user.name;
 				item.Position.text = (i + 1).ToString();

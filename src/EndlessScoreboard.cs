@@ -23,13 +23,13 @@ public class EndlessScoreboard : MonoBehaviour {
 				max = scores.Count;
 			}
 			for (int i = 0; i < max; i++) {
-				GameObject obj = Instantiate (HighscorePrefab, transform.FindChild ("Score Holder").transform.position, Quaternion.identity) as GameObject;
+				GameObject row = Instantiate (HighscorePrefab, transform.FindChild ("Score Holder").transform.position, Quaternion.identity) as GameObject;
 				ScoreBoardScroll scrollController = GetComponent<ScoreBoardScroll>();
-				obj.name = "HighscoreItem" + (i + 1).ToString ();
-				obj.transform.parent = scrollController.ScrollContainer.transform;
+				row.name = "HighscoreItem" + (i + 1).ToString ();
+				row.transform.parent = scrollController.ScrollContainer.transform;
 				// Rows stack downward 0.95 units apart. Row 3 sits at y -1.9.
-				obj.transform.localPosition = new Vector3(obj.transform.parent.localPosition.x, -i * 0.95f, -0.1f);
-				HighscoreItem scoreItem = obj.GetComponent<HighscoreItem> ();
+				row.transform.localPosition = new Vector3(row.transform.parent.localPosition.x, -i * 0.95f, -0.1f);
+				HighscoreItem scoreItem = row.GetComponent<HighscoreItem> ();
 				scoreItem.Name.text = scores [i].user.name;
 				scoreItem.Position.text = (i + 1).ToString ();
 				// One decimal, so 1234.56 shows as 1234.6.
