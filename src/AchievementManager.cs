@@ -495,7 +495,7 @@ public static class AchievementManager
     /// </summary>
     public static Achievement IsCompleted(Stats stats)
     {
-		Achievement ach = null;
+		Achievement advanced = null;
         foreach (Achievement achievement in Achievements)
         {
             // Skipping finished entries keeps Requirements[LevelsCompleted] in range.
@@ -510,7 +510,7 @@ public static class AchievementManager
                         {
                             achievement.IsDone = true;
                         }
-                        ach = achievement;
+                        advanced = achievement;
                     }
                 }
                 else
@@ -524,7 +524,7 @@ public static class AchievementManager
                             {
                                 achievement.IsDone = true;
                             }
-                            ach = achievement;
+                            advanced = achievement;
                         }
                     }
                     else
@@ -538,7 +538,7 @@ public static class AchievementManager
                                 {
                                     achievement.IsDone = true;
                                 }
-                                ach = achievement;
+                                advanced = achievement;
                             }
                         }
                         else
@@ -552,7 +552,7 @@ public static class AchievementManager
                                     {
                                         achievement.IsDone = true;
                                     }
-                                     ach = achievement;
+                                     advanced = achievement;
                                 }
                             }
                             else
@@ -566,7 +566,7 @@ public static class AchievementManager
                                         {
                                             achievement.IsDone = true;
                                         }
-                                        ach = achievement;
+                                        advanced = achievement;
                                     }
                                 }
                                 else
@@ -580,7 +580,7 @@ public static class AchievementManager
                                             {
                                                 achievement.IsDone = true;
                                             }
-                                            ach = achievement;
+                                            advanced = achievement;
                                         }
 
                                     }
@@ -600,7 +600,7 @@ public static class AchievementManager
 													achievement.IsDone = true;
 												}
 												
-												ach = achievement;
+												advanced = achievement;
 											}
                                         }else{
 											if (achievement is GhettoAllStar)
@@ -616,7 +616,7 @@ public static class AchievementManager
 														achievement.IsDone = true;
 													}
 													
-													ach = achievement;
+													advanced = achievement;
 												}
 											}else{
 												if (achievement is FututoAllStar)
@@ -632,7 +632,7 @@ public static class AchievementManager
 															achievement.IsDone = true;
 														}
 														
-														ach = achievement;
+														advanced = achievement;
 													}
 												}
 												else
@@ -650,7 +650,7 @@ public static class AchievementManager
 																achievement.IsDone = true;
 															}
 															
-															ach = achievement;
+															advanced = achievement;
 														}
 													}else{
 														if (achievement is SugarAllStar)
@@ -662,7 +662,7 @@ public static class AchievementManager
 																{
 																	achievement.IsDone = true;
 																}
-																ach = achievement;
+																advanced = achievement;
 															}
 														}
 													}
@@ -679,7 +679,7 @@ public static class AchievementManager
             }
         }
         
-		return ach;
+		return advanced;
     }
     /// <summary>
     /// True when any achievement has reached tiers that have not been claimed yet.
