@@ -339,10 +339,7 @@ public class Button : MonoBehaviour {
 				
 				AnalyticsUI.Instance.ButtonPress("more_games_button");
 				
-				string url = string.Empty;
-				url = "market://search?q=pub:Bellaria Games";
-				
-				Application.OpenURL (url);
+				Application.OpenURL ("market://search?q=pub:Bellaria Games");
 				
 			} else if (collider2D.CompareTag ("privacy_button")) {
 				
@@ -531,7 +528,7 @@ public class Button : MonoBehaviour {
 					
 				}else{
 				
-					DateTime nextChallengeTime = DateTime.Now;
+					DateTime nextChallengeTime;
 					// If the stored string is missing or fails to parse, TryParse gives
 					// DateTime.MinValue, so the challenge opens.
 					DateTime.TryParse(PlayerPrefs.GetString("NextDailyChallenge"), out nextChallengeTime);
@@ -546,7 +543,7 @@ public class Button : MonoBehaviour {
 						PlayerPrefs.SetString("NextDailyChallenge", nextChallengeTime.ToString());
 						PlayerPrefs.Save();
 						MenuEvents.instance.OnDailyChallengeButtonClicked();
-						LocalNotificationService.Instance.ScheculeLocalNotification(100, "NorvaVel Racing", "Daily Challenge is ready to launch!", (int)nextChallengeTime.Subtract(DateTime.Now).TotalSeconds);
+						LocalNotificationService.Instance.ScheculeLocalNotification((int)Enums.NotificationType.DailyChallenge, Constants.GAME_TITLE, "Daily Challenge is ready to launch!", (int)nextChallengeTime.Subtract(DateTime.Now).TotalSeconds);
 						Debug.Log(nextChallengeTime.Subtract(DateTime.Now).TotalSeconds + " To next daily open");
 						// Hides the container this button sits in.
 						transform.parent.gameObject.SetActive(false);		
@@ -564,7 +561,7 @@ public class Button : MonoBehaviour {
 				currentSound = MenuEvents.instance.OnUseGemsButtonClicked(ComponentParameter);
 				
 			}else if(collider2D.CompareTag("watch_store_reward_ad")){
-				DateTime timeToWatchAgain = DateTime.Now;
+				DateTime timeToWatchAgain;
 				// A missing or unparseable time gives DateTime.MinValue, so the ad is allowed.
 				DateTime.TryParse(PlayerPrefs.GetString("NextStoreRewardAd"), out timeToWatchAgain);
 				// The ad shows only when the placement is ready and the 5-minute cooldown has
@@ -610,7 +607,7 @@ public class Button : MonoBehaviour {
 				
 				AnalyticsUI.Instance.ButtonPress("watch_ad_button");
 
-				DateTime timeToWatchAgain = DateTime.Now;
+				DateTime timeToWatchAgain;
 				// A missing or unparseable time gives DateTime.MinValue, so the first watch is
 				// allowed.
 				DateTime.TryParse(PlayerPrefs.GetString("NextAdWatch"), out timeToWatchAgain);
@@ -632,7 +629,7 @@ public class Button : MonoBehaviour {
 							PlayerPrefs.SetString("NextAdWatch", timeToWatchAgain.ToString());
 							PlayerPrefs.Save();
 							// Notification 200 is cancelled because fuel is now full.
-							LocalNotificationService.Instance.CancelScheculedLocalNotification(200);
+							LocalNotificationService.Instance.CancelScheculedLocalNotification((int)Enums.NotificationType.Refilled);
 						}};
 						Advertisement.Show("noSkipAd", options);
 						

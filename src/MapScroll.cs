@@ -127,10 +127,10 @@ public class MapScroll : MonoBehaviour
 			}
 		}
 		
-		// Needs at least one unlocked checkpoint in an active episode, because NextEpisode returns
-		// null otherwise.
-		currentEpisodex = NextEpisode().transform.parent.localPosition.x;
-		currentCheckpointx = NextEpisode().transform.localPosition.x;
+		// Needs at least one unlocked checkpoint in an active episode, because
+		// LastUnlockedCheckpoint returns null otherwise.
+		currentEpisodex = LastUnlockedCheckpoint().transform.parent.localPosition.x;
+		currentCheckpointx = LastUnlockedCheckpoint().transform.localPosition.x;
 		
 		// The threshold puts the checkpoint 10 units off x 0. E.g. episode x 20 and checkpoint x 5
 		// give -35, so the left button slides in below -35.
@@ -215,8 +215,7 @@ public class MapScroll : MonoBehaviour
 		
 		if (frac < 1) 
 		{
-			Vector3 temp = new Vector3(Mathf.SmoothStep(mapHolderx, -checkPointx, frac), ScrollContainer.transform.localPosition.y, ScrollContainer.transform.localPosition.z);
-			ScrollContainer.transform.localPosition = temp;
+			ScrollContainer.transform.localPosition = new Vector3(Mathf.SmoothStep(mapHolderx, -checkPointx, frac), ScrollContainer.transform.localPosition.y, ScrollContainer.transform.localPosition.z);
 		}
 		
 		// Gore elements follow GameInfo.GoreEnabled every frame.
@@ -304,7 +303,7 @@ public class MapScroll : MonoBehaviour
 	/// Returns the last unlocked checkpoint across active episodes, in PlayerProgression.Episodes
 	/// order, or null if none is unlocked.
 	/// </summary>
-	GameObject NextEpisode()
+	GameObject LastUnlockedCheckpoint()
 	{
 		GameObject episode;
 
