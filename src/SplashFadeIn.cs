@@ -6,7 +6,7 @@ public class SplashFadeIn : MonoBehaviour
     public bool IsFading = true;
     public float Speed = 1f;
 
-    private float i = 0f;
+    private float brightness = 0f;
 
     /// <summary>
     /// Set to black in Awake so the first rendered frame never shows the full image.
@@ -36,10 +36,10 @@ public class SplashFadeIn : MonoBehaviour
             {
                 // After Delay seconds, brightness climbs from black at Speed per second; Speed 1
                 // takes about one second. It then holds at exactly white.
-                if(i < 1f)
+                if(brightness < 1f)
                 {
-                    gameObject.renderer.material.SetColor("_Color", new Color(i, i, i));
-                    i += Speed * Time.deltaTime;
+                    gameObject.renderer.material.SetColor("_Color", new Color(brightness, brightness, brightness));
+                    brightness += Speed * Time.deltaTime;
                 }
                 else
                 {
