@@ -10,7 +10,7 @@ public class SplashScene : MonoBehaviour
     public GameObject Logo;
     public GameObject ProgressBar;
     AsyncOperation operation;
-    float i = 0;
+    float brightness = 0;
     bool isPro;
 
     void Awake()
@@ -53,11 +53,11 @@ public class SplashScene : MonoBehaviour
             // The timer grows 0.01 per second, so a full-width bar would take 100 seconds. Growth
             // stops at 1.
             timer += Time.deltaTime * 0.01f;
-            if (i < 1)
+            if (brightness < 1)
             {
-                Logo.renderer.material.SetColor("_Color", new Color(i, i, i));
+                Logo.renderer.material.SetColor("_Color", new Color(brightness, brightness, brightness));
                 // Brightness rises 4 per second and reaches white after about 0.25 seconds.
-                i += Time.deltaTime * 4;
+                brightness += Time.deltaTime * 4;
             }
             else Logo.renderer.material.SetColor("_Color", new Color(1, 1, 1));
             if (timer < 1)
