@@ -10,7 +10,7 @@ public class LogoAnimation : MonoBehaviour
 	private Transform myTransform;
 	
 	private Vector3 startPosition;
-	private Vector3 tempPosition;
+	private Vector3 dipPosition;
 	private Vector3 hidePosition;
 	private Vector3 velocity = Vector3.zero;
 	private Vector3 velocity2 = Vector3.zero;
@@ -30,7 +30,7 @@ public class LogoAnimation : MonoBehaviour
 		
 		startPosition = new Vector3(myTransform.position.x, myTransform.position.y, myTransform.position.z);
 		// The dip point lies OffLap below the start position in world space.
-		tempPosition = new Vector3(startPosition.x, startPosition.y - OffLap, startPosition.z);
+		dipPosition = new Vector3(startPosition.x, startPosition.y - OffLap, startPosition.z);
 		// The hidden position is a fixed world y of 15, directly above the start position.
 		hidePosition = new Vector3(startPosition.x, 15, myTransform.position.z);
 	}
@@ -44,9 +44,9 @@ public class LogoAnimation : MonoBehaviour
 			{
 				if (!throwBack) 
 				{
-					myTransform.position = Vector3.SmoothDamp(myTransform.position, tempPosition, ref velocity, Slow);
+					myTransform.position = Vector3.SmoothDamp(myTransform.position, dipPosition, ref velocity, Slow);
 				
-					if (Vector3.Distance(myTransform.position, tempPosition) < 0.1f) 
+					if (Vector3.Distance(myTransform.position, dipPosition) < 0.1f) 
 					{
 						throwBack = true;
 					}
