@@ -37,11 +37,11 @@ public class Preloader : MonoBehaviour
                     {
                         if (CurtainPanel.instance != null)
                         {
-                            Transform txt = CurtainPanel.instance.LoadingIndicator.transform.Find("Loading Text");
+                            Transform loadingText = CurtainPanel.instance.LoadingIndicator.transform.Find("Loading Text");
                             // Translatable is switched off so it does not overwrite the hand-set
                             // "Loading..." text. It is switched back on once the load finishes.
-                            txt.GetComponent<Translatable>().enabled = false;
-                            txt.GetComponent<TextMesh>().text = LanguageManager.Instance.GetTextValue("Common.Loading") + "...";
+                            loadingText.GetComponent<Translatable>().enabled = false;
+                            loadingText.GetComponent<TextMesh>().text = LanguageManager.Instance.GetTextValue("Common.Loading") + "...";
                             CurtainPanel.instance.LoadingIndicator.SetActive(true);
                         }
                         while (LauncherManager.Instance.IsLoadingScene) yield return new WaitForSeconds(0.01f);
@@ -62,8 +62,8 @@ public class Preloader : MonoBehaviour
             if (CurtainPanel.instance != null)
             {
                 CurtainPanel.instance.LoadingIndicator.SetActive(false);
-                Transform txt = CurtainPanel.instance.LoadingIndicator.transform.Find("Loading Text");
-                txt.GetComponent<Translatable>().enabled = true;
+                Transform loadingText = CurtainPanel.instance.LoadingIndicator.transform.Find("Loading Text");
+                loadingText.GetComponent<Translatable>().enabled = true;
             }
         }
         else Application.LoadLevel((int)GameInfo.NextScene);
