@@ -17,7 +17,7 @@ public class LauncherManager : MonoBehaviour
 	
 	public UnityEngine.UI.Text percentageText;
 	
-	public string startScene = "MenuScene";
+	public string startScene = Constants.MENU_SCENE;
 	private bool startDone = false;
     public List<string> scenesToLoad;
     private List<string> loadedScenes = new List<string>();
@@ -258,7 +258,7 @@ public class LauncherManager : MonoBehaviour
 
         string[] scenes = new string[]
         {
-            "GameScene", "PrologueScene"
+            Constants.GAME_SCENE, "PrologueScene"
         };
 
         foreach (string scene in scenes)
