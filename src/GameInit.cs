@@ -182,7 +182,7 @@ public class GameInit : MonoBehaviour
 	#region Debug & General methods
 	private void SeedData() {
 
-		RalvarexGenerator eg = FindObjectOfType<RalvarexGenerator>();
+		RalvarexGenerator generator = FindObjectOfType<RalvarexGenerator>();
 
 		BellariaUtils.SetFrameCap();
 
@@ -190,27 +190,27 @@ public class GameInit : MonoBehaviour
 		PlayerProgression.FreakItems = BellariaUtils.CreateFreakItems();
 
 		// With no generator in the scene, Hillbilly level 1 is loaded as the default.
-		if( eg == null ) {
+		if( generator == null ) {
 			if( LauncherManager.Instance == null || LauncherManager.Instance.useAssetBundle == false )
-				eg = ( Instantiate( Resources.Load("Episodes/Hillbilly/Levels/" + 1) ) as GameObject ).GetComponent<RalvarexGenerator>();
+				generator = ( Instantiate( Resources.Load("Episodes/Hillbilly/Levels/" + 1) ) as GameObject ).GetComponent<RalvarexGenerator>();
 			else
-				eg = ( Instantiate( EpisodeManager.Instance.GetEpisodePrefab( ( Enums.Episode ) GameInfo.CurrentEpisode ).GetLevel("1") ) as GameObject ).GetComponent<RalvarexGenerator>();
+				generator = ( Instantiate( EpisodeManager.Instance.GetEpisodePrefab( ( Enums.Episode ) GameInfo.CurrentEpisode ).GetLevel("1") ) as GameObject ).GetComponent<RalvarexGenerator>();
 		}
 
-		GameInfo.EndlessLevel = eg.EndlessLevel;
-		GameInfo.CurrentVehicle = BellariaUtils.CreateVehicle(eg.Car);
-		GameInfo.CurrentVehicle.TopSpeedUpgrades = eg.SpeedUpgrades;
-		GameInfo.CurrentVehicle.SpinUpgrades = eg.SpinUpgrades;
-		GameInfo.CurrentVehicle.SuspensionUpgrades = eg.SuspensionUpgrades;
-		GameInfo.CurrentVehicle.TireUpgrades = eg.TireUpgrades;
-		GameInfo.CurrentEpisodeData = BellariaUtils.CreateEpisode(eg.CurrentEpisode);
+		GameInfo.EndlessLevel = generator.EndlessLevel;
+		GameInfo.CurrentVehicle = BellariaUtils.CreateVehicle(generator.Car);
+		GameInfo.CurrentVehicle.TopSpeedUpgrades = generator.SpeedUpgrades;
+		GameInfo.CurrentVehicle.SpinUpgrades = generator.SpinUpgrades;
+		GameInfo.CurrentVehicle.SuspensionUpgrades = generator.SuspensionUpgrades;
+		GameInfo.CurrentVehicle.TireUpgrades = generator.TireUpgrades;
+		GameInfo.CurrentEpisodeData = BellariaUtils.CreateEpisode(generator.CurrentEpisode);
 
 		GameInfo.HelmetEnabled = true;
 		GameInfo.BoostEnabled = true;
 		BellariaUtils.GetFreakItem<FreakData.Boost>().Bought = true;
 		GameInfo.BoostCount = 69;
 
-		GameInfo.CurrentEpisode = (int) eg.CurrentEpisode;
+		GameInfo.CurrentEpisode = (int) generator.CurrentEpisode;
 
 		//Episode 0
 		if( GameInfo.CurrentEpisode == 0 ) {
@@ -219,13 +219,13 @@ public class GameInit : MonoBehaviour
 		}
 
 		if (GameInfo.Tutorial == false) {
-			GameInfo.CurrentCheckpoint = eg.Checkpoint;
+			GameInfo.CurrentCheckpoint = generator.Checkpoint;
 			// Episodes and checkpoints are 1-based. For example, episode 2, checkpoint 3 reads
 			// Episodes[1].Checkpoints[2].
 			GameInfo.CurrentEpisodeData = PlayerProgression.Episodes[GameInfo.CurrentEpisode - 1];
 			// Endless levels have no checkpoint data.
 			if (GameInfo.EndlessLevel == false) {
-				GameInfo.CurrentCheckpointData = PlayerProgression.Episodes[GameInfo.CurrentEpisode - 1].Checkpoints[eg.Checkpoint - 1];
+				GameInfo.CurrentCheckpointData = PlayerProgression.Episodes[GameInfo.CurrentEpisode - 1].Checkpoints[generator.Checkpoint - 1];
 			}
 
 		}
