@@ -247,10 +247,9 @@ public class RalvarexGenerator : MonoBehaviour
 
         if (GameInfo.BossBattle)
         {
-            var tempBoss = GameInit.instance.CreateBoss(GameInfo.CurrentEpisodeData.Code);
             // The boss prefab must have an AiCar in its children. Its transform drives terrain
             // generation in boss battles.
-            bossTarget = tempBoss.GetComponentInChildren<AiCar>().transform;
+            bossTarget = GameInit.instance.CreateBoss(GameInfo.CurrentEpisodeData.Code).GetComponentInChildren<AiCar>().transform;
 
             // A boss battle ends on a finish line and other levels end on a checkpoint. Either way
             // an EmptyBlock is appended after it.
