@@ -776,7 +776,7 @@ public class RalvarexGenerator : MonoBehaviour
         // TextMesh components. FindChild returns null when a child is missing, and the chained
         // call then throws. The sign shows the translated map name, a space and the checkpoint
         // number.
-        startpoint.transform.FindChild("Caravan").FindChild("Sign").FindChild("Episode Text").GetComponent<TextMesh>().text = Translatable.GetTranslation(Constants.Maps[(int)GameInfo.CurrentEpisode], false) + " " + GameInfo.CurrentCheckpoint;
+        startpoint.transform.FindChild("Caravan").FindChild("Sign").FindChild("Episode Text").GetComponent<TextMesh>().text = Translatable.GetTranslation(Constants.Maps[GameInfo.CurrentEpisode], false) + " " + GameInfo.CurrentCheckpoint;
         // Random.Range with int arguments excludes the maximum, so any message index from 0 to
         // Length - 1 can be picked.
         startpoint.transform.FindChild("Caravan").FindChild("Sign").FindChild("Level Text").GetComponent<TextMesh>().text = Translatable.GetTranslation(Constants.RandomMessages[Random.Range(0, Constants.RandomMessages.Length)], false);
