@@ -376,13 +376,13 @@ public class GameEvents : MonoBehaviour {
 	public void OnSFXButtonClick() {
 		GameInfo.SFXEnabled = !GameInfo.SFXEnabled;
 		// Stored as "TRUE" or "FALSE"; the Disabled sprite shows while the sound is off.
-		BellariaUtils.SetOption("SFX_ENABLED", GameInfo.SFXEnabled.ToString().ToUpper());
+		BellariaUtils.SetOption(Constants.SFX_ENABLED, GameInfo.SFXEnabled.ToString().ToUpper());
 		GameObject.Find("SFX Button/SFX Sprite/Disabled").GetComponent<SpriteRenderer>().enabled = !GameInfo.SFXEnabled;
 	}
 	
 	public void OnMusicButtonClick() {
 		GameInfo.MusicEnabled = !GameInfo.MusicEnabled;
-		BellariaUtils.SetOption("MUSIC_ENABLED", GameInfo.MusicEnabled.ToString().ToUpper());
+		BellariaUtils.SetOption(Constants.MUSIC_ENABLED, GameInfo.MusicEnabled.ToString().ToUpper());
 		GameObject.Find("Music Button/Music Sprite/Disabled").GetComponent<SpriteRenderer>().enabled = !GameInfo.MusicEnabled;
 	}
 	#endregion
