@@ -359,7 +359,7 @@ public class GameEvents : MonoBehaviour {
 	private void Restart() {
 		GameInfo.CurrentWindow = Enums.Window.Game;
 		BellariaUtils.SavePlayerData();
-		Application.LoadLevel("GameScene");
+		Application.LoadLevel(Constants.GAME_SCENE);
 	}
 
 	public void OnResumeButtonClick(){		
