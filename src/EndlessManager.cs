@@ -66,9 +66,9 @@ public class EndlessManager : MonoBehaviour {
 			// Update only ever looks at playerProfiles[0], so this list order is the order in
 			// which signs are placed.
 			endlessScores.Reverse();
-			foreach(Backend.EndlessScore s in endlessScores){
-				playerProfiles.Add (new FacebookFace { Name = s.user.name, ProfilePicture = s.user.picture,  
-					Score = s.user.gameData.Get <float> (Backend.EncodeEndless (GameInfo.CurrentEpisode))});
+			foreach(Backend.EndlessScore score in endlessScores){
+				playerProfiles.Add (new FacebookFace { Name = score.user.name, ProfilePicture = score.user.picture,  
+					Score = score.user.gameData.Get <float> (Backend.EncodeEndless (GameInfo.CurrentEpisode))});
 			}
 		}
 		// Your own best is used only when no scores were loaded. That entry has no name or
@@ -92,8 +92,8 @@ public class EndlessManager : MonoBehaviour {
 				// Scores of 20 or below get no sign but are still removed, so the next score
 				// becomes current.
 				if(playerProfiles[0].Score > 20f){
-					GameObject o = Instantiate(EndlessRecordSign) as GameObject;
-					EndlessRecordSign recordSign = o.GetComponent<EndlessRecordSign>();
+					GameObject signObject = Instantiate(EndlessRecordSign) as GameObject;
+					EndlessRecordSign recordSign = signObject.GetComponent<EndlessRecordSign>();
 					recordSign.recordValue = playerProfiles[0].Score;
 					if(FB.IsLoggedIn){
 						// The own-best entry used when no scores were loaded has no picture.
