@@ -50,24 +50,24 @@ public class ObjectCreateScript : MonoBehaviour
 
                     if(UpdatePosition(goodPosition, ref adjustedPos))
                     {
-                        GameObject o = ObjectPoolerScript.current.GetPooledObject();
+                        GameObject bunny = ObjectPoolerScript.current.GetPooledObject();
                         
-                        if(o == null)
+                        if(bunny == null)
                         {
                             // With the pool exhausted, lastSpawnPosition is left unchanged, so the
                             // same spot is tried again on the next physics step.
                             return;
                         }
 
-                        o.SetActive(true);
+                        bunny.SetActive(true);
 
-                        if (o.collider2D != null)
+                        if (bunny.collider2D != null)
                         {
-                            o.collider2D.enabled = true;
+                            bunny.collider2D.enabled = true;
                         }
-                        o.transform.position = adjustedPos;
+                        bunny.transform.position = adjustedPos;
 
-                        lastSpawnPosition = o.transform.position;
+                        lastSpawnPosition = bunny.transform.position;
                         GameManager.instance.Bunnies += 1;
                     }
                     else
@@ -87,15 +87,15 @@ public class ObjectCreateScript : MonoBehaviour
             // The first bunny goes at x = 110 as soon as the car passes x = 0, and is then moved
             // onto the terrain.
             firstSpawn = true;
-            GameObject o = ObjectPoolerScript.current.GetPooledObject();
-            if(o == null)
+            GameObject bunny = ObjectPoolerScript.current.GetPooledObject();
+            if(bunny == null)
             {
                 return;
             }
-            o.SetActive(true);
-            o.transform.position = new Vector3(firstSpawnDistance, 0f,0f);
-            UpdatePosition(o);
-            lastSpawnPosition = o.transform.position;
+            bunny.SetActive(true);
+            bunny.transform.position = new Vector3(firstSpawnDistance, 0f,0f);
+            UpdatePosition(bunny);
+            lastSpawnPosition = bunny.transform.position;
             GameManager.instance.Bunnies += 1;
         }
     }
