@@ -283,9 +283,9 @@ public class RadarScript : MonoBehaviour {
 	/// <summary>
 	/// Adds to any remaining reverse time, capped at 5 seconds: two 3 second boosts give 5.
 	/// </summary>
-	public void increaseFlameBackwardTimer(float a)
+	public void increaseFlameBackwardTimer(float seconds)
 	{
-		flameReverseTimer+=a;
+		flameReverseTimer+=seconds;
 
 		if(flameReverseTimer > 5)
 		{
@@ -296,9 +296,9 @@ public class RadarScript : MonoBehaviour {
 	/// <summary>
 	/// Wait time accumulates the same way, capped at 8 seconds.
 	/// </summary>
-	public void increaseFlameWaitTimer(float a)
+	public void increaseFlameWaitTimer(float seconds)
 	{
-		flameWaitTimer+=a;
+		flameWaitTimer+=seconds;
 
 		if(flameWaitTimer > 8)
 		{
