@@ -63,12 +63,12 @@ public class EndlessGeneratorChild : TerrainBlock {
 			Length += LengthIncrease;
 		}
 		
-		int k = 0;
+		int nextIndex = 0;
 		// count must not exceed 100 (the size of nextPoints) or the points left in allPoints.
 		for(int i = CurrentCount;i < CurrentCount + count;i++)
 		{			
-			nextPoints[k] = allPoints[i];
-			k++;
+			nextPoints[nextIndex] = allPoints[i];
+			nextIndex++;
 		}
 		
 		CountLeft -= count;

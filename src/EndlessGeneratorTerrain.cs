@@ -53,12 +53,12 @@ public class EndlessGeneratorTerrain : TerrainBlock {
 
 			Length = Length + LengthIncrease;
 		}
-		int count2 = 0;
+		int nextIndex = 0;
 		// count must be at most terrainWidth and must stay inside allPoints. The same nextPoints
 		// array is returned and overwritten on every call.
 		for (int i = CurrentCount; i < CurrentCount + count; i++) {
-			nextPoints[count2] = allPoints[i];
-			count2++;
+			nextPoints[nextIndex] = allPoints[i];
+			nextIndex++;
 		}
 		CountLeft -= count;
 		CurrentCount += count;
