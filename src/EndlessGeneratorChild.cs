@@ -48,14 +48,14 @@ public class EndlessGeneratorChild : TerrainBlock {
 			CurrentCount = 0;
 			// Point i is scaled by 1 + i * AmplitudeMultiplier, so at 0.05 point 200 is scaled by
 			// 11.
-			float amplTemp = 1;
+			float multiplier = 1;
 			
 			for (int i = 0; i < Length; i++) {
 				// Noise x continues from the last vertex, and heights are relative to its y.
 				allPoints[i] = Noise(lastVertexPoint.x + i, Frequency);
-				allPoints[i].y *= amplTemp;
+				allPoints[i].y *= multiplier;
 				allPoints[i].y += lastVertexPoint.y;
-				amplTemp += AmplitudeMultiplier;
+				multiplier += AmplitudeMultiplier;
 			}
 			
 			// Each new segment ramps less and grows longer; 0.05 becomes 0.05 - 0.05/50 = 0.049.
