@@ -159,9 +159,9 @@ public class GameManager : MonoBehaviour
 	}
 
 	public static void UpdateAchievements( Stats stats ) {
-		Achievement a = AchievementManager.IsCompleted(stats);
-		if(a != null) {
-			UIManagerGame.instance.ShowNotification(a);
+		Achievement achievement = AchievementManager.IsCompleted(stats);
+		if(achievement != null) {
+			UIManagerGame.instance.ShowNotification(achievement);
 		}
 	}
 
