@@ -255,9 +255,7 @@ public class GameManager : MonoBehaviour
 	public static float CalculateDistance(float startPosition, float currentPosition) {
 
 		// For example, from 0 to 250 gives 25.
-		float readableValue = ((currentPosition - startPosition) / Constants.DISTANCE_DIVIDER);
-		
-		return readableValue;
+		return ((currentPosition - startPosition) / Constants.DISTANCE_DIVIDER);
 
 	}
 
