@@ -17,7 +17,6 @@ public class CameraFollow : MonoBehaviour {
 	void LateUpdate () {
 		// Keeps the camera's own z so its depth stays fixed. LateUpdate runs after the target has
 		// moved this frame.
-		Vector3 temp = new Vector3(target.position.x,target.position.y,transform.position.z);
-		transform.position = temp;
+		transform.position = new Vector3(target.position.x,target.position.y,transform.position.z);
 	}
 }
