@@ -15,8 +15,7 @@ public class RepositionForeground : MonoBehaviour
 				child.localPosition = new Vector3(child.localPosition.x * Multiplier, child.localPosition.y, child.localPosition.z);
 				continue;
 			}
-			Vector3 pos = new Vector3(child.position.x * Multiplier, child.position.y, child.position.z);
-			child.position = pos;
+			child.position = new Vector3(child.position.x * Multiplier, child.position.y, child.position.z);
 		}
 	}
 }
