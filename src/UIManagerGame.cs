@@ -582,9 +582,7 @@ public class UIManagerGame : MonoBehaviour {
 				}
 
 				if (obj is FireWindows) {
-					string text = String.Empty;
-					text = "BENSAA TULEEN!";
-					VictoryPanel.transform.FindChild("Challenge Container/Challenge 3/Challenge Text").GetComponent<TextMesh>().text = text;
+					VictoryPanel.transform.FindChild("Challenge Container/Challenge 3/Challenge Text").GetComponent<TextMesh>().text = "BENSAA TULEEN!";
 					if (obj.Done) {
 						Invoke("ThirdBling", animationDuration);
                         animationDuration += 0.5f;
