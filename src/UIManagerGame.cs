@@ -861,8 +861,7 @@ public class UIManagerGame : MonoBehaviour {
         {
             animTime = 2f * (Time.time - startTime);
             animTime = Mathf.Clamp01(animTime);
-            Vector3 currentButtonPos = Vector3.Lerp(boostPedalHidePosition, boostPedalShowPosition, animTime);
-            BoostButton.transform.localPosition = currentButtonPos;
+            BoostButton.transform.localPosition = Vector3.Lerp(boostPedalHidePosition, boostPedalShowPosition, animTime);
             yield return null;
         }
     }
@@ -878,8 +877,7 @@ public class UIManagerGame : MonoBehaviour {
         {
             animTime = 2f * (Time.time - startTime);
             animTime = Mathf.Clamp01(animTime);
-            Vector3 currentButtonPos = Vector3.Lerp(boostPedalShowPosition, boostPedalHidePosition, animTime);
-            BoostButton.transform.localPosition = currentButtonPos;
+            BoostButton.transform.localPosition = Vector3.Lerp(boostPedalShowPosition, boostPedalHidePosition, animTime);
             yield return null;
         }
     }
