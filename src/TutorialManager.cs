@@ -106,8 +106,7 @@ public class TutorialManager : MonoBehaviour
 			{
 				Vector2 startPos = (Vector2)BrakePedal.position + new Vector2(2f,2f);
 				Vector2 target = (Vector2)GasPedal.position + new Vector2(-1.8f,2f);
-				Vector2 pos = Vector2.Lerp(startPos, target, t);
-				arrow.transform.position = pos;
+				arrow.transform.position = Vector2.Lerp(startPos, target, t);
 				arrow.transform.localScale = new Vector3(1f,1f,1f);
 
 				// The arrow turns 90 degrees, from pointing at the brake to pointing at the gas.
@@ -290,8 +289,7 @@ public class TutorialManager : MonoBehaviour
 		Debug.Log("ShowBrakeSpin");
 		tutorialState = 1; //wait for brake
 
-		Vector2 arrowPos = (Vector2)BrakePedal.position + new Vector2(1.7f,2.3f);
-		arrow.transform.position = arrowPos;
+		arrow.transform.position = (Vector2)BrakePedal.position + new Vector2(1.7f,2.3f);
 		Quaternion rot = new Quaternion();
 		rot.eulerAngles = new Vector3(0f,0f,225f);
 		arrow.transform.rotation = rot;
