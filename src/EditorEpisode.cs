@@ -54,11 +54,11 @@ public class EditorEpisode : MonoBehaviour
         foreach (Material m in materials)
         {
             string shaderName = m.shader.name;
-            Shader s = Shader.Find(shaderName);
+            Shader shader = Shader.Find(shaderName);
 
-            if (s != null)
+            if (shader != null)
             { 
-                m.shader = s; 
+                m.shader = shader; 
             }
 
             mats[index] = m;
