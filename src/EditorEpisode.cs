@@ -26,11 +26,11 @@ public class EditorEpisode : MonoBehaviour
 	{
 		GameObject level = null;
 
-		foreach (GameObject l in levels)
+		foreach (GameObject candidate in levels)
 		{
-			if (l.name == levelName)
+			if (candidate.name == levelName)
 			{
-				level = l;
+				level = candidate;
 				break;
 			}
 		}
