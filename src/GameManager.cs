@@ -159,9 +159,9 @@ public class GameManager : MonoBehaviour
 	}
 
 	public static void UpdateAchievements( Stats stats ) {
-		Achievement a = AchievementManager.IsCompleted(stats);
-		if(a != null) {
-			UIManagerGame.instance.ShowNotification(a);
+		Achievement achievement = AchievementManager.IsCompleted(stats);
+		if(achievement != null) {
+			UIManagerGame.instance.ShowNotification(achievement);
 		}
 	}
 
@@ -255,9 +255,7 @@ public class GameManager : MonoBehaviour
 	public static float CalculateDistance(float startPosition, float currentPosition) {
 
 		// For example, from 0 to 250 gives 25.
-		float readableValue = ((currentPosition - startPosition) / Constants.DISTANCE_DIVIDER);
-		
-		return readableValue;
+		return ((currentPosition - startPosition) / Constants.DISTANCE_DIVIDER);
 
 	}
 

@@ -582,9 +582,7 @@ public class UIManagerGame : MonoBehaviour {
 				}
 
 				if (obj is FireWindows) {
-					string text = String.Empty;
-					text = "BENSAA TULEEN!";
-					VictoryPanel.transform.FindChild("Challenge Container/Challenge 3/Challenge Text").GetComponent<TextMesh>().text = text;
+					VictoryPanel.transform.FindChild("Challenge Container/Challenge 3/Challenge Text").GetComponent<TextMesh>().text = "BENSAA TULEEN!";
 					if (obj.Done) {
 						Invoke("ThirdBling", animationDuration);
                         animationDuration += 0.5f;
@@ -863,8 +861,7 @@ public class UIManagerGame : MonoBehaviour {
         {
             animTime = 2f * (Time.time - startTime);
             animTime = Mathf.Clamp01(animTime);
-            Vector3 currentButtonPos = Vector3.Lerp(boostPedalHidePosition, boostPedalShowPosition, animTime);
-            BoostButton.transform.localPosition = currentButtonPos;
+            BoostButton.transform.localPosition = Vector3.Lerp(boostPedalHidePosition, boostPedalShowPosition, animTime);
             yield return null;
         }
     }
@@ -880,8 +877,7 @@ public class UIManagerGame : MonoBehaviour {
         {
             animTime = 2f * (Time.time - startTime);
             animTime = Mathf.Clamp01(animTime);
-            Vector3 currentButtonPos = Vector3.Lerp(boostPedalShowPosition, boostPedalHidePosition, animTime);
-            BoostButton.transform.localPosition = currentButtonPos;
+            BoostButton.transform.localPosition = Vector3.Lerp(boostPedalShowPosition, boostPedalHidePosition, animTime);
             yield return null;
         }
     }
